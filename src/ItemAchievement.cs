@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ItemAchievement : AchievementBase
+{
+	
+	public bool Iskey;
+	public int level;
+	public int jiangli;
+	/// <summary>
+	/// Reports the achievement before its unlocked flag is saved under the object name.
+	/// </summary>
+	public void save()
+	{
+	SendAchievements();
+	
+		Serialization.save<bool> (name,Iskey);
+	}
+	public void read()
+	{Iskey=	Serialization.read<bool> (name);}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class VisibleObject : MonoBehaviour
+{
+	public virtual bool visible
+    {
+        get;
+        set;
+    }
+}
