@@ -67,7 +67,7 @@ public class AccountPasswordField : TextField
     }
 	
 	//override func: onEnterKeyHandle
-	public virtual void onEnterKeyHandle()
+	public override void onEnterKeyHandle()
 	{
 		if(onEnterKeyFunction.Length == 0)
 			return;

@@ -1,4 +1,3 @@
-using SimpleJSON;
 
 public class BarAnimation : VisibleObject {
 

@@ -1,4 +1,3 @@
-using SimpleJSON;
 using UnityEngine;
 
 public class Button3d : MonoBehaviour {

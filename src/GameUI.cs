@@ -1,5 +1,4 @@
 using UnityEngine;
-using jsonc;
 using System;
 using System.Text;
 

@@ -70,3 +70,16 @@ public struct SpriteChar
 		return ret;
 	}
 }
+
+/// <summary>
+/// A sprite font made from its definition asset; FontStore caches fonts by that asset.
+/// </summary>
+public class SpriteFont
+{
+	public TextAsset fontDef;
+
+	public SpriteFont(TextAsset def)
+	{
+		fontDef = def;
+	}
+}

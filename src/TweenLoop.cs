@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniJSON;
 
  //循環動畫
 /*

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniJSON;
 
  // 動畫後回復為開始值 (step 1: start=>end   step 2: end=>start)
 public class TweenReversion : Tween

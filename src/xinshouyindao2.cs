@@ -91,7 +91,7 @@ public class xinshouyindao2 : MonoBehaviour
 						} else {
 								index = 0;
 								if(name=="0-1"){
-									GetComponent<TiShi>().e=true;
+									GetComponent<TiShi>().daojishi=true;
 								}
 								Show(false);
 								isShowing =false;
