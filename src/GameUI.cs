@@ -880,7 +880,7 @@ public class GameUI : MonoBehaviour {
     /// </summary>
     void fuhuochengjiu()
     {
-        fuHuoAchievement[] fuhuo = chengjiubang.transform.Find("suoyouchengjiu").GetComponentsInChildren<fuHuoAchievement>();
+        fuHuoAchievement[] fuhuo = MonkeySceneManager.G_MonkeySceneManager.Start_chengjiubang_fuHuo();
         if (fuhuo != null && fuhuo.Length > 0)
         {
             for (int i = 0; i < fuhuo.Length; i++)

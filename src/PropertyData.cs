@@ -82,10 +82,10 @@ public class RectPropertyData : TPropertyData<Rect, RectPropertyData>
     {
         // Each rect component is eased on its own, so a start of (0,0,10,10) toward (10,0,20,10)
         // at half time gives (5,0,15,10) on a linear curve.
-        float x = _equation(currentTime, timeLength, start.x, dest.x);
-        float y = _equation(currentTime, timeLength, start.y, dest.y);
-        float w = _equation(currentTime, timeLength, start.width, dest.width);
-        float h = _equation(currentTime, timeLength, start.height, dest.height);
+        float x = _equation(currentTime, timeLength, start.x, dest.x - start.x);
+        float y = _equation(currentTime, timeLength, start.y, dest.y - start.y);
+        float w = _equation(currentTime, timeLength, start.width, dest.width - start.width);
+        float h = _equation(currentTime, timeLength, start.height, dest.height - start.height);
         _property.SetValue(_element, new Rect(x, y, w, h), null);
     }
 

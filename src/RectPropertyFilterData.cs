@@ -19,12 +19,12 @@ public class RectPropertyFilterData : RectPropertyData {
 	}
 	
 	public override void onTransition(float currentTime, float timeLength) {
-		// Unlike the other filters, dest is passed as the change argument, not dest minus start;
-		// with start x 0 and dest x 10, a linear curve at half time gives 5 per frame.
-		float x = _equation(currentTime, timeLength, start.x, dest.x);
-		float y = _equation(currentTime, timeLength, start.y, dest.y);
-		float width = _equation(currentTime, timeLength, start.width, dest.width);
-		float height = _equation(currentTime, timeLength, start.height, dest.height);
+		// As in the other filters, the change argument is dest minus start; with start x 2 and dest
+		// x 4, a linear curve at half time adds 3 per frame.
+		float x = _equation(currentTime, timeLength, start.x, dest.x - start.x);
+		float y = _equation(currentTime, timeLength, start.y, dest.y - start.y);
+		float width = _equation(currentTime, timeLength, start.width, dest.width - start.width);
+		float height = _equation(currentTime, timeLength, start.height, dest.height - start.height);
 		
 		Rect tmp = (Rect)_property.GetValue(_element, null);
 		// Set writes all four fields at once on the local copy; the Rect is a struct, so it must

@@ -266,31 +266,31 @@ public class Zoo6 : MonoBehaviour {
 			stemp=GameObject.Find("root/Main Camera/zui/mainPanel/items/_ItemB").GetComponent<Item>();
 			if(stemp.info.isLock==false)
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=stemp.info.count;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_2_num=stemp.info.count;
 			}
 			else
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=0;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_2_num=0;
 			}
 			
 			stemp=GameObject.Find("root/Main Camera/zui/mainPanel/items/_ItemC").GetComponent<Item>();
 			if(stemp.info.isLock==false)
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=stemp.info.count;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_3_num=stemp.info.count;
 			}
 			else
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=0;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_3_num=0;
 			}
 			
 			stemp=GameObject.Find("root/Main Camera/zui/mainPanel/items/_ItemE").GetComponent<Item>();
 			if(stemp.info.isLock==false)
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=stemp.info.count;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_4_num=stemp.info.count;
 			}
 			else
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=0;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_4_num=0;
 			}
 			
 			for(int i=1;i<=8;i++)
@@ -340,31 +340,31 @@ public class Zoo6 : MonoBehaviour {
 			stemp=GameObject.Find("root/Main Camera/zui/mainPanel/items/_ItemB").GetComponent<Item>();
 			if(stemp.info.isLock==false)
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=stemp.info.count;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_2_num=stemp.info.count;
 			}
 			else
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=0;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_2_num=0;
 			}
 			
 			stemp=GameObject.Find("root/Main Camera/zui/mainPanel/items/_ItemC").GetComponent<Item>();
 			if(stemp.info.isLock==false)
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=stemp.info.count;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_3_num=stemp.info.count;
 			}
 			else
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=0;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_3_num=0;
 			}
 			
 			stemp=GameObject.Find("root/Main Camera/zui/mainPanel/items/_ItemE").GetComponent<Item>();
 			if(stemp.info.isLock==false)
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=stemp.info.count;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_4_num=stemp.info.count;
 			}
 			else
 			{
-				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_1_num=0;
+				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_4_num=0;
 			}
 			// Slots 1 to 9 mirror the children of animalRoot in order, child i-1 into slot i.
 			// Slots past childCount get -1. Example: 4 children fill slots 1 to 4, and slots 5 to

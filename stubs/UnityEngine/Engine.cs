@@ -13,6 +13,7 @@ namespace UnityEngine
         class Invocation { public MonoBehaviour target; public string method; public float at; }
 
         static readonly List<GameObject> objects = new List<GameObject>();
+        static readonly List<MonoBehaviour> awoken = new List<MonoBehaviour>();
         static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly List<Invocation> invokes = new List<Invocation>();
@@ -85,7 +86,7 @@ namespace UnityEngine
         /// <summary>Empties the scene and resets time, input and the loaded prefs.</summary>
         public static void Reset()
         {
-            objects.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); errors.Clear();
+            objects.Clear(); awoken.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); errors.Clear();
             deferAwake = false; mouseTarget = null; lastMouse = Vector3.zero;
             Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f; Time.timeScale = 1f; Time.frameCount = 0;
             Input.Reset(); PlayerPrefs.Reset();
@@ -96,9 +97,11 @@ namespace UnityEngine
         internal static void Register(GameObject go) { objects.Add(go); }
         internal static List<GameObject> SceneObjects() { return objects.Where(o => !o.destroyed).ToList(); }
 
+        /// <summary>Scripts in the order they woke, which stands for Unity's script execution order.</summary>
         static IEnumerable<MonoBehaviour> Behaviours()
         {
-            return SceneObjects().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            awoken.RemoveAll(mb => mb.destroyed);
+            return awoken.ToList();
         }
         static bool Live(MonoBehaviour mb)
         {
@@ -115,6 +118,7 @@ namespace UnityEngine
                 if (req.m_Type0 != null && !go.components.Any(c => req.m_Type0.IsInstanceOfType(c) && !c.destroyed))
                     AddComponent(go, req.m_Type0);
             var comp = (Component)Activator.CreateInstance(type, true);
+            if (type.Assembly != typeof(Component).Assembly) SerializedDefaults(comp, 0);
             comp.gameObject = go;
             go.components.Add(comp);
             if (comp is MonoBehaviour mb && !go.isAsset)
@@ -123,6 +127,27 @@ namespace UnityEngine
                 else Refresh(mb);
             }
             return comp;
+        }
+
+        /// <summary>Unity's serializer leaves no serialized field null: strings read "", arrays and
+        /// lists empty, and serializable classes get an instance.</summary>
+        static void SerializedDefaults(object target, int depth)
+        {
+            foreach (var f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (f.IsNotSerialized || f.IsInitOnly || f.GetValue(target) != null) continue;
+                Type t = f.FieldType;
+                if (t == typeof(string)) f.SetValue(target, "");
+                else if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(t));
+                else if (depth < 7 && t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                         && t.GetConstructor(Type.EmptyTypes) != null)
+                {
+                    var value = Activator.CreateInstance(t);
+                    SerializedDefaults(value, depth + 1);
+                    f.SetValue(target, value);
+                }
+            }
         }
 
         static void WakePending(int from)
@@ -141,6 +166,7 @@ namespace UnityEngine
             if (active && !mb.awoken)
             {
                 mb.awoken = true;
+                awoken.Add(mb);
                 Call(mb, "Awake");
             }
             bool live = mb.awoken && active && mb.enabled;

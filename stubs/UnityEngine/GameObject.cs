@@ -39,6 +39,7 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component { return (T)Engine.AddComponent(this, typeof(T)); }
+        public Component AddComponent(Type componentType) { return Engine.AddComponent(this, componentType); }
 
         public T GetComponent<T>() where T : Component
         {

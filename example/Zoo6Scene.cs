@@ -1,0 +1,300 @@
+// The host's part of the scene: Unity would load the game's scene; here its objects are laid out as
+// blank placeholders, named as the game's code finds them, with the game's components and the
+// inspector values a round needs.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Zoo6Scene
+{
+	// "path: Component, Component". Awakes run in this order once the whole scene stands.
+	static readonly string[] Layout = {
+		"root: MonkeySceneManager, UIManager",
+		"game: App, AudioSource",
+		"root/Main Camera: Camera",
+		"root/Main Camera/zui@0,0",
+		"root/Main Camera/zui/mainPanel/items: ItemManager",
+		"root/Main Camera/zui/mainPanel/items/_ItemA: ItemRemoveTop, Button3d",
+		"root/Main Camera/zui/mainPanel/items/_ItemB: ItemRemoveLast, Button3d",
+		"root/Main Camera/zui/mainPanel/items/_ItemC: ItemRefresh, Button3d",
+		"root/Main Camera/zui/mainPanel/items/_ItemE: ItemRemoveAll, Button3d",
+		"root/Main Camera/zui/mainPanel/items/_ItemA/quan2/New Text: numTexture",
+		"root/Main Camera/zui/mainPanel/items/_ItemB/quan2/New Text: numTexture",
+		"root/Main Camera/zui/mainPanel/items/_ItemC/quan2/New Text: numTexture",
+		"root/Main Camera/zui/mainPanel/items/_ItemE/quan2/New Text: numTexture",
+		"root/Main Camera/zui/mainPanel/suo_ItemA", "root/Main Camera/zui/mainPanel/suo_ItemB",
+		"root/Main Camera/zui/mainPanel/suo_ItemC", "root/Main Camera/zui/mainPanel/suo_ItemE",
+		"root/Main Camera/zui/mainPanel/Numcount1: numTexture", "root/Main Camera/zui/mainPanel/Numcount2: numTexture, Enlarge",
+		"root/Main Camera/zui/mainPanel/RedBian: shanshuo, AudioSource", "root/Main Camera/zui/mainPanel/shou4: shanshuo",
+		"root/Main Camera/zui/mainPanel/gameguanka/xiegang1",
+		"root/Main Camera/zui/mainPanel/gold: numTexture",
+		"root/Main Camera/zui/mainPanel/gameguanka/Num1s: numTexture, Enlarge",
+		"root/Main Camera/zui/mainPanel/gameguanka/Num2s: numTexture",
+		"root/Main Camera/zui/mainPanel/gameguanka/Num4s: numTexture",
+		"root/Main Camera/zui/mainPanel/gameguanka/Num5s: numTexture",
+		"root/Main Camera/zui/mainPanel/gameguanka/xiegang2",
+		"root/Main Camera/zui/mainPanel/gameguanka/star0/xingxing3", "root/Main Camera/zui/mainPanel/gameguanka/star1/xingxing3",
+		"root/Main Camera/zui/mainPanel/gameguanka/star2/xingxing3",
+		"root/Main Camera/zui/mainPanel/gamewuxian/Num3s: numTexture",
+		"root/Main Camera/zui/mainPanel/gamewuxian/Num6s: numTexture",
+		"root/Main Camera/zui/mainPanel/Dicount: RandomBackGround",
+		"root/Main Camera/zui/mainPanel/G2",
+		"root/Main Camera/zui/startPanel/_start@0,-2: Button3d",
+		"root/Main Camera/zui/startPanel/moregame",
+		"root/Main Camera/zui/gameoverwin/jilv_text: numTexture",
+		"root/Main Camera/zui/gameoverwin/jiangli_text: numTexture",
+		"root/Main Camera/zui/gameoverwin/zongji_text: numTexture",
+		"root/Main Camera/zui/gameoverwin/jilv_chengjiulevel: numTexture", "root/Main Camera/zui/gameoverwin/jilv_chengjiuscore: numTexture",
+		"root/Main Camera/zui/gameoverwin/jilv_score: numTexture",
+		"root/Main Camera/zui/gameoverwin/zongji2_text: numTexture",
+		"root/Main Camera/zui/gameoverwin/chenggong_shibai/shengli3: Animation",
+		"root/Main Camera/zui/gameoverwin/chenggong_shibai/_nextScene@-2,-3: Button3d",
+		"root/Main Camera/zui/gameoverwin/_restart@2,-3: Button3d", "root/Main Camera/zui/gameoverwin/shibai",
+		"root/Main Camera/zui/gameoverwin/JieSuan", "root/Main Camera/zui/gameoverwin/zhuganman",
+		"root/Main Camera/zui/gameoverwin/ssss/guoguanjiangli", "root/Main Camera/zui/gameoverwin/ssss/fuhuoxiaohao",
+		"root/Main Camera/zui/gameoverwin/xingxings/xingxingshengchengdian1", "root/Main Camera/zui/gameoverwin/xingxings/xingxingshengchengdian2",
+		"root/Main Camera/zui/gameoverwin/xingxings/xingxingshengchengdian3", "root/Main Camera/zui/gameoverwin/xingxings/xingxingshengchengdian4",
+		"root/Main Camera/zui/gameoverwin/xingxings/xingxingshengchengdian5",
+		"root/Main Camera/zui/gameoverwin/xingxings: showxingxing",
+		"root/Main Camera/zui/pausePanel",
+		"root/Main Camera/zui/background",
+		"root/Main Camera/zui/renascencePanel/Di1/gaingoldtext",
+		"root/Main Camera/zui/renascencePanel/Di1/gold: numTexture",
+		"root/Main Camera/zui/renascencePanel/Di1/goldcountext",
+		"root/Main Camera/zui/renascencePanel/Di2",
+		"root/Main Camera/zui/chengjiubang: Accomplishments",
+		"root/Main Camera/zui/chengjiubang/suoyouchengjiu",
+		"root/Main Camera/zui/paihangbang: ChartsBoard",
+		"root/Main Camera/zui/paihangbang/lists",
+		"root/Main Camera/zui/paihangbang/nikename_ui",
+		"root/Main Camera/zui/scenePanel/BigScene: Move",
+		"root: SceneManager, BackgroundSound, TouchInput, MonkeyStoreGame",
+		"game: Zoo6",
+		"root/Main Camera/zui/scenePanel/BigScene/0: BigSceneInfo",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-1@-3,0: SceneInfo, BoxCollider",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-1/quan2",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-1/xingxings",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-2@0,0: SceneInfo, BoxCollider",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-2/quan2",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-2/xingxings",
+		"root/Main Camera/zui/scenePanel/Scene1", "root/Main Camera/zui/scenePanel/map",
+		"root/Main Camera/zui/scenePanel/guankaming: numTexture",
+		"root/Main Camera/zui/scenePanel/X0", "root/Main Camera/zui/scenePanel/X1", "root/Main Camera/zui/scenePanel/X12",
+		"root/Main Camera/zui/scenePanel/left", "root/Main Camera/zui/scenePanel/centre", "root/Main Camera/zui/scenePanel/right",
+		"root/Main Camera/zui/scenePanel/bigSceneXingXings",
+		"root/Main Camera/zui/shop0: Shop0",
+		"root/Main Camera/zui/shop0/gold: numTexture",
+		"root/Main Camera/zui/shop0/shou: shanshuo",
+		"root/Main Camera/zui/shop0/shou2: shanshuo",
+		"root/Main Camera/zui/shop0/_Start@5,-4: Button3d",
+		"root/Main Camera/zui/shop0/mianfeijinbi",
+		"root/Main Camera/zui/shop0/ItemA/suo", "root/Main Camera/zui/shop0/ItemA/chenghao", "root/Main Camera/zui/shop0/ItemA/Buy: Button3d", "root/Main Camera/zui/shop0/ItemA/G2", "root/Main Camera/zui/shop0/ItemA/daoju_shuoming",
+		"root/Main Camera/zui/shop0/ItemB/suo", "root/Main Camera/zui/shop0/ItemB/chenghao", "root/Main Camera/zui/shop0/ItemB/Buy: Button3d", "root/Main Camera/zui/shop0/ItemB/G2", "root/Main Camera/zui/shop0/ItemB/daoju_shuoming",
+		"root/Main Camera/zui/shop0/ItemC/suo", "root/Main Camera/zui/shop0/ItemC/chenghao", "root/Main Camera/zui/shop0/ItemC/Buy: Button3d", "root/Main Camera/zui/shop0/ItemC/G2", "root/Main Camera/zui/shop0/ItemC/daoju_shuoming",
+		"root/Main Camera/zui/shop0/ItemE/suo", "root/Main Camera/zui/shop0/ItemE/chenghao", "root/Main Camera/zui/shop0/ItemE/Buy: Button3d", "root/Main Camera/zui/shop0/ItemE/G2", "root/Main Camera/zui/shop0/ItemE/daoju_shuoming",
+		"root/Main Camera/zui/shop0/ItemA/itemcount: numTexture", "root/Main Camera/zui/shop0/ItemA/shengjijinbi: numTexture",
+		"root/Main Camera/zui/shop0/ItemB/itemcount: numTexture", "root/Main Camera/zui/shop0/ItemB/shengjijinbi: numTexture",
+		"root/Main Camera/zui/shop0/ItemC/itemcount: numTexture", "root/Main Camera/zui/shop0/ItemC/shengjijinbi: numTexture",
+		"root/Main Camera/zui/shop0/ItemE/itemcount: numTexture", "root/Main Camera/zui/shop0/ItemE/shengjijinbi: numTexture",
+		"root/Main Camera/zui/shop1: Shop1",
+		"root/Main Camera/zui/shop1/gold: numTexture",
+		"root/Main Camera/zui/shop1/Items",
+		"root/Main Camera/zui/shop1/zhifujiemian",
+		"root/Main Camera/zui/shop2: Shop2",
+		"root/Main Camera/zui/shop2/gold: numTexture",
+		"root/Main Camera/zui/shop2/mianfeijinbi",
+		"root/Main Camera/zui/shop2/_Items/ItemA/wenzi", "root/Main Camera/zui/shop2/_Items/ItemA/wenzi_shangxian",
+		"root/Main Camera/zui/shop2/_Items/ItemB/wenzi", "root/Main Camera/zui/shop2/_Items/ItemB/wenzi_shangxian",
+		"root/Main Camera/zui/shop2/_Items/ItemC/wenzi", "root/Main Camera/zui/shop2/_Items/ItemC/wenzi_shangxian",
+		"root/Main Camera/zui/shop2/_Items/ItemE/wenzi", "root/Main Camera/zui/shop2/_Items/ItemE/wenzi_shangxian",
+		"root/Main Camera/zui/shop2/_Items/ItemF/wenzi", "root/Main Camera/zui/shop2/_Items/ItemF/wenzi_shangxian",
+		"root/Main Camera/zui/xinshouyindao",
+		"root/Main Camera/zui: GameUI, Zoo6UI",
+		"men", "men1", "guanmen: Animation, AudioSource", "temp", "jiesuochengjiu",
+		"game/Pike@0,-4: Pike, AudioSource",
+		"game/Pike/pikeModel/attackPoint@0,1",
+		"game/Pike/pikeModel/animalRoot",
+		"game/Pike/pikePos@0,-0.5",
+		"game/Pike/shengchengdian",
+		"game/PikeInput@0,-4.5: PikeInput",
+		"game/PikeInput/button1@-3,0: Message2Parent, BoxCollider",
+		"game/PikeInput/button3@0,0: Message2Parent, BoxCollider",
+		"game/PikeInput/button5@3,0: Message2Parent, BoxCollider",
+		// prefabs: a level's scene with its animal queues, two kinds of animal, and effects
+		"prefabs/level: AnimalBuilder",
+		"prefabs/level/root@0,5", "prefabs/level/root/q1@-3,0", "prefabs/level/root/q2@0,0", "prefabs/level/root/q3@3,0",
+		"prefabs/animal1: Animal, AudioSource, RigidbodyActor",
+		"prefabs/animal1/mainRigidBody: Rigidbody, BoxCollider, ConstantForce",
+		"prefabs/animal2: Animal, AudioSource, RigidbodyActor",
+		"prefabs/animal2/mainRigidBody: Rigidbody, BoxCollider, ConstantForce",
+		"prefabs/combo/num: numTexture", "prefabs/combo/num/c1", "prefabs/combo/num/c2",
+		"prefabs/blood", "prefabs/star: AudioSource", "prefabs/effect", "prefabs/xingjikai", "prefabs/xingjiguan",
+	};
+
+	const string Zui = "root/Main Camera/zui", BigScene = Zui + "/scenePanel/BigScene", Items = Zui + "/mainPanel/items";
+
+	static readonly Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
+
+	/// <summary>The placeholder at a path of the layout, made with its parents when missing: a blank
+	/// renderer stands for its art.</summary>
+	public static GameObject Obj(string path)
+	{
+		GameObject go;
+		if (made.TryGetValue(path, out go) && go) return go;
+		int cut = path.LastIndexOf('/');
+		go = new GameObject(path.Substring(cut + 1));
+		go.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+		if (cut >= 0) go.transform.parent = Obj(path.Substring(0, cut)).transform;
+		return made[path] = go;
+	}
+
+	public static T Get<T>(string path) where T : Component { return Obj(path).GetComponent<T>(); }
+
+	/// <summary>Lays the scene out and lets the engine wake it, as Unity does when it loads it.</summary>
+	public static void Load()
+	{
+		made.Clear();
+		Engine.Load(() =>
+		{
+			Engine.AsPrefab(Obj("prefabs"));
+			foreach (var line in Layout)
+			{
+				var parts = line.Split(':');
+				var at = parts[0].Split('@');
+				var go = Obj(at[0].Trim());
+				if (at.Length > 1) { var xy = at[1].Split(','); go.transform.localPosition = new Vector3(float.Parse(xy[0]), float.Parse(xy[1]), 0); }
+				if (parts.Length < 2) continue;
+				foreach (var name in parts[1].Split(','))
+				{
+					var type = Type.GetType(name.Trim() + ", Zoo6") ?? Type.GetType("UnityEngine." + name.Trim() + ", UnityEngine");
+					go.AddComponent(type);
+					if (type == typeof(Button3d) && go.GetComponent<BoxCollider>() == null) go.AddComponent<BoxCollider>();
+					if (type == typeof(numTexture)) Digits(go);
+				}
+			}
+			Inspector();
+		});
+	}
+
+	static void Digits(GameObject go)
+	{
+		var digits = new GameObject[4];
+		for (int i = 0; i < digits.Length; i++) digits[i] = Obj(Path(go) + "/d" + i);
+		go.GetComponent<numTexture>().NumObjArray = digits;
+	}
+
+	static string Path(GameObject go)
+	{
+		foreach (var kv in made) if (kv.Value == go) return kv.Key;
+		return go.name;
+	}
+
+	/// <summary>The inspector values the boot and a level round read.</summary>
+	static void Inspector()
+	{
+		Obj("root/Main Camera").tag = "MainCamera";
+		Obj("root/Main Camera").transform.position = new Vector3(0, 0, -10);
+		var zoo6 = Get<Zoo6>("game");
+		zoo6.animalInfo.bloodPrefab = Obj("prefabs/blood");
+		zoo6.animalInfo.mainRigidBodyLayerMask = 1 << 8;
+		zoo6.formulaInfo.killScore = new[] { 5, 10, 20, 30, 40, 60, 80 };
+		zoo6.animalInfo.hitInfo.time = 0.2f;
+		var levels = new[] { Get<SceneInfo>(BigScene + "/0/0-1"), Get<SceneInfo>(BigScene + "/0/0-2") };
+		for (int i = 0; i < levels.Length; i++)
+		{
+			levels[i].info2.guankaid = i;
+			levels[i].scoreList = new[] { 30, 60, 90 };
+		}
+		levels[0].info2.iskey = true;
+		Get<BigSceneInfo>(BigScene + "/0").obj = Obj("prefabs/level");
+		var builder = Get<AnimalBuilder>("prefabs/level");
+		builder.yMaxCount = 4;
+		builder.infos = new AnimalBuilder.Info[2];
+		for (int team = 1; team <= 2; team++)
+		{
+			var animal = Get<Animal>("prefabs/animal" + team);
+			animal.teamId = team;
+			animal.tiaodou = new Texture[] { new Texture() };
+			animal.zhengchang = new Texture();
+			animal.chuanzhong = new Texture();
+			animal.zhenshu = new[] { 1 };
+			builder.infos[team - 1] = new AnimalBuilder.Info { animalPrefab = animal };
+		}
+		var pike = Get<Pike>("game/Pike");
+		pike.pikePos = Obj("game/Pike/pikePos").transform;
+		pike.shengchengdian = Obj("game/Pike/shengchengdian").transform;
+		pike.animalLayerMask = 1 << 8;
+		pike.attackBeginInfo.time = 0.2f;
+		pike.attackEndInfo.time = 0.2f;
+		pike.attackDistance = new Vector3(0, 2, 0);
+		pike.obj = pike.xiaochutexiao = Obj("prefabs/effect");
+		for (int i = 0; i < 4; i++) pike.gold[i] = Obj("prefabs/effect");
+		pike.Showcombo = new[] { Obj("prefabs/combo") };
+		pike.s1 = new[] { new AudioClip() };
+		Get<SceneManager>("root").m_SceneBigScene = Obj(BigScene);
+		Get<SceneManager>("root").xingxingObj = Obj("prefabs/star");
+		var msm = Get<MonkeySceneManager>("root");
+		msm.menuSceneObj = Obj(Zui + "/startPanel");
+		msm.chengjiubangSceneObj = Obj(Zui + "/chengjiubang");
+		msm.NormalSceneObj = Obj(Zui + "/scenePanel/map");
+		msm.BigSceneXingXings = Obj(Zui + "/scenePanel/bigSceneXingXings");
+		msm.NormalShopView_0_Obj = Obj(Zui + "/shop0");
+		msm.NormalShopView_1_Obj = Obj(Zui + "/shop1");
+		msm.NormalShopView_2_Obj = Obj(Zui + "/shop2");
+		msm.MainSceneObj = Obj(Zui + "/mainPanel");
+		msm.RenaScencePanelObj = Obj(Zui + "/renascencePanel");
+		msm.PausePanelObj = Obj(Zui + "/pausePanel");
+		msm.ResultSceneObj = Obj(Zui + "/gameoverwin");
+		msm.BoardObj = Obj(Zui + "/paihangbang");
+		msm.NikeNameObj = Obj(Zui + "/paihangbang/nikename_ui");
+		msm.m_BigSceneObjs = new[] { Obj(BigScene + "/0") };
+		Get<Zoo6UI>(Zui).RedBian = Get<shanshuo>(Zui + "/mainPanel/RedBian");
+		Get<GameUI>(Zui).xinshouyindao = Obj(Zui + "/xinshouyindao").transform;
+		var stars = Get<showxingxing>(Zui + "/gameoverwin/xingxings");
+		stars.xingxing = Obj("prefabs/star");
+		stars.yanhua = Obj("prefabs/effect");
+		stars.speed = -0.2f;
+		stars.pos = new Transform[5];
+		for (int i = 0; i < 5; i++) stars.pos[i] = Obj(Zui + "/gameoverwin/xingxings/xingxingshengchengdian" + (i + 1)).transform;
+		var move = Get<Move>(BigScene);
+		move.bigSceneXingxing = Obj(Zui + "/scenePanel/bigSceneXingXings").transform;
+		move.tsf = new[] { Obj(Zui + "/scenePanel/left").transform, Obj(Zui + "/scenePanel/centre").transform, Obj(Zui + "/scenePanel/right").transform };
+		move.gobj = new[] { Obj(BigScene + "/0") };
+		Get<Shop2>(Zui + "/shop2").xingjikai = Obj("prefabs/xingjikai");
+		Get<Shop2>(Zui + "/shop2").xingjiguan = Obj("prefabs/xingjiguan");
+		var items = Get<ItemManager>(Zui + "/mainPanel/items");
+		items.itemsObjects = new[] { Obj(Items + "/_ItemA"), Obj(Items + "/_ItemB"), Obj(Items + "/_ItemC"), Obj(Items + "/_ItemE") };
+		items.daojutexiao = Obj("prefabs/effect");
+		foreach (var item in Obj("root/Main Camera/zui/mainPanel/items").GetComponentsInChildren<Item>()) item.level = new[] { 5 };
+	}
+
+	/// <summary>A player's tap: the mouse over the object's collider, pressed for a frame, released.</summary>
+	public static void Tap(string path)
+	{
+		Press(path);
+		Release();
+	}
+
+	/// <summary>A press on a lane button held until the spear has gone out, then released.</summary>
+	public static void Thrust(string path)
+	{
+		Press(path);
+		for (int i = 0; i < 10; i++) Engine.Step(1f / 30);
+		Release();
+		for (int i = 0; i < 30; i++) Engine.Step(1f / 30);
+	}
+
+	static void Press(string path)
+	{
+		Vector3 v = Camera.main.WorldToViewportPoint(Obj(path).transform.position);
+		Input.mousePosition = new Vector3(v.x * Screen.width, v.y * Screen.height, 0);
+		Input.SetMouseButton(0, true);
+		Engine.Step(1f / 30);
+	}
+
+	static void Release()
+	{
+		Input.SetMouseButton(0, false);
+		for (int i = 0; i < 5; i++) Engine.Step(1f / 30);
+	}
+}
