@@ -12,7 +12,7 @@ public static class Program
 		Debug.enabled = false;
 		Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "save");
 		Console.WriteLine("save folder: " + Application.persistentDataPath + (File.Exists(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")) ? " (a saved game)" : " (first run)"));
-		UnityEngine.Random.InitState(args.Length > 0 ? int.Parse(args[0]) : 8);
+		UnityEngine.Random.InitState(args.Length > 0 ? int.Parse(args[0]) : 2);
 		Zoo6Scene.Load();
 		Frames(3);
 		Show("boot");

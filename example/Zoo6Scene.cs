@@ -144,7 +144,7 @@ public static class Zoo6Scene
 		int cut = path.LastIndexOf('/');
 		go = new GameObject(path.Substring(cut + 1));
 		go.AddComponent<MeshRenderer>().sharedMaterial = new Material();
-		if (cut >= 0) go.transform.parent = Obj(path.Substring(0, cut)).transform;
+		if (cut >= 0) { go.transform.parent = Obj(path.Substring(0, cut)).transform; go.transform.localPosition = Vector3.zero; }
 		return made[path] = go;
 	}
 
@@ -203,7 +203,8 @@ public static class Zoo6Scene
 		for (int i = 0; i < levels.Length; i++)
 		{
 			levels[i].info2.guankaid = i;
-			levels[i].scoreList = new[] { 30, 60, 90 };
+			levels[i].scoreList = new[] { 10, 25, 45 };
+			levels[i].passLevel = 5;
 		}
 		levels[0].info2.iskey = true;
 		Get<BigSceneInfo>(BigScene + "/0").obj = Obj("prefabs/level");

@@ -100,7 +100,8 @@ public class ItemShopTests : Game
 	[Fact]
 	public void C3_EndlessMeterFillsOverLevelsAndGivesTheChargeBack()
 	{
-		Load(() => Get<Zoo6UI>(Zui).banben = "wuxian");
+		Load();
+		Get<Zoo6UI>(Zui).banben = "wuxian"; // as GameUI.on_wuxian does
 		StartRound();
 		ItemManager.singleton.wuxianInit(); // as Zoo6.InfiniteStartGame does: every item unlocked with one charge
 		var item = Item("E");

@@ -4,11 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class PlatformTests : Game, IDisposable
+public class PlatformTests : CheckedGame
 {
-	public PlatformTests() { W.Reinit(); }
-	public void Dispose() { Assert.Empty(Engine.errors.Select(e => e.GetType().Name + ": " + e.Message + " " + e.StackTrace)); }
-
 	/// <summary>What the game writes to the log while the action runs.</summary>
 	static string Log(Action action)
 	{

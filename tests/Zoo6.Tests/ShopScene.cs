@@ -67,7 +67,7 @@ static class ShopScene
 
 	static void Build()
 	{
-		Add<MonkeySceneManager>("root"); Add<AudioSource>("root"); Add<App>("root"); Add<BackgroundSound>("root");
+		Add<MonkeySceneManager>("root"); Add<AudioSource>("root"); Add<App>("root"); Add<BackgroundSound>("root"); Add<MonkeyStoreGame>("root");
 		Add<SceneManager>("root").m_SceneBigScene = Obj("root/BigScene");
 		Add<TouchInput>("root");
 		Obj("root/Main Camera").tag = "MainCamera";

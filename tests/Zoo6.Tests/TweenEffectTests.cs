@@ -3,11 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class TweenEffectTests : Game, IDisposable
+public class TweenEffectTests : CheckedGame
 {
-	public TweenEffectTests() { W.Reinit(); }
-	public void Dispose() { Assert.Empty(Engine.errors.Select(e => e.GetType().Name + ": " + e.Message + " " + e.StackTrace)); }
-
 	static void Near(float expected, float actual) { Assert.Equal(expected, actual, 3); }
 	static readonly Color Red = new Color(1, 0, 0), Blue = new Color(0, 0, 1);
 	static Tween Linear(object element) { return new Tween(element, 1f, 0f, Equations.linear); }
@@ -149,13 +146,13 @@ public class TweenEffectTests : Game, IDisposable
 			tm.colors = new[] { Red, Blue };
 			tm.tweenInfos = new[] { new TweenMaterial.Info { time = 0.5f }, new TweenMaterial.Info { time = 0.5f, fromIndex = 0, toIndex = 1 } };
 		});
-		W.Run(0.2f);
+		Run(0.2f);
 		Assert.Equal(Color.white, tm.element.color); // START is not set
 		W.Press(Vector3.zero);
-		W.Run(0.6f);
+		Run(0.6f);
 		Assert.Equal(Red, tm.element.color);
 		W.Release(Vector3.zero);
-		W.Run(0.6f);
+		Run(0.6f);
 		Assert.Equal(Blue, tm.element.color);
 	}
 
@@ -198,9 +195,9 @@ public class TweenEffectTests : Game, IDisposable
 		var cam = W.Cam().transform;
 		var fx = new GameObject("fx").AddComponent<VisualEffect>();
 		fx.slowMotion();
-		W.Run(0.9f);
+		Run(0.9f);
 		Assert.Equal(0.4f, Time.timeScale);
-		W.Run(0.2f); // a second of real time
+		Run(0.2f); // a second of real time
 		Assert.Equal(1f, Time.timeScale);
 
 		fx.cameraZoom(Vector3.zero, 1f, 0.5f);
@@ -212,7 +209,7 @@ public class TweenEffectTests : Game, IDisposable
 
 		fx.cameraShock(1f, 2f);
 		Near(2f, Vector3.Distance(cam.position, new Vector3(0, 0, -10)));
-		W.Run(1.1f);
+		Run(1.1f);
 		Assert.Equal(new Vector3(0, 0, -10), cam.position);
 	}
 
@@ -321,12 +318,12 @@ public class TweenEffectTests : Game, IDisposable
 		Assert.Equal(3, list.Length);
 		Assert.All(list, a => Assert.False(a.renderer.enabled));
 
-		W.Run(2f); // the first lands after 50 steps and shows the second
+		Run(2f); // the first lands after 50 steps and shows the second
 		Assert.True(list[0].isPlaying && list[0].clip == sound);
 		Assert.True(list[1].renderer.enabled);
 		Assert.False(list[2].renderer.enabled);
 		Assert.NotNull(GameObject.Find("yanhua(Clone)"));
-		W.Run(3.5f);
+		Run(3.5f);
 		for (int i = 0; i < 3; i++)
 		{
 			Assert.True(list[i].isPlaying);
@@ -362,9 +359,9 @@ public class TweenEffectTests : Game, IDisposable
 		Assert.False(leg.rigidbody.detectCollisions);
 		Near(-200f, leg.GetComponent<ConstantForce>().force.y);
 		Assert.Throws<Exception>(() => actor.dead());
-		W.Run(0.9f);
+		Run(0.9f);
 		Assert.True(leg);
-		W.Run(0.2f);
+		Run(0.2f);
 		Assert.False(leg);
 		Assert.False(body);
 	}
@@ -477,7 +474,7 @@ public class TweenEffectTests : Game, IDisposable
 		Assert.Equal(Vector3.one, go.transform.localScale);
 
 		hits.hitOnes(); // a lone hit pays nothing
-		W.Run(1f);
+		Run(1f);
 		Assert.Single(handler.log);
 	}
 }

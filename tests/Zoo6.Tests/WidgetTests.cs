@@ -4,11 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class WidgetTests : Game, IDisposable
+public class WidgetTests : CheckedGame
 {
-	public WidgetTests() { W.Reinit(); }
-	public void Dispose() { Assert.Empty(Engine.errors.Select(e => e.GetType().Name + ": " + e.Message + " " + e.StackTrace)); }
-
 	static GameObject Sprite(string name, Transform parent)
 	{
 		var go = new GameObject(name);
@@ -142,9 +139,9 @@ public class WidgetTests : Game, IDisposable
 		W.Drag(new Vector3(3, 0, 0));
 		Assert.Equal(new Vector3(1, 0, 0), bar.transform.localPosition); // follows the finger
 		W.Release(new Vector3(3.5f, 0, 0)); // still moving: flung on
-		W.Run(0.5f);
+		Run(0.5f);
 		Assert.True(bar.transform.localPosition.x > 4);
-		W.Run(1f);
+		Run(1f);
 		Assert.Equal(bar.maxPos, bar.transform.localPosition); // and back to the limit
 	}
 
@@ -209,13 +206,13 @@ public class WidgetTests : Game, IDisposable
 		Assert.Equal("确定", msg.transform.Find("YES").GetComponent<TextMesh>().text);
 		Engine.Step(0.25f);
 		Assert.True(msg.transform.position.y > 0);
-		W.Run(0.3f);
+		Run(0.3f);
 		Assert.Equal(Vector3.zero, msg.transform.position); // 10 units in front of the UI camera
 
 		W.Tap(new Vector3(-2, 0, 0));
 		W.Tap(new Vector3(2, 0, 0)); // answered already
 		Assert.Equal(new[] { "msgbox 确定" }, shop.log);
-		W.Run(0.6f);
+		Run(0.6f);
 		Assert.False(msg); // slid out and destroyed
 	}
 
@@ -324,11 +321,11 @@ public class WidgetTests : Game, IDisposable
 		root.AddComponent<WinWHChingeMsg>();
 		try
 		{
-			W.Run(0.6f);
+			Run(0.6f);
 			Assert.Equal(8.5f, cam.orthographicSize);
 			Assert.Equal(new Vector3(1, 2, 0), panel.transform.localPosition); // 960x640 is 3:2
 			Screen.width = 768; Screen.height = 1024;
-			W.Run(0.6f);
+			Run(0.6f);
 			Assert.Equal(7f, cam.orthographicSize);
 			Assert.Equal(new Vector3(2, 2, 2), panel.transform.localScale);
 		}

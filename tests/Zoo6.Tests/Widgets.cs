@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection.Emit;
 using UnityEngine;
+using Xunit;
 
 /// <summary>Small scenes for the widget, effect and platform tests: a main camera at z -10 (64 pixels
 /// a unit, screen centre at the origin), blank boxes, and a finger on the mouse.</summary>
@@ -12,15 +13,18 @@ public static class W
 	/// TypeInitializer.Invoke does not re-run them on .NET 10, a call to the initialiser does.</summary>
 	public static void Reinit()
 	{
-		foreach (var type in typeof(App).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters && t.TypeInitializer != null))
-		{
-			var m = new DynamicMethod("cctor", null, Type.EmptyTypes, type.Module, true);
-			var il = m.GetILGenerator();
-			il.Emit(OpCodes.Call, type.TypeInitializer);
-			il.Emit(OpCodes.Ret);
-			m.Invoke(null, null);
-		}
+		if (initialisers == null)
+			initialisers = typeof(App).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters && t.TypeInitializer != null).Select(type =>
+			{
+				var m = new DynamicMethod("cctor", null, Type.EmptyTypes, type.Module, true);
+				var il = m.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				return (Action)m.CreateDelegate(typeof(Action));
+			}).ToArray();
+		foreach (var init in initialisers) init();
 	}
+	static Action[] initialisers;
 
 	public static Camera Cam()
 	{
@@ -63,7 +67,13 @@ public static class W
 	public static void Release(Vector3 world) { Input.mousePosition = Px(world); Input.SetMouseButton(0, false); Engine.Step(1f / 30); }
 	public static void Tap(Vector3 world) { Press(world); Release(world); }
 
-	public static void Run(float seconds) { for (float t = 0; t < seconds; t += 1f / 30) Engine.Step(1f / 30); }
+}
+
+/// <summary>A Game whose test fails on any exception a script threw (the loop only collects them).</summary>
+public abstract class CheckedGame : Game, IDisposable
+{
+	protected CheckedGame() { W.Reinit(); }
+	public void Dispose() { Assert.Empty(Engine.errors.Select(e => e.GetType().Name + ": " + e.Message + " " + e.StackTrace)); }
 }
 
 /// <summary>Records the messages the widgets send to their handler.</summary>
