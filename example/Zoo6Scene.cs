@@ -39,6 +39,7 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/mainPanel/gamewuxian/Num6s: numTexture",
 		"root/Main Camera/zui/mainPanel/Dicount: RandomBackGround",
 		"root/Main Camera/zui/mainPanel/G2",
+		"root/Main Camera/zui/mainPanel/_Zoo4pause@6,4: Button3d",
 		"root/Main Camera/zui/startPanel/_start@0,-2: Button3d",
 		"root/Main Camera/zui/startPanel/moregame",
 		"root/Main Camera/zui/gameoverwin/jilv_text: numTexture",
@@ -57,11 +58,13 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/gameoverwin/xingxings/xingxingshengchengdian5",
 		"root/Main Camera/zui/gameoverwin/xingxings: showxingxing",
 		"root/Main Camera/zui/pausePanel",
+		"root/Main Camera/zui/pausePanel/_resume@5,1: Button3d", "root/Main Camera/zui/pausePanel/_gotoMenu@5,-1: Button3d",
 		"root/Main Camera/zui/background",
-		"root/Main Camera/zui/renascencePanel/Di1/gaingoldtext",
+		"root/Main Camera/zui/renascencePanel/Di1/gaingoldtext: numTexture",
 		"root/Main Camera/zui/renascencePanel/Di1/gold: numTexture",
-		"root/Main Camera/zui/renascencePanel/Di1/goldcountext",
+		"root/Main Camera/zui/renascencePanel/Di1/goldcountext: numTexture",
 		"root/Main Camera/zui/renascencePanel/Di2",
+		"root/Main Camera/zui/renascencePanel/_Yes@-1.5,-3: Button3d", "root/Main Camera/zui/renascencePanel/_No@1.5,-3: Button3d",
 		"root/Main Camera/zui/chengjiubang: Accomplishments",
 		"root/Main Camera/zui/chengjiubang/suoyouchengjiu",
 		"root/Main Camera/zui/paihangbang: ChartsBoard",
@@ -108,14 +111,27 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/shop2/_Items/ItemC/wenzi", "root/Main Camera/zui/shop2/_Items/ItemC/wenzi_shangxian",
 		"root/Main Camera/zui/shop2/_Items/ItemE/wenzi", "root/Main Camera/zui/shop2/_Items/ItemE/wenzi_shangxian",
 		"root/Main Camera/zui/shop2/_Items/ItemF/wenzi", "root/Main Camera/zui/shop2/_Items/ItemF/wenzi_shangxian",
+		"root/Main Camera/zui/shop2/_Items/ItemA/price: numTexture", "root/Main Camera/zui/shop2/_Items/ItemB/price: numTexture",
+		"root/Main Camera/zui/shop2/_Items/ItemC/price: numTexture", "root/Main Camera/zui/shop2/_Items/ItemE/price: numTexture",
+		"root/Main Camera/zui/shop2/_Items/ItemF/price: numTexture",
+		"root/Main Camera/zui/shop2/StartWuXian@-5,-4: Button3d",
+		// endless mode: its button on the menu, and the purchase popup that unlocks it
+		"root/Main Camera/zui/startPanel/_wuxian@-5,-2: Button3d, SceneInfo",
+		"root/Main Camera/zui/jihuo: jihuoGuanka",
+		"root/Main Camera/zui/jihuo/_jihuo@-5,2: Button3d, ProductInfo",
 		"root/Main Camera/zui/xinshouyindao",
+		"root/Main Camera/zui/logo@0,3.5: Logo, BoxCollider",
+		// level 0-2 opens with its goal panel; the menu has a help button paging through pictures
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-2: MuBiao",
+		"root/Main Camera/zui/benjumubiao/mubiao: numTexture", "root/Main Camera/zui/xinshouyindao/fangkuang",
+		"root/Main Camera/zui/startPanel: help", "root/Main Camera/zui/startPanel/_help@5,-2: Button3d",
 		"root/Main Camera/zui: GameUI, Zoo6UI",
 		"men", "men1", "guanmen: Animation, AudioSource", "temp", "jiesuochengjiu",
-		"game/Pike@0,-4: Pike, AudioSource",
-		"game/Pike/pikeModel/attackPoint@0,1",
-		"game/Pike/pikeModel/animalRoot",
-		"game/Pike/pikePos@0,-0.5",
-		"game/Pike/shengchengdian",
+		"game/pike@0,-4: Pike, AudioSource",
+		"game/pike/pikeModel/attackPoint@0,1",
+		"game/pike/pikeModel/animalRoot",
+		"game/pike/pikePos@0,-0.5",
+		"game/pike/shengchengdian",
 		"game/PikeInput@0,-4.5: PikeInput",
 		"game/PikeInput/button1@-3,0: Message2Parent, BoxCollider",
 		"game/PikeInput/button3@0,0: Message2Parent, BoxCollider",
@@ -128,6 +144,8 @@ public static class Zoo6Scene
 		"prefabs/animal2: Animal, AudioSource, RigidbodyActor",
 		"prefabs/animal2/mainRigidBody: Rigidbody, BoxCollider, ConstantForce",
 		"prefabs/combo/num: numTexture", "prefabs/combo/num/c1", "prefabs/combo/num/c2",
+		"prefabs/1: BigSceneInfo", "prefabs/1/1-1@-3,0: SceneInfo, BoxCollider", "prefabs/1/1-1/quan2", "prefabs/1/1-1/xingxings",
+		"prefabs/coin", "prefabs/coin/c: shuXuLieZhen, AudioSource",
 		"prefabs/blood", "prefabs/star: AudioSource", "prefabs/effect", "prefabs/xingjikai", "prefabs/xingjiguan",
 	};
 
@@ -221,15 +239,15 @@ public static class Zoo6Scene
 			animal.zhenshu = new[] { 1 };
 			builder.infos[team - 1] = new AnimalBuilder.Info { animalPrefab = animal };
 		}
-		var pike = Get<Pike>("game/Pike");
-		pike.pikePos = Obj("game/Pike/pikePos").transform;
-		pike.shengchengdian = Obj("game/Pike/shengchengdian").transform;
+		var pike = Get<Pike>("game/pike");
+		pike.pikePos = Obj("game/pike/pikePos").transform;
+		pike.shengchengdian = Obj("game/pike/shengchengdian").transform;
 		pike.animalLayerMask = 1 << 8;
 		pike.attackBeginInfo.time = 0.2f;
 		pike.attackEndInfo.time = 0.2f;
 		pike.attackDistance = new Vector3(0, 2, 0);
 		pike.obj = pike.xiaochutexiao = Obj("prefabs/effect");
-		for (int i = 0; i < 4; i++) pike.gold[i] = Obj("prefabs/effect");
+		for (int i = 0; i < 4; i++) pike.gold[i] = Obj("prefabs/coin");
 		pike.Showcombo = new[] { Obj("prefabs/combo") };
 		pike.s1 = new[] { new AudioClip() };
 		Get<SceneManager>("root").m_SceneBigScene = Obj(BigScene);
@@ -248,7 +266,7 @@ public static class Zoo6Scene
 		msm.ResultSceneObj = Obj(Zui + "/gameoverwin");
 		msm.BoardObj = Obj(Zui + "/paihangbang");
 		msm.NikeNameObj = Obj(Zui + "/paihangbang/nikename_ui");
-		msm.m_BigSceneObjs = new[] { Obj(BigScene + "/0") };
+		msm.m_BigSceneObjs = new[] { Obj(BigScene + "/0"), Obj("prefabs/1") };
 		Get<Zoo6UI>(Zui).RedBian = Get<shanshuo>(Zui + "/mainPanel/RedBian");
 		Get<GameUI>(Zui).xinshouyindao = Obj(Zui + "/xinshouyindao").transform;
 		var stars = Get<showxingxing>(Zui + "/gameoverwin/xingxings");
@@ -260,13 +278,31 @@ public static class Zoo6Scene
 		var move = Get<Move>(BigScene);
 		move.bigSceneXingxing = Obj(Zui + "/scenePanel/bigSceneXingXings").transform;
 		move.tsf = new[] { Obj(Zui + "/scenePanel/left").transform, Obj(Zui + "/scenePanel/centre").transform, Obj(Zui + "/scenePanel/right").transform };
-		move.gobj = new[] { Obj(BigScene + "/0") };
+		move.gobj = new[] { Obj(BigScene + "/0"), Obj("prefabs/1") };
+		move.speed = 20;
 		Get<Shop2>(Zui + "/shop2").xingjikai = Obj("prefabs/xingjikai");
 		Get<Shop2>(Zui + "/shop2").xingjiguan = Obj("prefabs/xingjiguan");
+		Get<help>(Zui + "/startPanel").tex = new[] { new Texture2D(), new Texture2D() };
+		var shop2 = Get<Shop2>(Zui + "/shop2");
+		shop2.upgradePrice = new[] { 100, 200, 300, 400, 500 };
+		shop2.jilvdizeng = new[] { 0.1f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f };
+		string[] rows = { "ItemA", "ItemB", "ItemC", "ItemE", "ItemF" };
+		for (int i = 0; i < rows.Length; i++)
+		{
+			shop2.tsf[i] = Obj(Zui + "/shop2/_Items/" + rows[i] + "/stars").transform;
+			shop2.tm[i] = Obj(Zui + "/shop2/_Items/" + rows[i] + "/price");
+		}
+		var endless = Get<SceneInfo>(Zui + "/startPanel/_wuxian");
+		endless.passLevel = -1;
+		endless.scenePrefab = Obj("prefabs/level");
+		var unlock = Get<ProductInfo>(Zui + "/jihuo/_jihuo");
+		unlock.id = "com.cymenex.jiesuo"; unlock.desc = "unlock"; unlock.price = "6";
+		msm.ActiveGameObj = Obj(Zui + "/jihuo");
+		msm.ActiveGameObj.SetActiveRecursively(false);
 		var items = Get<ItemManager>(Zui + "/mainPanel/items");
 		items.itemsObjects = new[] { Obj(Items + "/_ItemA"), Obj(Items + "/_ItemB"), Obj(Items + "/_ItemC"), Obj(Items + "/_ItemE") };
 		items.daojutexiao = Obj("prefabs/effect");
-		foreach (var item in Obj("root/Main Camera/zui/mainPanel/items").GetComponentsInChildren<Item>()) item.level = new[] { 5 };
+		foreach (var item in Obj("root/Main Camera/zui/mainPanel/items").GetComponentsInChildren<Item>()) { item.level = new[] { 5 }; item.upgradePrice = new[] { 100, 200, 300, 400, 500 }; }
 	}
 
 	/// <summary>A player's tap: the mouse over the object's collider, pressed for a frame, released.</summary>

@@ -843,6 +843,7 @@ public class GameUI : MonoBehaviour {
             if (ItemManager.singleton.chongsheng(chongshengjinbi))
             {
                 chongshengxiaohao += chongshengjinbi;
+                App.str = "game";
                 App.singleton.resume();
                 GO.visible(renascencePanel, false);
 

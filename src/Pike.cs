@@ -364,15 +364,15 @@ public class Pike : MonoBehaviour
     }
 
     /// <summary>
-    /// Restacks survivors from the bottom: index 0 at animalOffsetY, index 1 at 2*animalOffsetY,
-    /// and so on.
+    /// Restacks survivors in their order, from the bottom: the last (lowest) at animalOffsetY, the
+    /// one above at 2*animalOffsetY, and so on.
     /// </summary>
     void updateAnimalPosByRemove(List<Animal> animals)
     {
         int i = 0;
         foreach (Animal animal in animals)
         {
-            animal.transform.localPosition = new Vector3(0, animalOffsetY * (i + 1), -0.1f);
+            animal.transform.localPosition = new Vector3(0, animalOffsetY * (animals.Count - i), -0.1f);
             i++;
         }
     }

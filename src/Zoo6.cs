@@ -100,8 +100,8 @@ public class Zoo6 : MonoBehaviour {
 		Zoo6UI.singleton.setmainGold(0);
 		
 		
-		App.str = "game";
 		App.singleton.play();
+		App.str = "game";
 		GameUI.singleton.gotoMainPanel();
 		
 		Zoo6UI.singleton.gotoMainPanel();

@@ -135,12 +135,12 @@ namespace UnityEngine
         {
             foreach (var f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (f.IsNotSerialized || f.IsInitOnly || f.GetValue(target) != null) continue;
+                if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly || f.GetValue(target) != null) continue;
                 Type t = f.FieldType;
                 if (t == typeof(string)) f.SetValue(target, "");
                 else if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
                 else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(t));
-                else if (depth < 7 && t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                else if (depth < 7 && t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
                          && t.GetConstructor(Type.EmptyTypes) != null)
                 {
                     var value = Activator.CreateInstance(t);
@@ -308,9 +308,12 @@ namespace UnityEngine
             if (ReferenceEquals(obj, null) || obj.destroyed) return;
             if (obj is GameObject go)
             {
-                foreach (var t in go.GetComponentsInChildren<Transform>(true).Reverse())
-                {
+                // As in Unity, every script of the hierarchy gets OnDestroy while the hierarchy still stands.
+                var all = go.GetComponentsInChildren<Transform>(true).Reverse().ToList();
+                foreach (var t in all)
                     foreach (var mb in t.gameObject.components.OfType<MonoBehaviour>().ToList()) Kill(mb);
+                foreach (var t in all)
+                {
                     foreach (var c in t.gameObject.components) c.destroyed = true;
                     t.gameObject.destroyed = true;
                     objects.Remove(t.gameObject);
@@ -398,7 +401,7 @@ namespace UnityEngine
                 bool engine = t.Assembly == typeof(Component).Assembly;
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!engine && (!f.IsPublic || f.IsNotSerialized || f.IsInitOnly)) continue;
+                    if (!engine && (!f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly)) continue;
                     object value;
                     if (CopyValue(f.GetValue(src), f.FieldType, map, 0, out value)) f.SetValue(dst, value);
                 }
@@ -426,7 +429,7 @@ namespace UnityEngine
                 foreach (var e in (IList)v) { object x; CopyValue(e, type.GetGenericArguments()[0], map, depth + 1, out x); list.Add(x); }
                 result = list; return true;
             }
-            if (!type.IsSerializable || typeof(Delegate).IsAssignableFrom(type)) return false;
+            if (!type.IsDefined(typeof(SerializableAttribute), false) || typeof(Delegate).IsAssignableFrom(type)) return false;
             object existing;
             if (map.TryGetValue(v, out existing)) { result = existing; return true; }
             var obj = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
@@ -434,7 +437,7 @@ namespace UnityEngine
             map[v] = obj;
             foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (f.IsNotSerialized || f.IsInitOnly) continue;
+                if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
                 object fv;
                 if (CopyValue(f.GetValue(v), f.FieldType, map, depth + 1, out fv)) f.SetValue(obj, fv);
             }

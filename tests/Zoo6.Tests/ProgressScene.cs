@@ -30,12 +30,7 @@ public class ProgressScene
 		var errors = Engine.errors.ToList();
 		Engine.Reset();
 		Engine.errors.AddRange(errors);
-		foreach (var type in typeof(App).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-		{
-			foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			type.TypeInitializer?.Invoke(null, null);
-		}
+		Game.ResetStatics();
 		return Load(firstRun);
 	}
 

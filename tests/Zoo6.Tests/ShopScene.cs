@@ -13,7 +13,7 @@ static class ShopScene
 	static readonly string[] Letters = { "A", "B", "C", "E" };
 	static readonly Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
 
-	public static GameObject Animal { get; private set; }
+	public static GameObject AnimalPrefab { get; private set; }
 
 	/// <summary>The placeholder at a path, made with its parents when missing; it has a blank renderer
 	/// unless it is the spear's animalRoot, whose renderers are the skewered animals.</summary>
@@ -179,14 +179,14 @@ static class ShopScene
 		// The spear, and the level's animal queues (in the game they come with the level's prefab).
 		Add<AudioSource>("Pike"); Add<Pike>("Pike");
 		Obj("Pike/pikeModel/attackPoint"); Obj("Pike/pikeModel/animalRoot"); Obj("Pike/pikePos");
-		Animal = Prefab("animal", "mainRigidBody");
-		var body = Animal.transform.Find("mainRigidBody").gameObject;
+		AnimalPrefab = Prefab("animal", "mainRigidBody");
+		var body = AnimalPrefab.transform.Find("mainRigidBody").gameObject;
 		body.AddComponent<Rigidbody>(); body.AddComponent<ConstantForce>(); body.AddComponent<BoxCollider>();
-		Animal.AddComponent<AudioSource>();
-		var animal = Animal.AddComponent<Animal>();
+		AnimalPrefab.AddComponent<AudioSource>();
+		var animal = AnimalPrefab.AddComponent<Animal>();
 		animal.teamId = 1; animal.time = 1000;
 		animal.tiaodou = new[] { new Texture() }; animal.zhengchang = new Texture(); animal.chuanzhong = new Texture();
-		Animal.AddComponent<RigidbodyActor>();
+		AnimalPrefab.AddComponent<RigidbodyActor>();
 		At("scene", 0, 0, 1);
 		for (int q = 0; q < 3; q++) At("scene/root/q" + q, -3 + 3 * q, 0, 1);
 		var builder = Add<AnimalBuilder>("scene");
@@ -235,12 +235,13 @@ static class ShopScene
 		App.singleton.play();
 	}
 
-	/// <summary>Puts a level round on as Shop0.on_Start and Zoo6.startGame do, without the level's
-	/// prefab, music and tutorials: the App plays, the HUD shows, the queues fill and the spear is ready.</summary>
+	/// <summary>Puts a round on as Shop0.on_Start with Zoo6.startGame, or Zoo6UI.onStartWuXian with
+	/// Zoo6.InfiniteStartGame, do, without the level's prefab, music and tutorials: the HUD shows, the App
+	/// plays, the queues fill and the spear is ready.</summary>
 	public static void StartRound()
 	{
-		App.singleton.play();
 		MonkeySceneManager.G_MonkeySceneManager.ShowGameScene_A(false, false);
+		App.singleton.play();
 		GO.visible(Obj(Main), true);
 		AnimalBuilder.singleton.begin();
 		Pike.singleton.begin();
@@ -254,7 +255,7 @@ static class ShopScene
 		var list = new List<Animal>();
 		for (int i = 0; i < n; i++)
 		{
-			var a = (UnityEngine.Object.Instantiate(Animal) as GameObject).GetComponent<Animal>();
+			var a = (UnityEngine.Object.Instantiate(AnimalPrefab) as GameObject).GetComponent<Animal>();
 			a.transform.parent = Pike.singleton.animalRoot;
 			a.transform.localPosition = new Vector3(0, 0, -0.1f);
 			Pike.singleton.updateAnimalPos();

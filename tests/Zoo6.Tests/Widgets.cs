@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -9,23 +8,6 @@ using Xunit;
 /// a unit, screen centre at the origin), blank boxes, and a finger on the mouse.</summary>
 public static class W
 {
-	/// <summary>Runs the game types' static initialisers again after Game has cleared their fields:
-	/// TypeInitializer.Invoke does not re-run them on .NET 10, a call to the initialiser does.</summary>
-	public static void Reinit()
-	{
-		if (initialisers == null)
-			initialisers = typeof(App).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters && t.TypeInitializer != null).Select(type =>
-			{
-				var m = new DynamicMethod("cctor", null, Type.EmptyTypes, type.Module, true);
-				var il = m.GetILGenerator();
-				il.Emit(OpCodes.Call, type.TypeInitializer);
-				il.Emit(OpCodes.Ret);
-				return (Action)m.CreateDelegate(typeof(Action));
-			}).ToArray();
-		foreach (var init in initialisers) init();
-	}
-	static Action[] initialisers;
-
 	public static Camera Cam()
 	{
 		var go = new GameObject("Main Camera") { tag = "MainCamera" };
@@ -72,7 +54,6 @@ public static class W
 /// <summary>A Game whose test fails on any exception a script threw (the loop only collects them).</summary>
 public abstract class CheckedGame : Game, IDisposable
 {
-	protected CheckedGame() { W.Reinit(); }
 	public void Dispose() { Assert.Empty(Engine.errors.Select(e => e.GetType().Name + ": " + e.Message + " " + e.StackTrace)); }
 }
 
