@@ -121,8 +121,12 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/jihuo/_jihuo@-5,2: Button3d, ProductInfo",
 		"root/Main Camera/zui/xinshouyindao",
 		"root/Main Camera/zui/logo@0,3.5: Logo, BoxCollider",
-		// level 0-2 opens with its goal panel; the menu has a help button paging through pictures
-		"root/Main Camera/zui/scenePanel/BigScene/0/0-2: MuBiao",
+		// level 0-2 opens with its goal panel, then a two-page guide, with two animals on the spear and the tutorial's overlays; the menu has a help button paging through pictures
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-2: MuBiao, xinshouyindao2, TiShi, PikeAnimal",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-2/shengli", "root/Main Camera/zui/scenePanel/BigScene/0/0-2/chonglai",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-2/fangkuang",
+		"root/Main Camera/zui/xinshouyindao/base", "root/Main Camera/zui/xinshouyindao/beijing",
+		"root/Main Camera/zui/xinshouyindao/page1", "root/Main Camera/zui/xinshouyindao/page2",
 		"root/Main Camera/zui/benjumubiao/mubiao: numTexture", "root/Main Camera/zui/xinshouyindao/fangkuang",
 		"root/Main Camera/zui/startPanel: help", "root/Main Camera/zui/startPanel/_help@5,-2: Button3d",
 		"root/Main Camera/zui: GameUI, Zoo6UI",
@@ -282,6 +286,19 @@ public static class Zoo6Scene
 		move.speed = 20;
 		Get<Shop2>(Zui + "/shop2").xingjikai = Obj("prefabs/xingjikai");
 		Get<Shop2>(Zui + "/shop2").xingjiguan = Obj("prefabs/xingjiguan");
+		var guide = Get<xinshouyindao2>(BigScene + "/0/0-2");
+		guide.enabled = false;
+		guide.ItemTransbase = Obj(Zui + "/xinshouyindao/base").transform;
+		guide.ItemBackGround = Obj(Zui + "/xinshouyindao/beijing");
+		guide.ItemTrans = new[] { Obj(Zui + "/xinshouyindao/page1").transform, Obj(Zui + "/xinshouyindao/page2").transform };
+		levels[1].guanka = "guide";
+		var tishi = Get<TiShi>(BigScene + "/0/0-2");
+		tishi.shengli = Obj(BigScene + "/0/0-2/shengli").transform;
+		tishi.chonglai = Obj(BigScene + "/0/0-2/chonglai").transform;
+		tishi.fangkuang = Obj(BigScene + "/0/0-2/fangkuang").transform;
+		Get<PikeAnimal>(BigScene + "/0/0-2").count = 2;
+		Get<PikeAnimal>(BigScene + "/0/0-2").obj = Obj("prefabs/animal1");
+		msm.m_AnNiu_Chuan = Obj("game/PikeInput/button3").transform;
 		Get<help>(Zui + "/startPanel").tex = new[] { new Texture2D(), new Texture2D() };
 		var shop2 = Get<Shop2>(Zui + "/shop2");
 		shop2.upgradePrice = new[] { 100, 200, 300, 400, 500 };

@@ -228,10 +228,8 @@ public class GameFlowTests : Game
 		Assert.True(App.singleton.isPause);
 		Assert.True(AudioListener.pause);
 		Assert.True(Shown(Zui + "/pausePanel/_resume"));
-		var animal = AnimalBuilder.singleton.GetComponentInChildren<Animal>().transform;
-		var at = animal.position;
-		Run(1);
-		Assert.Equal(at, animal.position);
+		Assert.Equal(0, App.singleton.timeScale);
+		Assert.True(Zoo6Scene.Get<Animation>("guanmen").isPlaying);
 		Assert.Throws<Exception>(() => App.singleton.pause());
 		Assert.Throws<Exception>(() => App.singleton.play());
 
@@ -495,7 +493,7 @@ public class GameFlowTests : Game
 	}
 
 	[Fact]
-	public void B6_TheGoalPanelHoldsTheRoundUntilAClick()
+	public void B6_TheGoalPanelThenTheGuidePagesHoldTheRoundUntilClickedThrough()
 	{
 		PlayerPrefs.SetString("firstPlay", "false");
 		PlayerPrefs.SetString("guanka0-2", "true"); // a saved game that has unlocked level 0-2
@@ -507,9 +505,44 @@ public class GameFlowTests : Game
 		Run(1);
 		Assert.True(App.singleton.isPause);
 		Click();
-		Assert.True(App.singleton.isPlaying);
 		Assert.False(Shown(Zui + "/benjumubiao/mubiao"));
 		Assert.False(Zoo6Scene.Get<MuBiao>(Level2).enabled);
+
+		Assert.True(App.singleton.isPause);
+		Assert.True(Shown(Zui + "/xinshouyindao/page1"));
+		Click();
+		Assert.False(Shown(Zui + "/xinshouyindao/page1"));
+		Assert.True(Shown(Zui + "/xinshouyindao/page2"));
+		Click();
+		Assert.False(Shown(Zui + "/xinshouyindao/page2"));
+		Assert.True(App.singleton.isPlaying);
+		Assert.Equal(2, Spear.childCount);
+		Assert.Empty(Engine.errors);
+	}
+
+	/// <summary>Level 0-2 of a saved game, its goal and guide clicked through, its queues taken as a
+	/// tutorial's: the spear holds PikeAnimal's two animals of team 1.</summary>
+	static void TutorialRound()
+	{
+		PlayerPrefs.SetString("firstPlay", "false");
+		PlayerPrefs.SetString("guanka0-2", "true");
+		Boot();
+		StartRound(Level2);
+		for (int i = 0; i < 3; i++) Click();
+		AnimalBuilder.singleton.tag = "jiaoxue";
+	}
+
+	[Fact]
+	public void B6_ATutorialThrustThatLeavesAnimalsShowsRetryAndAClickRestarts()
+	{
+		TutorialRound();
+		Skewer(3 - Next("q1")); // 1, 1, the other team: something stays on the spear
+		Zoo6Scene.Thrust("game/PikeInput/button1");
+		Assert.True(Shown(Level2 + "/chonglai"));
+		Click();
+		Assert.False(Shown(Level2 + "/chonglai"));
+		Assert.Equal(2, Spear.childCount);
+		Assert.Equal("game", App.str);
 		Assert.Empty(Engine.errors);
 	}
 
