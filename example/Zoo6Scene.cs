@@ -14,10 +14,13 @@ public static class Zoo6Scene
 		"root/Main Camera: Camera",
 		"root/Main Camera/zui@0,0",
 		"root/Main Camera/zui/mainPanel/items: ItemManager",
-		"root/Main Camera/zui/mainPanel/items/_ItemA: ItemRemoveTop, Button3d",
-		"root/Main Camera/zui/mainPanel/items/_ItemB: ItemRemoveLast, Button3d",
-		"root/Main Camera/zui/mainPanel/items/_ItemC: ItemRefresh, Button3d",
-		"root/Main Camera/zui/mainPanel/items/_ItemE: ItemRemoveAll, Button3d",
+		"root/Main Camera/zui/mainPanel/items/_ItemA@-7,4: ItemRemoveTop, Button3d",
+		"root/Main Camera/zui/mainPanel/items/_ItemB@-5.5,4: ItemRemoveLast, Button3d",
+		"root/Main Camera/zui/mainPanel/items/_ItemC@-4,4: ItemRemoveAll, Button3d",
+		"root/Main Camera/zui/mainPanel/items/_ItemE@-2.5,4: ItemRefresh, Button3d",
+		// the swap item sits outside mainPanel, whose showing would switch on its full-screen picking panel
+		"root/Main Camera/zui/_ItemD@4,4: ItemTransposition, Button3d", "root/Main Camera/zui/_ItemD/quan2/New Text: numTexture",
+		"root/Main Camera/zui/_ItemD/panel: BoxCollider", "root/Main Camera/zui/_ItemD/mask", "root/Main Camera/zui/mainPanel/suo_ItemD",
 		"root/Main Camera/zui/mainPanel/items/_ItemA/quan2/New Text: numTexture",
 		"root/Main Camera/zui/mainPanel/items/_ItemB/quan2/New Text: numTexture",
 		"root/Main Camera/zui/mainPanel/items/_ItemC/quan2/New Text: numTexture",
@@ -65,11 +68,25 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/renascencePanel/Di1/goldcountext: numTexture",
 		"root/Main Camera/zui/renascencePanel/Di2",
 		"root/Main Camera/zui/renascencePanel/_Yes@-1.5,-3: Button3d", "root/Main Camera/zui/renascencePanel/_No@1.5,-3: Button3d",
-		"root/Main Camera/zui/chengjiubang: Accomplishments",
-		"root/Main Camera/zui/chengjiubang/suoyouchengjiu",
+		// the achievement board, one achievement of each kind; the charts board; the leaderboard
+		"root/Main Camera/zui/chengjiubang/suoyouchengjiu/defen: ScoreAchievement, MeshFilter",
+		"root/Main Camera/zui/chengjiubang/suoyouchengjiu/lianji: LianJiAchievement, MeshFilter",
+		"root/Main Camera/zui/chengjiubang/suoyouchengjiu/jinbi: GoldAchievement, MeshFilter",
+		"root/Main Camera/zui/chengjiubang/suoyouchengjiu/fuhuo: fuHuoAchievement, MeshFilter",
+		"root/Main Camera/zui/chengjiubang/suoyouchengjiu/xinshouyindao: SceneAchievement, MeshFilter",
+		"root/Main Camera/zui/chengjiubang/suoyouchengjiu/daoju: ItemAchievement, MeshFilter",
+		"root/Main Camera/zui/chengjiubang: Accomplishments", "prefabs/badge/chengjiu: MeshFilter",
+		"root/Main Camera/zui/paihangbang/phb_shijiekuang/_worldBoardGuanKaScore: Button3d", "root/Main Camera/zui/paihangbang/phb_shijiekuang/_worldBoardLayer: Button3d",
+		"root/Main Camera/zui/paihangbang/phb_shijiekuang/_worldBoardScore: Button3d", "root/Main Camera/zui/paihangbang/phb_bendikuang/_localBoardLayer: Button3d",
+		"root/Main Camera/zui/paihangbang/phb_bendikuang/_localBoardScore: Button3d", "root/Main Camera/zui/paihangbang/_worldBoard: Button3d",
+		"root/Main Camera/zui/paihangbang/_localBoard: Button3d", "root/Main Camera/zui/paihangbang/_changeNameBT: Button3d",
+		"root/Main Camera/zui/paihangbang/nikename_ui/_changename: Button3d", "root/Main Camera/zui/paihangbang/nikename_ui/_cancelname: Button3d",
 		"root/Main Camera/zui/paihangbang: ChartsBoard",
 		"root/Main Camera/zui/paihangbang/lists",
-		"root/Main Camera/zui/paihangbang/nikename_ui",
+		"leaderboards/bar: ItemsBar3d", "leaderboards: Leaderboards", "prefabs/row/name: TextMesh", "prefabs/row/score: TextMesh",
+		"root/Main Camera/zui/startPanel/_Board@-6,-4: Button3d", "root/Main Camera/zui/startPanel/_leaderboard@-4,-4: Button3d",
+		"root/Main Camera/zui/startPanel/_fenxiang@-2,-4: Button3d", "root/Main Camera/zui/startPanel/_shareQQkongjian@0,-4: Button3d",
+		"root/Main Camera/zui/startPanel/_shareQQWeibo@2,-4: Button3d", "root/Main Camera/zui/startPanel/_shareWeibo@4,-4: Button3d",
 		"root/Main Camera/zui/scenePanel/BigScene: Move",
 		"root: SceneManager, BackgroundSound, TouchInput, MonkeyStoreGame",
 		"game: Zoo6",
@@ -91,18 +108,19 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/shop0/shou2: shanshuo",
 		"root/Main Camera/zui/shop0/_Start@5,-4: Button3d",
 		"root/Main Camera/zui/shop0/mianfeijinbi",
-		"root/Main Camera/zui/shop0/ItemA/suo", "root/Main Camera/zui/shop0/ItemA/chenghao", "root/Main Camera/zui/shop0/ItemA/Buy: Button3d", "root/Main Camera/zui/shop0/ItemA/G2", "root/Main Camera/zui/shop0/ItemA/daoju_shuoming",
-		"root/Main Camera/zui/shop0/ItemB/suo", "root/Main Camera/zui/shop0/ItemB/chenghao", "root/Main Camera/zui/shop0/ItemB/Buy: Button3d", "root/Main Camera/zui/shop0/ItemB/G2", "root/Main Camera/zui/shop0/ItemB/daoju_shuoming",
-		"root/Main Camera/zui/shop0/ItemC/suo", "root/Main Camera/zui/shop0/ItemC/chenghao", "root/Main Camera/zui/shop0/ItemC/Buy: Button3d", "root/Main Camera/zui/shop0/ItemC/G2", "root/Main Camera/zui/shop0/ItemC/daoju_shuoming",
-		"root/Main Camera/zui/shop0/ItemE/suo", "root/Main Camera/zui/shop0/ItemE/chenghao", "root/Main Camera/zui/shop0/ItemE/Buy: Button3d", "root/Main Camera/zui/shop0/ItemE/G2", "root/Main Camera/zui/shop0/ItemE/daoju_shuoming",
+		"root/Main Camera/zui/shop0/ItemA/suo", "root/Main Camera/zui/shop0/ItemA/chenghao", "root/Main Camera/zui/shop0/ItemA/Buy@-6,2: Button3d", "root/Main Camera/zui/shop0/ItemA/G2", "root/Main Camera/zui/shop0/ItemA/daoju_shuoming",
+		"root/Main Camera/zui/shop0/ItemB/suo", "root/Main Camera/zui/shop0/ItemB/chenghao", "root/Main Camera/zui/shop0/ItemB/Buy@-4,2: Button3d", "root/Main Camera/zui/shop0/ItemB/G2", "root/Main Camera/zui/shop0/ItemB/daoju_shuoming",
+		"root/Main Camera/zui/shop0/ItemC/suo", "root/Main Camera/zui/shop0/ItemC/chenghao", "root/Main Camera/zui/shop0/ItemC/Buy@-2,2: Button3d", "root/Main Camera/zui/shop0/ItemC/G2", "root/Main Camera/zui/shop0/ItemC/daoju_shuoming",
+		"root/Main Camera/zui/shop0/ItemE/suo", "root/Main Camera/zui/shop0/ItemE/chenghao", "root/Main Camera/zui/shop0/ItemE/Buy@0,2: Button3d", "root/Main Camera/zui/shop0/ItemE/G2", "root/Main Camera/zui/shop0/ItemE/daoju_shuoming",
 		"root/Main Camera/zui/shop0/ItemA/itemcount: numTexture", "root/Main Camera/zui/shop0/ItemA/shengjijinbi: numTexture",
 		"root/Main Camera/zui/shop0/ItemB/itemcount: numTexture", "root/Main Camera/zui/shop0/ItemB/shengjijinbi: numTexture",
 		"root/Main Camera/zui/shop0/ItemC/itemcount: numTexture", "root/Main Camera/zui/shop0/ItemC/shengjijinbi: numTexture",
 		"root/Main Camera/zui/shop0/ItemE/itemcount: numTexture", "root/Main Camera/zui/shop0/ItemE/shengjijinbi: numTexture",
 		"root/Main Camera/zui/shop1: Shop1",
 		"root/Main Camera/zui/shop1/gold: numTexture",
-		"root/Main Camera/zui/shop1/Items",
-		"root/Main Camera/zui/shop1/zhifujiemian",
+		"root/Main Camera/zui/shop0/_GotoShop1@6,2: Button3d",
+		"root/Main Camera/zui/shop1/Items/A/Buy@-6,0: Button3d, ProductInfo", "root/Main Camera/zui/shop1/Items/A/Buy/liangkuang",
+		"root/Main Camera/zui/shop1/zhifujiemian", "root/Main Camera/zui/shop1/back",
 		"root/Main Camera/zui/shop2: Shop2",
 		"root/Main Camera/zui/shop2/gold: numTexture",
 		"root/Main Camera/zui/shop2/mianfeijinbi",
@@ -115,10 +133,13 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/shop2/_Items/ItemC/price: numTexture", "root/Main Camera/zui/shop2/_Items/ItemE/price: numTexture",
 		"root/Main Camera/zui/shop2/_Items/ItemF/price: numTexture",
 		"root/Main Camera/zui/shop2/StartWuXian@-5,-4: Button3d",
+		"root/Main Camera/zui/shop2/_Items/ItemA/_Upgrade@-6,-2: Button3d", "root/Main Camera/zui/shop2/_Items/ItemB/_Upgrade@-4,-2: Button3d",
+		"root/Main Camera/zui/shop2/_Items/ItemC/_Upgrade@-2,-2: Button3d", "root/Main Camera/zui/shop2/_Items/ItemE/_Upgrade@0,-2: Button3d",
+		"root/Main Camera/zui/shop2/_Items/ItemF/_Upgrade@2,-2: Button3d",
 		// endless mode: its button on the menu, and the purchase popup that unlocks it
 		"root/Main Camera/zui/startPanel/_wuxian@-5,-2: Button3d, SceneInfo",
 		"root/Main Camera/zui/jihuo: jihuoGuanka",
-		"root/Main Camera/zui/jihuo/_jihuo@-5,2: Button3d, ProductInfo",
+		"root/Main Camera/zui/jihuo/_jihuo@-5,2: Button3d, ProductInfo", "root/Main Camera/zui/jihuo/_close@-3,2: Button3d",
 		"root/Main Camera/zui/xinshouyindao",
 		"root/Main Camera/zui/logo@0,3.5: Logo, BoxCollider",
 		// level 0-2 opens with its goal panel, then a two-page guide, with two animals on the spear and the tutorial's overlays; the menu has a help button paging through pictures
@@ -149,6 +170,10 @@ public static class Zoo6Scene
 		"prefabs/animal2/mainRigidBody: Rigidbody, BoxCollider, ConstantForce",
 		"prefabs/combo/num: numTexture", "prefabs/combo/num/c1", "prefabs/combo/num/c2",
 		"prefabs/1: BigSceneInfo", "prefabs/1/1-1@-3,0: SceneInfo, BoxCollider", "prefabs/1/1-1/quan2", "prefabs/1/1-1/xingxings",
+		"prefabs/1/1-2@0,0: SceneInfo, BoxCollider", "prefabs/1/1-2/quan2", "prefabs/1/1-2/xingxings",
+		// an item's charge meter, its stages lit in turn, and the effect that hands the charge back
+		"prefabs/xulicao/q5: zhendonghua", "prefabs/xulicao/q4: zhendonghua", "prefabs/xulicao/q3: zhendonghua", "prefabs/xulicao/q2: zhendonghua",
+		"prefabs/xulicao/q1", "prefabs/xulicao/w5", "prefabs/daojutexiao: DaoJuJieSuo",
 		"prefabs/coin", "prefabs/coin/c: shuXuLieZhen, AudioSource",
 		"prefabs/blood", "prefabs/star: AudioSource", "prefabs/effect", "prefabs/xingjikai", "prefabs/xingjiguan",
 	};
@@ -165,7 +190,7 @@ public static class Zoo6Scene
 		if (made.TryGetValue(path, out go) && go) return go;
 		int cut = path.LastIndexOf('/');
 		go = new GameObject(path.Substring(cut + 1));
-		go.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+		if (go.name != "animalRoot" && go.name != "xingxings" && !go.name.StartsWith("xingxingsheng")) go.AddComponent<MeshRenderer>().sharedMaterial = new Material(); // holders: their renderers are what the game puts in
 		if (cut >= 0) { go.transform.parent = Obj(path.Substring(0, cut)).transform; go.transform.localPosition = Vector3.zero; }
 		return made[path] = go;
 	}
@@ -319,28 +344,68 @@ public static class Zoo6Scene
 		var items = Get<ItemManager>(Zui + "/mainPanel/items");
 		items.itemsObjects = new[] { Obj(Items + "/_ItemA"), Obj(Items + "/_ItemB"), Obj(Items + "/_ItemC"), Obj(Items + "/_ItemE") };
 		items.daojutexiao = Obj("prefabs/effect");
-		foreach (var item in Obj("root/Main Camera/zui/mainPanel/items").GetComponentsInChildren<Item>()) { item.level = new[] { 5 }; item.upgradePrice = new[] { 100, 200, 300, 400, 500 }; }
+		foreach (var item in Obj(Zui).GetComponentsInChildren<Item>()) { item.level = new[] { 15, 14, 13, 12, 11, 10 }; item.upgradePrice = new[] { 100, 200, 300, 400, 500 }; item.price = 100; item.GetComponent<Button3d>().onClickFunction = "onClick"; }
+		items.xulicao = new[] { Obj("prefabs/xulicao"), Obj("prefabs/xulicao"), Obj("prefabs/xulicao"), Obj("prefabs/xulicao") };
+		foreach (var q in new[] { "q5", "q4", "q3", "q2" }) Obj("prefabs/xulicao/" + q).renderer.enabled = false;
+		items.ma1 = new Material[6]; items.ma2 = new Material[6];
+		for (int i = 0; i < 6; i++) { items.ma1[i] = new Material(); items.ma2[i] = new Material(); }
+		items.daojutexiao = Obj("prefabs/daojutexiao");
+		var panel = Obj(Zui + "/_ItemD/panel").transform;
+		panel.position = new Vector3(0, 0, -5); panel.localScale = new Vector3(20, 20, 1);
+		// the shops' buttons: buy an item, buy gold, upgrade an item or the wildcard chance
+		foreach (var b in Obj(Zui).GetComponentsInChildren<Button3d>()) if (b.name == "Buy") b.onClickFunction = "buy"; else if (b.name == "_Upgrade") b.onClickFunction = b.transform.parent.name == "ItemF" ? "UpgradeJilv" : "UpgradeItem";
+		var gold = Get<ProductInfo>(Zui + "/shop1/Items/A/Buy");
+		gold.id = "com.cymenex.daojuA"; gold.desc = "2000 gold"; gold.price = "2";
+		var shop1 = Get<Shop1>(Zui + "/shop1");
+		shop1.itemsTrans = Obj(Zui + "/shop1/Items"); shop1.monkeyMoneyTrans = Obj(Zui + "/shop1/zhifujiemian"); shop1.shopback = Obj(Zui + "/shop1/back");
+		// the achievements: what each asks, what it adds to the score bonus
+		var list = Zui + "/chengjiubang/suoyouchengjiu/";
+		int bonus = 2;
+		foreach (var a in Obj(Zui + "/chengjiubang/suoyouchengjiu").GetComponentsInChildren<AchievementBase>())
+		{
+			a.chuanbaHDName = "zoo6HD." + a.name;
+			a.GetType().GetField("jiangli").SetValue(a, bonus++);
+			Obj(list + a.name + "/chengjiubang_guan");
+		}
+		Get<ScoreAchievement>(list + "defen").score = 100;
+		Get<LianJiAchievement>(list + "lianji").lianjishu = 2;
+		Get<GoldAchievement>(list + "jinbi").gold = 2000;
+		Get<fuHuoAchievement>(list + "fuhuo").fuhuo = 1;
+		Get<ItemAchievement>(list + "daoju").level = 1;
+		var acc = Get<Accomplishments>(Zui + "/chengjiubang");
+		acc.chengjiu = Obj("prefabs/badge");
+		acc.ma1 = new Material { name = "locked" }; acc.ma2 = new Material { name = "open" };
+		var board = Get<Leaderboards>("leaderboards");
+		board.leaderboardPrefab = Obj("prefabs/row");
+		board.maxCount = 3;
+		Get<ItemsBar3d>("leaderboards/bar").offset = Vector3.down;
+		Get<GameUI>(Zui).leaderboardPanel = Obj("leaderboards").transform;
+		var group0 = Get<BigSceneInfo>(BigScene + "/0");
+		group0.iskey = true; group0.daojuname = "_ItemA";
+		Get<SceneInfo>("prefabs/1/1-2").info2.guankaid = 1;
 	}
 
 	/// <summary>A player's tap: the mouse over the object's collider, pressed for a frame, released.</summary>
-	public static void Tap(string path)
+	public static void Tap(string path) { TapAt(Obj(path).transform.position); }
+
+	public static void TapAt(Vector3 world)
 	{
-		Press(path);
+		Press(world);
 		Release();
 	}
 
 	/// <summary>A press on a lane button held until the spear has gone out, then released.</summary>
 	public static void Thrust(string path)
 	{
-		Press(path);
+		Press(Obj(path).transform.position);
 		for (int i = 0; i < 10; i++) Engine.Step(1f / 30);
 		Release();
 		for (int i = 0; i < 30; i++) Engine.Step(1f / 30);
 	}
 
-	static void Press(string path)
+	static void Press(Vector3 world)
 	{
-		Vector3 v = Camera.main.WorldToViewportPoint(Obj(path).transform.position);
+		Vector3 v = Camera.main.WorldToViewportPoint(world);
 		Input.mousePosition = new Vector3(v.x * Screen.width, v.y * Screen.height, 0);
 		Input.SetMouseButton(0, true);
 		Engine.Step(1f / 30);

@@ -83,9 +83,8 @@ namespace UnityEngine
     {
         public bool isKinematic { get; set; }
         public bool detectCollisions { get; set; } = true;
-        public Vector3 velocity { get; set; }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public void AddForce(Vector3 force) { velocity += force; }
+        public void AddForce(Vector3 force) { }
     }
     public class ConstantForce : Behaviour
     {
@@ -98,13 +97,12 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public bool isPlaying { get; private set; }
-        public string playing { get; private set; }
         public AnimationState this[string name]
         {
             get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState(); return s; }
         }
         public bool Play() { isPlaying = true; return true; }
-        public bool Play(string animation) { playing = animation; isPlaying = true; return true; }
+        public bool Play(string animation) { isPlaying = true; return true; }
     }
 
     /// <summary>An orthographic camera looking along its forward axis: screen pixels map linearly to the

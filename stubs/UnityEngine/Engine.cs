@@ -53,7 +53,6 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += seconds;
-            Time.frameCount++;
             foreach (var mb in Behaviours())
                 if (!mb.started && Live(mb)) { mb.started = true; Call(mb, "Start"); }
             DispatchMouse();
@@ -88,7 +87,7 @@ namespace UnityEngine
         {
             objects.Clear(); awoken.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); errors.Clear();
             deferAwake = false; mouseTarget = null; lastMouse = Vector3.zero;
-            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f; Time.timeScale = 1f; Time.frameCount = 0;
+            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f; Time.timeScale = 1f;
             Input.Reset(); PlayerPrefs.Reset();
             AudioListener.pause = false; Event.current = null;
             Application.platform = RuntimePlatform.WindowsPlayer; Application.quitRequested = false;

@@ -7,6 +7,5 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float realtimeSinceStartup { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 }

@@ -1,7 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static ShopScene;
+using static Steps;
 
 public class ItemShopTests : Game
 {
@@ -31,12 +31,12 @@ public class ItemShopTests : Game
 		Tap(Items + "/_ItemB"); // ItemRemoveLast: each queue loses its lowest animal and gets a new one on top
 		Assert.All(lowest, a => Assert.Equal(App.singleton.temp, a.transform.parent));
 		Assert.Equal(1, AnimalBuilder.singleton.level);
-		Assert.All(Queues(), q => Assert.Equal(3, q.Count));
+		Assert.All(Queues(), q => Assert.Equal(4, q.Count));
 
 		var before = Queues().SelectMany(q => q).ToList();
 		Tap(Items + "/_ItemE"); // ItemRefresh: every queued animal is replaced
 		Assert.All(before, a => Assert.Equal(0, a.hp));
-		Assert.Equal(9, Queues().SelectMany(q => q).Count(a => a.hp > 0));
+		Assert.Equal(12, Queues().SelectMany(q => q).Count(a => a.hp > 0));
 
 		App.singleton.pause();
 		App.singleton.quit(); // Zoo6.onQuit saves the items
@@ -76,7 +76,8 @@ public class ItemShopTests : Game
 	[Fact]
 	public void C2_TranspositionSwapsTwoPickedAnimals()
 	{
-		Load(() => Item("D").info.isLock = false);
+		Load();
+		Item("D").info.isLock = false;
 		StartRound();
 		var a = Queues()[0][0];
 		var b = Queues()[1][0];
@@ -100,15 +101,16 @@ public class ItemShopTests : Game
 	[Fact]
 	public void C3_EndlessMeterFillsOverLevelsAndGivesTheChargeBack()
 	{
+		PlayerPrefs.SetString("wuxian", "true"); // endless mode bought
 		Load();
-		Get<Zoo6UI>(Zui).banben = "wuxian"; // as GameUI.on_wuxian does
-		StartRound();
-		ItemManager.singleton.wuxianInit(); // as Zoo6.InfiniteStartGame does: every item unlocked with one charge
+		Tap(Endless);
+		Tap(Shop2Panel + "/StartWuXian"); // Zoo6.InfiniteStartGame: every item unlocked with one charge
+		Assert.Equal("wuxian", Zoo6UI.singleton.banben);
 		var item = Item("E");
 		Tap(Items + "/_ItemE"); // spends it: the item hides and its meter shows
 		Assert.Equal(0, item.info.count);
 		Assert.False(item.renderer.enabled);
-		var meter = GameObject.Find("xulicao3(Clone)").transform;
+		var meter = GameObject.Find("xulicao(Clone)").transform;
 
 		for (int level = 1; level <= 14; level++)
 		{
@@ -119,7 +121,7 @@ public class ItemShopTests : Game
 		ItemManager.singleton.addItem(); // level[0] = 15: the meter is full
 		Run(1.1f);
 
-		Assert.Null(GameObject.Find("xulicao3(Clone)"));
+		Assert.Null(GameObject.Find("xulicao(Clone)"));
 		Assert.Equal(1, item.info.count);
 		Assert.Equal(0, item.levelcount);
 		Assert.True(item.renderer.enabled);
@@ -130,10 +132,10 @@ public class ItemShopTests : Game
 	public void C4_UnlockedBigLevelGivesItsItemTwoChargesOnce()
 	{
 		PlayerPrefs.SetString("daguanka1", "true"); // group 1 was unlocked by finishing group 0
-		Load(() => Get<SceneManager>("root").index = 1);
-		var group = Engine.AsPrefab(new GameObject("group"));
-		group.AddComponent<MeshRenderer>();
-		group.AddComponent<BigSceneInfo>().daojuname = "_ItemB";
+		Load();
+		SceneManager.singleton.index = 1;
+		var group = Obj("prefabs/1");
+		group.GetComponent<BigSceneInfo>().daojuname = "_ItemB";
 		var item = Item("B");
 		item.info.count = 0;
 
@@ -205,8 +207,8 @@ public class ItemShopTests : Game
 		Load();
 		Get<Zoo6UI>(Zui).gotoShop2();
 
-		Tap(Shop2Panel + "/_Items/ItemA/Upgrade");
-		Tap(Shop2Panel + "/_Items/ItemF/Upgrade");
+		Tap(Shop2Panel + "/_Items/ItemA/_Upgrade");
+		Tap(Shop2Panel + "/_Items/ItemF/_Upgrade");
 		Assert.Equal(1, Item("A").index);
 		Assert.Equal(1, Serialization.read<int>("_ItemAlevel"));
 		Assert.Equal(1, Shop2.singleton.index);
@@ -216,7 +218,7 @@ public class ItemShopTests : Game
 		Assert.Equal(new[] { "xingjikai(Clone)", "xingjiguan(Clone)", "xingjiguan(Clone)", "xingjiguan(Clone)", "xingjiguan(Clone)" }, stars);
 		Assert.Equal(200, Shown(Shop2Panel + "/_Items/ItemA/price"));
 
-		Tap(Shop2Panel + "/_Items/ItemA/Upgrade"); // 200 needed, 50 left
+		Tap(Shop2Panel + "/_Items/ItemA/_Upgrade"); // 200 needed, 50 left
 		Assert.Equal(1, Item("A").index);
 		Assert.Equal(50, ItemManager.singleton.gold);
 		Assert.True(Obj(Zui + "/renascencePanel").activeInHierarchy);
@@ -227,8 +229,8 @@ public class ItemShopTests : Game
 	[Fact]
 	public void D4_EndlessAndLaterGroupsStayLockedUntilTheUnlockCallback()
 	{
-		Load(() => Get<SceneInfo>("0-1").lishudaguan = 1);
-		Tap(Zui + "/startPanel/_wuxian"); // endless mode, locked: the purchase popup shows
+		Load();
+		Tap(Endless); // endless mode, locked: the purchase popup shows
 		Assert.True(Obj(Popup).activeInHierarchy);
 		Tap(Popup + "/_jihuo");
 		Run(1f);
@@ -238,6 +240,7 @@ public class ItemShopTests : Game
 		Assert.False(Obj(Popup).activeInHierarchy);
 
 		OpenShop0();
+		Zoo6.singleton.currSceneInfo.lishudaguan = 1;
 		Tap(Shop0Panel + "/_Start"); // a level of group 1, locked too
 		Assert.True(Obj(Popup).activeInHierarchy);
 		Assert.False(Obj(Main).activeInHierarchy); // no round started

@@ -4,43 +4,63 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Steps;
 
 public class ProgressTests : Game
 {
-	/// <summary>A round of the given level, as Shop0 or Shop2 starts it and the spear or the revive panel ends it.</summary>
-	static void Round(SceneInfo level, int score, bool win, int layer = 0)
+	/// <summary>A round from the shop that is open, Shop0 or in endless mode Shop2, level 0-2's goal and
+	/// guide pages clicked through, ended as the spear or the revive panel ends it.</summary>
+	static void Round(int score, bool win, int layer = 0)
 	{
-		Zoo6.singleton.currSceneInfo = level;
-		if (App.singleton.isPause) App.singleton.quit();
-		App.singleton.play();
+		Tap(App.str == "shop2" ? Shop2Panel + "/StartWuXian" : Shop0Panel + "/_Start");
+		for (int i = 0; i < 5 && App.singleton.isPause; i++) TapAt(new Vector3(7, 2, 0));
+		// After a win the level's group is left inactive (MonkeySceneManager.Get_SceneInfo_Zu), so a goal
+		// panel on it gets no clicks: the round is resumed as the last click would.
+		if (App.singleton.isPause) App.singleton.resume();
 		AnimalBuilder.singleton.level = layer;
 		Zoo6.singleton.score = score;
 		Zoo6.singleton.gameover(win);
 	}
 
+	/// <summary>The result screen's restart: the same level's shop again.</summary>
+	static void Again() { Tap(Zui + "/gameoverwin/_restart"); }
+
+	/// <summary>Level 0-1's shop again after a win, as picking it on the map does.</summary>
+	static void PickLevel1()
+	{
+		App.singleton.quit();
+		Zoo6.singleton.currSceneInfo = Get<SceneInfo>(Level1);
+		App.singleton.play();
+		MonkeySceneManager.G_MonkeySceneManager.HideAllScene();
+		MonkeySceneManager.G_MonkeySceneManager.ShowNormalShopView_0();
+	}
+
 	[Fact]
 	public void E1_WonLevelUnlocksNextAndNextGroupAndKeepsBestStars()
 	{
-		var s = ProgressScene.Load();
-		Round(s.level1, 250, true);
+		Load();
+		OpenShop0(); // stars at 10, 25, 45
+		Round(30, true);
 		Assert.Equal("true", PlayerPrefs.GetString("guanka0-2"));
-		Assert.NotNull(s.level2.GetComponent<Button3d>());
+		Assert.NotNull(Get<Button3d>(Level2));
 		Assert.Equal(2, PlayerPrefs.GetInt("s00-1"));
 
-		Round(s.level1, 120, true);
+		PickLevel1();
+		Round(12, true);
 		Assert.Equal(2, PlayerPrefs.GetInt("s00-1"));
 
-		Round(s.level2, 350, true); // the group's last level opens the next group
+		Tap(Zui + "/gameoverwin/chenggong_shibai/_nextScene");
+		Round(50, true); // the group's last level opens the next group
 		Assert.Equal("true", PlayerPrefs.GetString("daguanka1"));
 		Assert.Equal("true", PlayerPrefs.GetString("guanka1-1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("sceneindex"));
 		Assert.True(MonkeySceneManager.G_MonkeySceneManager.Get_SceneInfo("1", 1).info2.iskey);
 		Run(1); // the map slides to the new group
-		Assert.Equal(1, s.Get<numTexture>("scenePanel/guankaming").NumInt);
+		Assert.Equal(1, Shown(Zui + "/scenePanel/guankaming"));
 
-		s = ProgressScene.Restart();
-		Assert.True(s.level2.info2.iskey);
-		Assert.Equal(2, s.level1.starCount);
+		Restart();
+		Assert.True(Get<SceneInfo>(Level2).info2.iskey);
+		Assert.Equal(2, Get<SceneInfo>(Level1).starCount);
 		Assert.Equal(1, SceneManager.singleton.sceneindex);
 		Assert.Empty(Engine.errors);
 	}
@@ -48,13 +68,11 @@ public class ProgressTests : Game
 	[Fact]
 	public void E2_EachKindOfAchievementUnlocksOnceIsSavedAndRaisesTheScoreBonus()
 	{
-		var s = ProgressScene.Load();
+		PlayerPrefs.SetString("wuxian", "true"); // endless mode bought
+		Load();
 		var acc = Accomplishments.singleton;
-		// an endless round with the round's panel up
-		Zoo6UI.singleton.banben = "wuxian";
-		Zoo6.singleton.currSceneInfo = s.endless;
-		MonkeySceneManager.G_MonkeySceneManager.ShowGameScene_A(false, true);
-		App.singleton.play();
+		Tap(Endless); // an endless round
+		Tap(Shop2Panel + "/StartWuXian");
 		Zoo6.singleton.score = 150;                         // score 100
 		Pike.singleton.combo = 3;                           // a third removing thrust in a row
 		Pike.singleton.SendMessage("lianjichengjiu");
@@ -62,24 +80,25 @@ public class ProgressTests : Game
 		MonkeySceneManager.G_MonkeySceneManager.ShowRenaScencePanel(); // the spear overflows: revive
 		GameUI.singleton.ShowInfo();
 		Zoo6.singleton.gotoRenascencePanel();
-		s.Press("renascencePanel/Di1/_Yes");
+		Press("renascencePanel/_Yes");
 		SceneManager.singleton.guankachengjiu(MonkeySceneManager.G_MonkeySceneManager.Start_chengjiubang_Scene("suoyouchengjiu/xinshouyindao"));
 		Zoo6UI.singleton.gotoShop2();                       // every item and the wildcard upgraded once
-		foreach (var row in new[] { "ItemA", "ItemB", "ItemC", "ItemE", "ItemF" }) s.Press("shop2/_Items/" + row + "/_Upgrade");
+		foreach (var row in new[] { "ItemA", "ItemB", "ItemC", "ItemE", "ItemF" }) Press("shop2/_Items/" + row + "/_Upgrade");
 
 		var names = new[] { "defen", "lianji", "jinbi", "fuhuo", "xinshouyindao", "daoju" };
 		Assert.All(names, n => Assert.True(Serialization.read<bool>(n), n));
-		Assert.All(names, n => Assert.Same(acc.ma2, s.Get<Renderer>("chengjiubang/suoyouchengjiu/" + n + "/chengjiubang_guan").sharedMaterial));
+		Assert.All(names, n => Assert.Same(acc.ma2, Get<Renderer>(Zui + "/chengjiubang/suoyouchengjiu/" + n + "/chengjiubang_guan").sharedMaterial));
 		Assert.Equal(6, acc.chengjiushu);
 		Assert.Equal(2 + 3 + 4 + 5 + 6 + 7, acc.chengjiujiangli);
 		Zoo6.singleton.score = 500;
 		ItemManager.singleton.addGold(10);
 		Assert.Equal(27, acc.chengjiujiangli);
 
-		s = ProgressScene.Restart();
+		Restart();
 		Assert.Equal(27, Accomplishments.singleton.chengjiujiangli);
-		Round(s.level1, 1000, false);
-		Assert.Equal(1000 + 10 * 27, s.Get<numTexture>("gameoverwin/jilv_score").NumInt);
+		OpenShop0();
+		Round(1000, false);
+		Assert.Equal(1000 + 10 * 27, Shown(Zui + "/gameoverwin/jilv_score"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -92,21 +111,25 @@ public class ProgressTests : Game
 	[Fact]
 	public void E3_ChartsBoardKeepsLocalTopTenAndShowsTheWorldServersReply()
 	{
-		var s = ProgressScene.Load();
-		Zoo6UI.singleton.banben = "wuxian";
-		Round(s.endless, 300, false, 3);
-		Round(s.endless, 900, false, 9);
-		Round(s.endless, 500, false, 5);
+		PlayerPrefs.SetString("wuxian", "true");
+		Load();
+		Tap(Endless);
+		Round(300, false, 3);
+		Again();
+		Round(900, false, 9);
+		Again();
+		Round(500, false, 5);
 		Assert.Equal(new[] { 900, 500, 300, 0 }, Enumerable.Range(1, 4).Select(i => PlayerPrefs.GetInt("ScorePlayer" + i)));
 
-		s.Press("startPanel/_Board");
+		GameUI.singleton.SendMessage("on_gotoMenu"); // the menu, as the pause panel's button leads to it
+		Press("startPanel/_Board");
 		Run(0.1f);
 		Assert.Equal(new[] { "900", "500", "300", "0" }, Rows("m_PointStringList", 4));
-		s.Press("paihangbang/phb_bendikuang/_localBoardLayer");
+		Press("paihangbang/phb_bendikuang/_localBoardLayer");
 		Assert.Equal(new[] { "9", "5", "3", "0" }, Rows("m_PointStringList", 4));
 
-		s.Press("paihangbang/_worldBoard");
-		s.Press("paihangbang/phb_shijiekuang/_worldBoardScore");
+		Press("paihangbang/_worldBoard");
+		Press("paihangbang/phb_shijiekuang/_worldBoardScore");
 		Assert.Equal(new[] { "CGMGetScore(1)", "CGMGetScore(2)" }, monkeyMoney.requests.Where(r => r.StartsWith("CGMGetScore")));
 		// the server never answers here: its reply, as the bridge would hand it to the board
 		ChartsBoard.singleton.SendMessage("WorldBillBoard_EndListPointLoaded", "0~1~1200~ann?0~2~800~?");
@@ -114,15 +137,15 @@ public class ProgressTests : Game
 		Assert.Equal(new[] { "ann", "Player" }, Rows("m_NameStringList", 2));
 		Assert.Equal(new[] { "1200", "800" }, Rows("m_PointStringList", 2));
 
-		s.Press("paihangbang/_changeNameBT");
+		Press("paihangbang/_changeNameBT");
 		MonkeySceneManager.stringToName = ""; // the player clears the name and confirms
 		Run(0.1f);
-		s.Press("paihangbang/nikename_ui/_changename");
+		Press("paihangbang/nikename_ui/_changename");
 		Assert.DoesNotContain(monkeyMoney.requests, r => r.StartsWith("CGMChangeNickNameUser"));
-		Assert.False(s.zui.Find("paihangbang/nikename_ui").gameObject.activeInHierarchy);
-		s.Press("paihangbang/_changeNameBT");
+		Assert.False(Obj(Zui + "/paihangbang/nikename_ui").activeInHierarchy);
+		Press("paihangbang/_changeNameBT");
 		MonkeySceneManager.stringToName = "Bob";
-		s.Press("paihangbang/nikename_ui/_changename");
+		Press("paihangbang/nikename_ui/_changename");
 		Assert.Contains("CGMChangeNickNameUser(Bob)", monkeyMoney.requests);
 		Assert.Empty(Engine.errors);
 	}
@@ -130,15 +153,15 @@ public class ProgressTests : Game
 	[Fact]
 	public void E4_LeaderboardKeepsBestEntriesSortedInItsFile()
 	{
-		var s = ProgressScene.Load(); // room for 3
+		Load(); // room for 3
 		foreach (var (name, score) in new[] { ("ann", 50), ("bob", 80), ("cid", 20), ("dan", 60), ("eve", 10) })
-			s.leaderboards.addLeaderboard(new LeaderboardInfo(name, score, score.ToString()));
+			Get<Leaderboards>("leaderboards").addLeaderboard(new LeaderboardInfo(name, score, score.ToString()));
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "leaderboards.xml")));
 
-		s = ProgressScene.Restart();
-		s.Press("startPanel/_leaderboard");
+		Restart();
+		Press("startPanel/_leaderboard");
 		Run(0.1f);
-		var rows = s.leaderboards.itemsBar.GetComponentsInChildren<TextMesh>().Select(t => t.text);
+		var rows = Get<Leaderboards>("leaderboards").itemsBar.GetComponentsInChildren<TextMesh>().Select(t => t.text);
 		Assert.Equal(new[] { "bob", "80", "dan", "60", "ann", "50" }, rows);
 		Assert.Empty(Engine.errors);
 	}
@@ -146,9 +169,9 @@ public class ProgressTests : Game
 	[Fact]
 	public void E5_ShareButtonsAndAnalyticsReachTheBridge()
 	{
-		var s = ProgressScene.Load();
+		Load();
 		foreach (var b in new[] { "_fenxiang", "_shareQQkongjian", "_shareQQWeibo", "_shareWeibo", "_start" })
-			s.Press("startPanel/" + b);
+			Press("startPanel/" + b);
 		Assert.Equal(new[] { "UMShareAPP", "ShareQQkongjian", "ShareQQWeibo", "ShareWeibo", "MobclickAgentEvent(enter_guanka)" },
 			monkeyMoney.requests.Skip(1).Select(r => r.StartsWith("Mob") ? r : r.Substring(0, r.IndexOf('('))));
 		Assert.Empty(Engine.errors);

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Steps;
 
 public class SavingTests : Game
 {
@@ -47,8 +48,8 @@ public class SavingTests : Game
 	[Fact]
 	public void F3_StoreGameSnapshotGoesToPlayerPrefsAndIsLoadedOnTheNextAwake()
 	{
-		var s = ProgressScene.Load();
-		Zoo6.singleton.currSceneInfo = s.level2;
+		Load();
+		Zoo6.singleton.currSceneInfo = Get<SceneInfo>(Level2);
 		MonkeySceneManager.G_MonkeySceneManager.ShowGameScene_A(true); // a level round is on
 		int n = 0;
 		foreach (var item in ItemManager.singleton.itemsObjects.Select(g => g.GetComponent<Item>()))
@@ -61,7 +62,7 @@ public class SavingTests : Game
 		Assert.Equal(1, PlayerPrefs.GetInt("g_smallGuanka"));
 		Assert.Equal(new[] { 1, 2, 3, 4 }, Enumerable.Range(1, 4).Select(i => PlayerPrefs.GetInt("g_skill_" + i + "_num")));
 
-		ProgressScene.Restart();
+		Restart();
 		var store = MonkeyStoreGame.G_MonkeyStoreGame;
 		Assert.True(store.g_isGameing);
 		Assert.Equal(1, store.g_smallGuanka);
@@ -75,19 +76,19 @@ public class SavingTests : Game
 	{
 		PlayerPrefs.SetInt("score", 99); // left by an earlier install
 		Serialization.save("defen", true);
-		var s = ProgressScene.Load(firstRun: true);
+		Load(firstRun: true);
 		Assert.Equal("false", PlayerPrefs.GetString("firstPlay"));
 		Assert.Equal(0, PlayerPrefs.GetInt("score"));
 		Assert.False(Serialization.isExist("defen"));
 		Assert.Equal("true", PlayerPrefs.GetString("zengsong_ItemA")); // the open big level gives its item once
 		Assert.Equal(2, ItemManager.singleton.getItem("ItemA").info.count);
 		// the CGM server's answer to the registration, as the bridge hands it over
-		GameObject.Find("MonkeySceneManager").SendMessage("RegUserSetNickName", "Ann");
+		Obj("root").SendMessage("RegUserSetNickName", "Ann");
 		Assert.Equal("Ann", PlayerPrefs.GetString("PlayerName"));
 		ItemManager.singleton.getItem("ItemA").info.count = 0;
 		ItemManager.singleton.save();
 
-		ProgressScene.Restart(firstRun: true);
+		Restart(firstRun: true);
 		Assert.Equal("Ann", MonkeySceneManager.stringToName);
 		Assert.Equal(0, ItemManager.singleton.getItem("ItemA").info.count);
 		Assert.Equal("true", PlayerPrefs.GetString("zengsong_ItemA"));
