@@ -216,24 +216,18 @@ public static class Zoo6Scene
 					var type = Type.GetType(name.Trim() + ", Zoo6") ?? Type.GetType("UnityEngine." + name.Trim() + ", UnityEngine");
 					go.AddComponent(type);
 					if (type == typeof(Button3d) && go.GetComponent<BoxCollider>() == null) go.AddComponent<BoxCollider>();
-					if (type == typeof(numTexture)) Digits(go);
+					if (type == typeof(numTexture)) Digits(at[0].Trim());
 				}
 			}
 			Inspector();
 		});
 	}
 
-	static void Digits(GameObject go)
+	static void Digits(string path)
 	{
 		var digits = new GameObject[4];
-		for (int i = 0; i < digits.Length; i++) digits[i] = Obj(Path(go) + "/d" + i);
-		go.GetComponent<numTexture>().NumObjArray = digits;
-	}
-
-	static string Path(GameObject go)
-	{
-		foreach (var kv in made) if (kv.Value == go) return kv.Key;
-		return go.name;
+		for (int i = 0; i < digits.Length; i++) digits[i] = Obj(path + "/d" + i);
+		Get<numTexture>(path).NumObjArray = digits;
 	}
 
 	/// <summary>The inspector values the boot and a level round read.</summary>

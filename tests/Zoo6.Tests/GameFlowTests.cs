@@ -482,15 +482,7 @@ public class GameFlowTests : Game
 	}
 
 	/// <summary>A click where no collider is.</summary>
-	static void Click()
-	{
-		Vector3 v = Camera.main.WorldToViewportPoint(new Vector3(-6, 4.5f, 0));
-		Input.mousePosition = new Vector3(v.x * Screen.width, v.y * Screen.height, 0);
-		Input.SetMouseButton(0, true);
-		Engine.Step(1f / 30);
-		Input.SetMouseButton(0, false);
-		Run(0.1f);
-	}
+	static void Click() { Zoo6Scene.TapAt(new Vector3(-6, 4.5f, 0)); }
 
 	[Fact]
 	public void B6_TheGoalPanelThenTheGuidePagesHoldTheRoundUntilClickedThrough()
