@@ -3,6 +3,7 @@
 // inspector values a round needs.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class Zoo6Scene
@@ -54,6 +55,7 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/gameoverwin/chenggong_shibai/shengli3: Animation",
 		"root/Main Camera/zui/gameoverwin/chenggong_shibai/_nextScene@-2,-3: Button3d",
 		"root/Main Camera/zui/gameoverwin/_restart@2,-3: Button3d", "root/Main Camera/zui/gameoverwin/shibai",
+		"root/Main Camera/zui/gameoverwin/_BackMenu@-5,-3: Button3d", "root/Main Camera/zui/gameoverwin/_gotoScenePanle@5,-3: Button3d",
 		"root/Main Camera/zui/gameoverwin/JieSuan", "root/Main Camera/zui/gameoverwin/zhuganman",
 		"root/Main Camera/zui/gameoverwin/ssss/guoguanjiangli", "root/Main Camera/zui/gameoverwin/ssss/fuhuoxiaohao",
 		"root/Main Camera/zui/gameoverwin/xingxings/xingxingshengchengdian1", "root/Main Camera/zui/gameoverwin/xingxings/xingxingshengchengdian2",
@@ -76,28 +78,28 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/chengjiubang/suoyouchengjiu/xinshouyindao: SceneAchievement, MeshFilter",
 		"root/Main Camera/zui/chengjiubang/suoyouchengjiu/daoju: ItemAchievement, MeshFilter",
 		"root/Main Camera/zui/chengjiubang: Accomplishments", "prefabs/badge/chengjiu: MeshFilter",
-		"root/Main Camera/zui/paihangbang/phb_shijiekuang/_worldBoardGuanKaScore: Button3d", "root/Main Camera/zui/paihangbang/phb_shijiekuang/_worldBoardLayer: Button3d",
-		"root/Main Camera/zui/paihangbang/phb_shijiekuang/_worldBoardScore: Button3d", "root/Main Camera/zui/paihangbang/phb_bendikuang/_localBoardLayer: Button3d",
-		"root/Main Camera/zui/paihangbang/phb_bendikuang/_localBoardScore: Button3d", "root/Main Camera/zui/paihangbang/_worldBoard: Button3d",
-		"root/Main Camera/zui/paihangbang/_localBoard: Button3d", "root/Main Camera/zui/paihangbang/_changeNameBT: Button3d",
-		"root/Main Camera/zui/paihangbang/nikename_ui/_changename: Button3d", "root/Main Camera/zui/paihangbang/nikename_ui/_cancelname: Button3d",
+		"root/Main Camera/zui/paihangbang/phb_shijiekuang/_worldBoardGuanKaScore@2,0: Button3d", "root/Main Camera/zui/paihangbang/phb_shijiekuang/_worldBoardLayer@0,0: Button3d",
+		"root/Main Camera/zui/paihangbang/phb_shijiekuang/_worldBoardScore@-2,0: Button3d", "root/Main Camera/zui/paihangbang/phb_bendikuang/_localBoardLayer@-4,0: Button3d",
+		"root/Main Camera/zui/paihangbang/phb_bendikuang/_localBoardScore@-6,0: Button3d", "root/Main Camera/zui/paihangbang/_worldBoard@-4,2: Button3d",
+		"root/Main Camera/zui/paihangbang/_localBoard@-6,2: Button3d", "root/Main Camera/zui/paihangbang/_changeNameBT@-2,2: Button3d",
+		"root/Main Camera/zui/paihangbang/nikename_ui/_changename@-2,-2: Button3d", "root/Main Camera/zui/paihangbang/nikename_ui/_cancelname@0,-2: Button3d",
+		"root/Main Camera/zui/paihangbang/_BoardBack@6,4: Button3d", "root/Main Camera/zui/chengjiubang/_ChengJiuBack@6,4: Button3d",
 		"root/Main Camera/zui/paihangbang: ChartsBoard",
 		"root/Main Camera/zui/paihangbang/lists",
-		"leaderboards/bar: ItemsBar3d", "leaderboards: Leaderboards", "prefabs/row/name: TextMesh", "prefabs/row/score: TextMesh",
+		"leaderboards/bar: ItemsBar3d", "leaderboards: Leaderboards", "leaderboards/_SceneBack1@7,-4.5: Button3d", "prefabs/row/name: TextMesh", "prefabs/row/score: TextMesh",
 		"root/Main Camera/zui/startPanel/_Board@-6,-4: Button3d", "root/Main Camera/zui/startPanel/_leaderboard@-4,-4: Button3d",
 		"root/Main Camera/zui/startPanel/_fenxiang@-2,-4: Button3d", "root/Main Camera/zui/startPanel/_shareQQkongjian@0,-4: Button3d",
 		"root/Main Camera/zui/startPanel/_shareQQWeibo@2,-4: Button3d", "root/Main Camera/zui/startPanel/_shareWeibo@4,-4: Button3d",
+		"root/Main Camera/zui/startPanel/_gotochengjiu@-3,-2: Button3d", "root/Main Camera/zui/startPanel/_shengyin_on@-6,2: Button3d", "root/Main Camera/zui/startPanel/_shengyin_off@-4,2: Button3d",
 		"root/Main Camera/zui/scenePanel/BigScene: Move",
-		"root: SceneManager, BackgroundSound, TouchInput, MonkeyStoreGame",
+		"root: SceneManager", "game: BackgroundSound", "root: TouchInput, MonkeyStoreGame",
 		"game: Zoo6",
 		"root/Main Camera/zui/scenePanel/BigScene/0: BigSceneInfo",
-		"root/Main Camera/zui/scenePanel/BigScene/0/0-1@-3,0: SceneInfo, BoxCollider",
-		"root/Main Camera/zui/scenePanel/BigScene/0/0-1/quan2",
-		"root/Main Camera/zui/scenePanel/BigScene/0/0-1/xingxings",
-		"root/Main Camera/zui/scenePanel/BigScene/0/0-2@0,0: SceneInfo, BoxCollider",
-		"root/Main Camera/zui/scenePanel/BigScene/0/0-2/quan2",
-		"root/Main Camera/zui/scenePanel/BigScene/0/0-2/xingxings",
-		"root/Main Camera/zui/scenePanel/Scene1", "root/Main Camera/zui/scenePanel/map",
+		// the group's nine levels, 0-1 to 0-9 ({0} counts them), in rows of four on the map
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-{0}@{1},{2}: SceneInfo, BoxCollider",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-{0}/quan2",
+		"root/Main Camera/zui/scenePanel/BigScene/0/0-{0}/xingxings",
+		"root/Main Camera/zui/scenePanel/Scene1", "root/Main Camera/zui/scenePanel/_SceneBack@6,4: Button3d",
 		"root/Main Camera/zui/scenePanel/guankaming: numTexture",
 		"root/Main Camera/zui/scenePanel/X0", "root/Main Camera/zui/scenePanel/X1", "root/Main Camera/zui/scenePanel/X12",
 		"root/Main Camera/zui/scenePanel/left", "root/Main Camera/zui/scenePanel/centre", "root/Main Camera/zui/scenePanel/right",
@@ -106,7 +108,7 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/shop0/gold: numTexture",
 		"root/Main Camera/zui/shop0/shou: shanshuo",
 		"root/Main Camera/zui/shop0/shou2: shanshuo",
-		"root/Main Camera/zui/shop0/_Start@5,-4: Button3d",
+		"root/Main Camera/zui/shop0/_Start@5,-4: Button3d", "root/Main Camera/zui/shop0/_Shop0Back@6,4: Button3d",
 		"root/Main Camera/zui/shop0/mianfeijinbi",
 		"root/Main Camera/zui/shop0/ItemA/suo", "root/Main Camera/zui/shop0/ItemA/chenghao", "root/Main Camera/zui/shop0/ItemA/Buy@-6,2: Button3d", "root/Main Camera/zui/shop0/ItemA/G2", "root/Main Camera/zui/shop0/ItemA/daoju_shuoming",
 		"root/Main Camera/zui/shop0/ItemB/suo", "root/Main Camera/zui/shop0/ItemB/chenghao", "root/Main Camera/zui/shop0/ItemB/Buy@-4,2: Button3d", "root/Main Camera/zui/shop0/ItemB/G2", "root/Main Camera/zui/shop0/ItemB/daoju_shuoming",
@@ -120,7 +122,11 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/shop1/gold: numTexture",
 		"root/Main Camera/zui/shop0/_GotoShop1@6,2: Button3d",
 		"root/Main Camera/zui/shop1/Items/A/Buy@-6,0: Button3d, ProductInfo", "root/Main Camera/zui/shop1/Items/A/Buy/liangkuang",
-		"root/Main Camera/zui/shop1/zhifujiemian", "root/Main Camera/zui/shop1/back",
+		"root/Main Camera/zui/shop1/zhifujiemian", "root/Main Camera/zui/shop1/back/_Shop1Back@6,4: Button3d",
+		// the payment chooser: each button's onClickFunction is buyOnZ + its name
+		"root/Main Camera/zui/shop1/zhifujiemian/Alipay@-6,-2: Button3d", "root/Main Camera/zui/shop1/zhifujiemian/YeeBank@-4,-2: Button3d",
+		"root/Main Camera/zui/shop1/zhifujiemian/YeeGame@-2,-2: Button3d", "root/Main Camera/zui/shop1/zhifujiemian/YeeMobile@0,-2: Button3d",
+		"root/Main Camera/zui/shop1/zhifujiemian/Close@2,-2: Button3d",
 		"root/Main Camera/zui/shop2: Shop2",
 		"root/Main Camera/zui/shop2/gold: numTexture",
 		"root/Main Camera/zui/shop2/mianfeijinbi",
@@ -132,14 +138,14 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/shop2/_Items/ItemA/price: numTexture", "root/Main Camera/zui/shop2/_Items/ItemB/price: numTexture",
 		"root/Main Camera/zui/shop2/_Items/ItemC/price: numTexture", "root/Main Camera/zui/shop2/_Items/ItemE/price: numTexture",
 		"root/Main Camera/zui/shop2/_Items/ItemF/price: numTexture",
-		"root/Main Camera/zui/shop2/StartWuXian@-5,-4: Button3d",
+		"root/Main Camera/zui/shop2/StartWuXian@-5,-4: Button3d", "root/Main Camera/zui/shop2/_Shop2Back@6,4: Button3d", "root/Main Camera/zui/shop2/_Shop2GotoShop1@6,2: Button3d",
 		"root/Main Camera/zui/shop2/_Items/ItemA/_Upgrade@-6,-2: Button3d", "root/Main Camera/zui/shop2/_Items/ItemB/_Upgrade@-4,-2: Button3d",
 		"root/Main Camera/zui/shop2/_Items/ItemC/_Upgrade@-2,-2: Button3d", "root/Main Camera/zui/shop2/_Items/ItemE/_Upgrade@0,-2: Button3d",
 		"root/Main Camera/zui/shop2/_Items/ItemF/_Upgrade@2,-2: Button3d",
 		// endless mode: its button on the menu, and the purchase popup that unlocks it
 		"root/Main Camera/zui/startPanel/_wuxian@-5,-2: Button3d, SceneInfo",
 		"root/Main Camera/zui/jihuo: jihuoGuanka",
-		"root/Main Camera/zui/jihuo/_jihuo@-5,2: Button3d, ProductInfo", "root/Main Camera/zui/jihuo/_close@-3,2: Button3d",
+		"root/Main Camera/zui/jihuo/_jihuo@-5,2: Button3d, ProductInfo", "root/Main Camera/zui/jihuo/_close@-3,2: Button3d", "root/Main Camera/zui/jihuo/_JHback@-1,2: Button3d",
 		"root/Main Camera/zui/xinshouyindao",
 		"root/Main Camera/zui/logo@0,3.5: Logo, BoxCollider",
 		// level 0-2 opens with its goal panel, then a two-page guide, with two animals on the spear and the tutorial's overlays; the menu has a help button paging through pictures
@@ -204,7 +210,7 @@ public static class Zoo6Scene
 		Engine.Load(() =>
 		{
 			Engine.AsPrefab(Obj("prefabs"));
-			foreach (var line in Layout)
+			foreach (var line in Layout.SelectMany(l => l.Contains("{0}") ? Enumerable.Range(1, 9).Select(i => string.Format(l, i, (i - 1) % 4 * 3 - 3, (i - 1) / 4 * -2)) : new[] { l }))
 			{
 				var parts = line.Split(':');
 				var at = parts[0].Split('@');
@@ -240,15 +246,15 @@ public static class Zoo6Scene
 		zoo6.animalInfo.mainRigidBodyLayerMask = 1 << 8;
 		zoo6.formulaInfo.killScore = new[] { 5, 10, 20, 30, 40, 60, 80 };
 		zoo6.animalInfo.hitInfo.time = 0.2f;
-		var levels = new[] { Get<SceneInfo>(BigScene + "/0/0-1"), Get<SceneInfo>(BigScene + "/0/0-2") };
+		var levels = Enumerable.Range(1, 9).Select(i => Get<SceneInfo>(BigScene + "/0/0-" + i)).Concat(new[] { Get<SceneInfo>("prefabs/1/1-1"), Get<SceneInfo>("prefabs/1/1-2") }).ToArray();
 		for (int i = 0; i < levels.Length; i++)
 		{
-			levels[i].info2.guankaid = i;
+			levels[i].info2.guankaid = i % 9;
 			levels[i].scoreList = new[] { 10, 25, 45 };
 			levels[i].passLevel = 5;
 		}
 		levels[0].info2.iskey = true;
-		Get<BigSceneInfo>(BigScene + "/0").obj = Obj("prefabs/level");
+		Get<BigSceneInfo>(BigScene + "/0").obj = Get<BigSceneInfo>("prefabs/1").obj = Obj("prefabs/level");
 		var builder = Get<AnimalBuilder>("prefabs/level");
 		builder.yMaxCount = 4;
 		builder.infos = new AnimalBuilder.Info[2];
@@ -278,7 +284,7 @@ public static class Zoo6Scene
 		var msm = Get<MonkeySceneManager>("root");
 		msm.menuSceneObj = Obj(Zui + "/startPanel");
 		msm.chengjiubangSceneObj = Obj(Zui + "/chengjiubang");
-		msm.NormalSceneObj = Obj(Zui + "/scenePanel/map");
+		msm.NormalSceneObj = Obj(Zui + "/scenePanel");
 		msm.BigSceneXingXings = Obj(Zui + "/scenePanel/bigSceneXingXings");
 		msm.NormalShopView_0_Obj = Obj(Zui + "/shop0");
 		msm.NormalShopView_1_Obj = Obj(Zui + "/shop1");
@@ -348,6 +354,8 @@ public static class Zoo6Scene
 		panel.position = new Vector3(0, 0, -5); panel.localScale = new Vector3(20, 20, 1);
 		// the shops' buttons: buy an item, buy gold, upgrade an item or the wildcard chance
 		foreach (var b in Obj(Zui).GetComponentsInChildren<Button3d>()) if (b.name == "Buy") b.onClickFunction = "buy"; else if (b.name == "_Upgrade") b.onClickFunction = b.transform.parent.name == "ItemF" ? "UpgradeJilv" : "UpgradeItem";
+		foreach (var b in Obj(Zui + "/shop1/zhifujiemian").GetComponentsInChildren<Button3d>()) b.onClickFunction = "buyOnZ" + b.name;
+		Get<ItemTransposition>(Zui + "/_ItemD").info.isLock = false; // the swap item: unlocked, with its two charges
 		var gold = Get<ProductInfo>(Zui + "/shop1/Items/A/Buy");
 		gold.id = "com.cymenex.daojuA"; gold.desc = "2000 gold"; gold.price = "2";
 		var shop1 = Get<Shop1>(Zui + "/shop1");
@@ -374,9 +382,9 @@ public static class Zoo6Scene
 		board.maxCount = 3;
 		Get<ItemsBar3d>("leaderboards/bar").offset = Vector3.down;
 		Get<GameUI>(Zui).leaderboardPanel = Obj("leaderboards").transform;
+		Get<Button3d>("leaderboards/_SceneBack1").onHandleObjct = Get<Zoo6UI>(Zui); // the leaderboard sits outside zui
 		var group0 = Get<BigSceneInfo>(BigScene + "/0");
 		group0.iskey = true; group0.daojuname = "_ItemA";
-		Get<SceneInfo>("prefabs/1/1-2").info2.guankaid = 1;
 	}
 
 	/// <summary>A player's tap: the mouse over the object's collider, pressed for a frame, released.</summary>

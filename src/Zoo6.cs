@@ -686,9 +686,9 @@ public class Zoo6 : MonoBehaviour {
 		int tempbeishu=1;
 		if(currSceneInfo.passLevel>0)
 		{
-			if(GameObject.Find(SceneManager.singleton.index.ToString()).GetComponent<BigSceneInfo>()!=null)
+			if(MonkeySceneManager.G_MonkeySceneManager.Get_BigSceneInfo(SceneManager.singleton.index.ToString())!=null)
 			{
-				shuzhi=GameObject.Find(SceneManager.singleton.index.ToString()).GetComponent<BigSceneInfo>().lianjijishu;
+				shuzhi=MonkeySceneManager.G_MonkeySceneManager.Get_BigSceneInfo(SceneManager.singleton.index.ToString()).lianjijishu;
 				tempbeishu=SceneManager.singleton.index;
 			}
 		}

@@ -120,7 +120,7 @@ namespace UnityEngine
             get
             {
                 foreach (var go in Engine.SceneObjects())
-                    if (go.tag == "MainCamera" && go.activeInHierarchy)
+                    if (go.tag == "MainCamera" && go.activeSelf)
                     {
                         var c = go.GetComponent<Camera>();
                         if (c != null && c.enabled) return c;

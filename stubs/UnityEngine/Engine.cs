@@ -104,7 +104,7 @@ namespace UnityEngine
         }
         static bool Live(MonoBehaviour mb)
         {
-            return !mb.destroyed && mb.enabled && !mb.gameObject.destroyed && !mb.gameObject.isAsset && mb.gameObject.activeInHierarchy;
+            return !mb.destroyed && mb.enabled && !mb.gameObject.destroyed && !mb.gameObject.isAsset && mb.gameObject.activeSelf;
         }
         static void Phase(string message)
         {
@@ -161,7 +161,7 @@ namespace UnityEngine
         static void Refresh(MonoBehaviour mb)
         {
             if (mb.destroyed || mb.gameObject.isAsset || deferAwake) return;
-            bool active = mb.gameObject.activeInHierarchy;
+            bool active = mb.gameObject.activeSelf;
             if (active && !mb.awoken)
             {
                 mb.awoken = true;
@@ -229,7 +229,7 @@ namespace UnityEngine
         /// parameter, without where it takes none. Inactive objects get nothing.</summary>
         internal static bool Send(GameObject go, string name, object value)
         {
-            if (!go.activeInHierarchy || go.isAsset) return false;
+            if (!go.activeSelf || go.isAsset) return false;
             bool any = false;
             foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
             {
@@ -260,7 +260,7 @@ namespace UnityEngine
         static void Resume(Coroutine co)
         {
             bool more = false;
-            if (co.owner && co.owner.gameObject.activeInHierarchy)
+            if (co.owner && co.owner.gameObject.activeSelf)
             {
                 try { more = co.routine.MoveNext(); }
                 catch (Exception e) { errors.Add(e); Debug.LogError(e); }

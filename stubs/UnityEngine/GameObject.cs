@@ -1,4 +1,6 @@
 // Stand-in for the Unity engine: game objects holding components, with names, tags, layers and active state.
+// As in the Unity 3 API the game calls (active, SetActiveRecursively), an object's own flag decides
+// whether it runs, renders and is found, whatever its parents.
 using System;
 using System.Collections.Generic;
 
@@ -7,7 +9,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf = true;
+        public bool activeSelf { get; internal set; } = true;
         internal bool isAsset;
 
         public int layer { get; set; }
@@ -32,11 +34,6 @@ namespace UnityEngine
         }
         [Obsolete("use SetActive")]
         public void SetActiveRecursively(bool state) { Engine.SetActive(this, state, true); }
-
-        public bool activeInHierarchy
-        {
-            get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
-        }
 
         public T AddComponent<T>() where T : Component { return (T)Engine.AddComponent(this, typeof(T)); }
         public Component AddComponent(Type componentType) { return Engine.AddComponent(this, componentType); }
@@ -66,8 +63,7 @@ namespace UnityEngine
         }
         static void Collect<T>(GameObject go, bool includeInactive, List<T> list) where T : Component
         {
-            if (!includeInactive && !go.activeInHierarchy) return;
-            foreach (var c in go.components) if (c is T t && !c.destroyed) list.Add(t);
+            if (includeInactive || go.activeSelf) foreach (var c in go.components) if (c is T t && !c.destroyed) list.Add(t);
             foreach (var child in go.transform.children.ToArray()) Collect(child.gameObject, includeInactive, list);
         }
 
@@ -101,11 +97,11 @@ namespace UnityEngine
             var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
             foreach (var go in Engine.SceneObjects())
             {
-                if (go.name != parts[0] || !go.activeInHierarchy) continue;
+                if (go.name != parts[0] || !go.activeSelf) continue;
                 if (fromRoot && go.transform.parent != null) continue;
                 if (parts.Length == 1) return go;
                 var t = go.transform.Find(parts[1]);
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                if (t != null && t.gameObject.activeSelf) return t.gameObject;
             }
             return null;
         }

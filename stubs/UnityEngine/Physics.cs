@@ -28,7 +28,7 @@ namespace UnityEngine
             bool found = false;
             foreach (var go in Engine.SceneObjects())
             {
-                if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+                if (!go.activeSelf || (layerMask & (1 << go.layer)) == 0) continue;
                 foreach (var c in go.GetComponents<Collider>())
                 {
                     if (!c.enabled) continue;

@@ -20,7 +20,6 @@ namespace UnityEngine
             set
             {
                 Vector3 pos = position, scale = lossyScale; Quaternion rot = rotation;
-                bool wasActive = gameObject.activeInHierarchy;
                 if (_parent != null) _parent.children.Remove(this);
                 _parent = value;
                 if (value != null) value.children.Add(this);
@@ -28,7 +27,6 @@ namespace UnityEngine
                 position = pos; rotation = rot;
                 Vector3 ps = value != null ? value.lossyScale : Vector3.one;
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-                if (!wasActive && gameObject.activeInHierarchy) Engine.Activated(gameObject);
             }
         }
 

@@ -82,7 +82,7 @@ public class GameFlowTests : Game
 		Assert.Same(Zoo6Scene.Get<SceneInfo>(Level1), Zoo6.singleton.currSceneInfo);
 		Assert.Equal("shop0", App.str);
 		Assert.True(App.singleton.isPlaying);
-		Assert.True(Zoo6Scene.Obj(Zui + "/shop0").activeInHierarchy);
+		Assert.True(Zoo6Scene.Obj(Zui + "/shop0").activeSelf);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -261,6 +261,59 @@ public class GameFlowTests : Game
 		Assert.Empty(Engine.errors);
 	}
 
+	/// <summary>Back to the map from the menu, and a tap on a level there: its shop opens.</summary>
+	static void PickAgain(string level)
+	{
+		Zoo6Scene.Tap(Zui + "/startPanel/_start");
+		Zoo6Scene.Tap(level);
+		Assert.Same(Zoo6Scene.Get<SceneInfo>(level), Zoo6.singleton.currSceneInfo);
+		Assert.Equal("shop0", App.str);
+	}
+
+	[Fact]
+	public void A9_OneSessionGoesOn_NextPlaysTheGuidedLevelAndAfterAWinALossAndALeaveTheMapPicksAgain()
+	{
+		Boot();
+		StartRound();
+		Zoo6.singleton.score = 30;
+		AnimalBuilder.singleton.level = Zoo6.singleton.currSceneInfo.passLevel - 1;
+		ThrustEveryLane();
+		Zoo6Scene.Tap(Zui + "/gameoverwin/chenggong_shibai/_nextScene");
+		Zoo6Scene.Tap(Zui + "/shop0/_Start");
+		for (int i = 0; i < 3; i++) Click(); // 0-2's goal panel, then its two guide pages
+		Assert.True(App.singleton.isPlaying);
+		int queued = AnimalBuilder.singleton.GetComponentsInChildren<Animal>().Length;
+		Zoo6Scene.Thrust("game/PikeInput/button3");
+		Assert.Equal(queued - 1, AnimalBuilder.singleton.GetComponentsInChildren<Animal>().Length);
+		Zoo6.singleton.score = 30;
+		AnimalBuilder.singleton.level = Zoo6.singleton.currSceneInfo.passLevel - 1;
+		Zoo6Scene.Thrust("game/PikeInput/button1");
+		Zoo6Scene.Thrust("game/PikeInput/button5");
+		Assert.Equal("over", App.str);
+		Assert.Equal("true", PlayerPrefs.GetString("guanka0-3"));
+
+		Zoo6Scene.Tap(Zui + "/gameoverwin/_BackMenu"); // won: the menu
+		PickAgain(Level1);
+		Zoo6Scene.Tap(Zui + "/shop0/_Start");
+		Skewer(Next("q1"), Next("q1"));
+		Zoo6Scene.Thrust("game/PikeInput/button1");
+		Skewer(Next("q2"), Next("q2"));
+		Zoo6Scene.Thrust("game/PikeInput/button3");
+		Assert.Equal(2, Pike.singleton.combo);
+		Assert.NotNull(GameObject.Find("combo(Clone)"));
+		Overload("button5");
+		Assert.Equal("over", App.str);
+
+		Zoo6Scene.Tap(Zui + "/gameoverwin/_BackMenu"); // lost: the menu
+		PickAgain(Level2);
+		Zoo6Scene.Tap(Zui + "/shop0/_Start");
+		for (int i = 0; i < 3; i++) Click();
+		Zoo6Scene.Tap(Zui + "/mainPanel/_Zoo4pause");
+		Zoo6Scene.Tap(Zui + "/pausePanel/_gotoMenu"); // left: the menu
+		PickAgain(Level1);
+		Assert.Empty(Engine.errors);
+	}
+
 	/// <summary>The endless button, locked, shows the purchase popup; the test then makes the call a
 	/// paid purchase would make.</summary>
 	static void UnlockEndless()
@@ -281,7 +334,7 @@ public class GameFlowTests : Game
 		Boot();
 		int gold = ItemManager.singleton.gold;
 		Zoo6Scene.Tap(Zui + "/startPanel/_wuxian");
-		Assert.True(Zoo6Scene.Obj(Zui + "/jihuo").activeInHierarchy);
+		Assert.True(Zoo6Scene.Obj(Zui + "/jihuo").activeSelf);
 		Assert.False(Zoo6Scene.Get<Collider>(Zui + "/startPanel/_start").enabled);
 		Zoo6Scene.Tap(Zui + "/jihuo/_jihuo");
 		Assert.Contains("buyOnSMS(com.cymenex.jiesuo,unlock,6)", monkeyMoney.requests);
@@ -291,7 +344,7 @@ public class GameFlowTests : Game
 		Zoo6Scene.Get<jihuoGuanka>(Zui + "/jihuo").SMSJieSuoSucess("com.cymenex.jiesuo");
 		Assert.Equal("true", PlayerPrefs.GetString("wuxian"));
 		Assert.Equal(gold + 4000, ItemManager.singleton.gold);
-		Assert.False(Zoo6Scene.Obj(Zui + "/jihuo").activeInHierarchy);
+		Assert.False(Zoo6Scene.Obj(Zui + "/jihuo").activeSelf);
 		Assert.True(Zoo6Scene.Get<Collider>(Zui + "/startPanel/_start").enabled);
 
 		Zoo6Scene.Tap(Zui + "/startPanel/_wuxian");

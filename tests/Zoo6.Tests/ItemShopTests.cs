@@ -172,7 +172,7 @@ public class ItemShopTests : Game
 		Tap(Shop0Panel + "/ItemA/Buy");
 		Assert.Equal(3, Item("A").info.count);
 		Assert.Equal(50, ItemManager.singleton.gold);
-		Assert.True(Obj(Zui + "/renascencePanel").activeInHierarchy); // the "not enough gold" prompt
+		Assert.True(Obj(Zui + "/renascencePanel").activeSelf); // the "not enough gold" prompt
 		Assert.Equal("shop0", GameUI.singleton.str);
 		Assert.False(Get<Collider>(Shop0Panel + "/ItemA/Buy").enabled);
 		Assert.Empty(Engine.errors);
@@ -190,7 +190,7 @@ public class ItemShopTests : Game
 		Assert.Contains("buyOnSMS(com.cymenex.daojuA,2000 gold,2)", monkeyMoney.requests);
 		Assert.Equal(1000, ItemManager.singleton.gold);
 		Assert.False(Serialization.read<bool>("delGuangGao"));
-		Assert.True(Obj(Shop1Panel + "/Items").activeInHierarchy);
+		Assert.True(Obj(Shop1Panel + "/Items").activeSelf);
 
 		Obj(Shop1Panel).SendMessage("SMSbuySucess", "com.cymenex.daojuA"); // what the billing plug-in sends when paid
 		Assert.Equal(3000, ItemManager.singleton.gold);
@@ -221,7 +221,7 @@ public class ItemShopTests : Game
 		Tap(Shop2Panel + "/_Items/ItemA/_Upgrade"); // 200 needed, 50 left
 		Assert.Equal(1, Item("A").index);
 		Assert.Equal(50, ItemManager.singleton.gold);
-		Assert.True(Obj(Zui + "/renascencePanel").activeInHierarchy);
+		Assert.True(Obj(Zui + "/renascencePanel").activeSelf);
 		Assert.Equal("shop2", GameUI.singleton.str);
 		Assert.Empty(Engine.errors);
 	}
@@ -231,26 +231,26 @@ public class ItemShopTests : Game
 	{
 		Load();
 		Tap(Endless); // endless mode, locked: the purchase popup shows
-		Assert.True(Obj(Popup).activeInHierarchy);
+		Assert.True(Obj(Popup).activeSelf);
 		Tap(Popup + "/_jihuo");
 		Run(1f);
 		Assert.Contains("buyOnSMS(com.cymenex.jiesuo,unlock,6)", monkeyMoney.requests);
 		Assert.False(SceneManager.singleton.wuxian);
 		Tap(Popup + "/_close");
-		Assert.False(Obj(Popup).activeInHierarchy);
+		Assert.False(Obj(Popup).activeSelf);
 
 		OpenShop0();
 		Zoo6.singleton.currSceneInfo.lishudaguan = 1;
 		Tap(Shop0Panel + "/_Start"); // a level of group 1, locked too
-		Assert.True(Obj(Popup).activeInHierarchy);
-		Assert.False(Obj(Main).activeInHierarchy); // no round started
+		Assert.True(Obj(Popup).activeSelf);
+		Assert.False(Obj(Main).activeSelf); // no round started
 		Assert.False(SceneManager.singleton.wuxian);
 		Assert.Equal("", PlayerPrefs.GetString("wuxian"));
 
 		Obj(Popup).SendMessage("SMSJieSuoSucess", "com.cymenex.jiesuo"); // what the billing plug-in sends when paid
 		Assert.True(SceneManager.singleton.wuxian);
 		Assert.Equal("true", PlayerPrefs.GetString("wuxian"));
-		Assert.False(Obj(Popup).activeInHierarchy);
+		Assert.False(Obj(Popup).activeSelf);
 		Assert.True(Get<Collider>(Shop0Panel + "/_Start").enabled);
 		Assert.Equal(5000, Serialization.read<int>("items"));
 		Assert.Empty(Engine.errors);

@@ -14,9 +14,6 @@ public class ProgressTests : Game
 	{
 		Tap(App.str == "shop2" ? Shop2Panel + "/StartWuXian" : Shop0Panel + "/_Start");
 		for (int i = 0; i < 5 && App.singleton.isPause; i++) TapAt(new Vector3(7, 2, 0));
-		// After a win the level's group is left inactive (MonkeySceneManager.Get_SceneInfo_Zu), so a goal
-		// panel on it gets no clicks: the round is resumed as the last click would.
-		if (App.singleton.isPause) App.singleton.resume();
 		AnimalBuilder.singleton.level = layer;
 		Zoo6.singleton.score = score;
 		Zoo6.singleton.gameover(win);
@@ -24,16 +21,6 @@ public class ProgressTests : Game
 
 	/// <summary>The result screen's restart: the same level's shop again.</summary>
 	static void Again() { Tap(Zui + "/gameoverwin/_restart"); }
-
-	/// <summary>Level 0-1's shop again after a win, as picking it on the map does.</summary>
-	static void PickLevel1()
-	{
-		App.singleton.quit();
-		Zoo6.singleton.currSceneInfo = Get<SceneInfo>(Level1);
-		App.singleton.play();
-		MonkeySceneManager.G_MonkeySceneManager.HideAllScene();
-		MonkeySceneManager.G_MonkeySceneManager.ShowNormalShopView_0();
-	}
 
 	[Fact]
 	public void E1_WonLevelUnlocksNextAndNextGroupAndKeepsBestStars()
@@ -45,11 +32,15 @@ public class ProgressTests : Game
 		Assert.NotNull(Get<Button3d>(Level2));
 		Assert.Equal(2, PlayerPrefs.GetInt("s00-1"));
 
-		PickLevel1();
+		Tap(Zui + "/gameoverwin/_BackMenu");
+		OpenShop0();
 		Round(12, true);
 		Assert.Equal(2, PlayerPrefs.GetInt("s00-1"));
 
-		Tap(Zui + "/gameoverwin/chenggong_shibai/_nextScene");
+		for (int i = 3; i <= 9; i++) PlayerPrefs.SetString("guanka0-" + i, "true"); // a saved game up to 0-9
+		PlayerPrefs.SetString("wuxian", "true"); // that has bought endless mode, which opens big levels 2+
+		Restart();
+		OpenShop0(Zui + "/scenePanel/BigScene/0/0-9");
 		Round(50, true); // the group's last level opens the next group
 		Assert.Equal("true", PlayerPrefs.GetString("daguanka1"));
 		Assert.Equal("true", PlayerPrefs.GetString("guanka1-1"));
@@ -57,8 +48,16 @@ public class ProgressTests : Game
 		Assert.True(MonkeySceneManager.G_MonkeySceneManager.Get_SceneInfo("1", 1).info2.iskey);
 		Run(1); // the map slides to the new group
 		Assert.Equal(1, Shown(Zui + "/scenePanel/guankaming"));
+		Tap(Zui + "/gameoverwin/chenggong_shibai/_nextScene");
+		Assert.Equal("1-1", Zoo6.singleton.currSceneInfo.name);
+		Assert.Equal("shop0", App.str);
+		Tap(Shop0Panel + "/_Start");
+		Zoo6Scene.Thrust("game/PikeInput/button3");
+		Assert.Equal("game", App.str);
+		Assert.Equal(1, Pike.singleton.animalRoot.childCount);
 
 		Restart();
+		Tap(Zui + "/startPanel/_start"); // the map: its levels read what was saved
 		Assert.True(Get<SceneInfo>(Level2).info2.iskey);
 		Assert.Equal(2, Get<SceneInfo>(Level1).starCount);
 		Assert.Equal(1, SceneManager.singleton.sceneindex);
@@ -142,7 +141,7 @@ public class ProgressTests : Game
 		Run(0.1f);
 		Press("paihangbang/nikename_ui/_changename");
 		Assert.DoesNotContain(monkeyMoney.requests, r => r.StartsWith("CGMChangeNickNameUser"));
-		Assert.False(Obj(Zui + "/paihangbang/nikename_ui").activeInHierarchy);
+		Assert.False(Obj(Zui + "/paihangbang/nikename_ui").activeSelf);
 		Press("paihangbang/_changeNameBT");
 		MonkeySceneManager.stringToName = "Bob";
 		Press("paihangbang/nikename_ui/_changename");

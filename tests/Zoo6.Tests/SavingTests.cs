@@ -80,7 +80,8 @@ public class SavingTests : Game
 		Assert.Equal("false", PlayerPrefs.GetString("firstPlay"));
 		Assert.Equal(0, PlayerPrefs.GetInt("score"));
 		Assert.False(Serialization.isExist("defen"));
-		Assert.Equal("true", PlayerPrefs.GetString("zengsong_ItemA")); // the open big level gives its item once
+		Tap(Zui + "/startPanel/_start"); // the map: its open big level gives its item once
+		Assert.Equal("true", PlayerPrefs.GetString("zengsong_ItemA"));
 		Assert.Equal(2, ItemManager.singleton.getItem("ItemA").info.count);
 		// the CGM server's answer to the registration, as the bridge hands it over
 		Obj("root").SendMessage("RegUserSetNickName", "Ann");
@@ -89,6 +90,7 @@ public class SavingTests : Game
 		ItemManager.singleton.save();
 
 		Restart(firstRun: true);
+		Tap(Zui + "/startPanel/_start");
 		Assert.Equal("Ann", MonkeySceneManager.stringToName);
 		Assert.Equal(0, ItemManager.singleton.getItem("ItemA").info.count);
 		Assert.Equal("true", PlayerPrefs.GetString("zengsong_ItemA"));
