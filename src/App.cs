@@ -206,6 +206,7 @@ public class App : MonoBehaviour {
 		}
 		_state = STATE.DoNothing;
 		_timeScale = 1;
+		AudioListener.pause = false;
 		
 		foreach (GameObject go in listeners) {
 			go.SendMessage("onQuit", this);

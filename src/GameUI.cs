@@ -609,6 +609,7 @@ public class GameUI : MonoBehaviour {
         MonkeySceneManager.G_MonkeySceneManager.HidePausePanel();
 
         KaiMen();
+        App.str = "game";
         App.singleton.resume();
         GO.visible(pausePanel, false);
         GO.visible(background, false);

@@ -152,9 +152,9 @@ public class List3d : Scroll {
 			}
 			
 			// Start row is slider times the rows beyond the window: 0.5 with 30 items and 8 shown
-			// gives 11. With fewer items than showLine it is zero or negative, and every row is
+			// gives 11. With fewer items than showLine it is held at zero, and every row is
 			// shown.
-			_startLine = (int)(_sliderValue * (items.Count - showLine));
+			_startLine = (int)(_sliderValue * Mathf.Max(0, items.Count - showLine));
 			
 			
 			for(int i=0; i<_startLine; ++i)

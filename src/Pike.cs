@@ -492,7 +492,7 @@ public class Pike : MonoBehaviour
     }
 
     /// <summary>
-    /// Kills the top animal and shifts the remaining ones down one slot; nothing happens on an
+    /// Kills the top animal and restacks the remaining ones in their slots; nothing happens on an
     /// empty spear.
     /// </summary>
     public void removeTop()
@@ -511,10 +511,7 @@ public class Pike : MonoBehaviour
         animals[0].transform.parent = App.singleton.temp;
 
 
-        foreach (Transform animal in animalRoot)
-        {
-            animal.localPosition = animal.localPosition - new Vector3(0, animalOffsetY);
-        }
+        updateAnimalPosByRemove(animals.GetRange(1, animals.Count - 1));
         updateState();
     }
 

@@ -25,8 +25,8 @@ public class QuaternionPropertyData : TPropertyData<Quaternion, QuaternionProper
 
     public QuaternionPropertyData By( Quaternion v )
 	{
-		// Multiplication applies v after start, giving a relative target; start must already hold
-		// the current rotation before this is called.
+		// Reads the live rotation first; multiplication applies v after it, giving a relative target.
+		start = (Quaternion)_property.GetValue(_element, null);
 		dest = start * v;
 
 		return this;
@@ -58,6 +58,7 @@ public class QuaternionSlerpPropertyData : TPropertyData<Quaternion, QuaternionP
 
     public QuaternionSlerpPropertyData By( Quaternion v )
 	{
+		start = (Quaternion)_property.GetValue(_element, null);
 		dest = start * v;
 
 		return this;

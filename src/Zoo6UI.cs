@@ -120,7 +120,7 @@ public class Zoo6UI : MonoBehaviour {
             transform.Find("shop2").SendMessage("Shop2_Init");
             transform.Find("shop2").GetComponent<Shop2>().gongneng = true;
 		} else {
-			App.str = "game";
+			App.str = "help";
             GO.visible(GameObject.Find("renascencePanel"), true);
             GO.visible(GameObject.Find("renascencePanel/Di2"), false);
             GO.visible(GameObject.Find("mainPanel"), true);

@@ -234,6 +234,7 @@ public class GameFlowTests : Game
 		Assert.Throws<Exception>(() => App.singleton.play());
 
 		Zoo6Scene.Tap(Zui + "/pausePanel/_resume");
+		Assert.Equal("game", App.str); // the Back key pauses again
 		Assert.True(App.singleton.isPlaying);
 		Assert.False(AudioListener.pause);
 		Assert.False(Shown(Zui + "/pausePanel/_resume"));
@@ -333,6 +334,10 @@ public class GameFlowTests : Game
 		Assert.Equal("chongzhi", GameUI.singleton.str);
 		Assert.True(Shown(Zui + "/renascencePanel/Di2"));
 		Assert.Equal(5, ItemManager.singleton.gold);
+		Application.platform = RuntimePlatform.Android;
+		Zoo6Scene.Tap(Zui + "/renascencePanel/_Yes"); // to Shop1; its Back key comes back to this panel
+		Back();
+		Assert.Equal("help", App.str);
 		Zoo6Scene.Tap(Zui + "/renascencePanel/_No");
 		Assert.Equal("over", App.str);
 		Assert.Equal(Zoo6.singleton.score, PlayerPrefs.GetInt("ScorePlayer1"));

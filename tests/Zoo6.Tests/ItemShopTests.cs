@@ -18,10 +18,10 @@ public class ItemShopTests : Game
 		StartRound();
 		var spear = Skewer(3);
 
-		Tap(Items + "/_ItemA"); // ItemRemoveTop: the top animal dies, the others go down a place
+		Tap(Items + "/_ItemA"); // ItemRemoveTop: the top animal dies, the others keep their slots
 		Assert.Equal(0, spear[0].hp);
 		Assert.Equal(App.singleton.temp, spear[0].transform.parent);
-		Assert.Equal(new[] { 2f, 0f }, spear.Skip(1).Select(a => a.transform.localPosition.y));
+		Assert.Equal(new[] { 4f, 2f }, spear.Skip(1).Select(a => a.transform.localPosition.y));
 
 		Tap(Items + "/_ItemC"); // ItemRemoveAll: the spear is emptied
 		Assert.Equal(0, Pike.singleton.animalRoot.childCount);

@@ -88,6 +88,8 @@ public class PlatformTests : CheckedGame
 		W.Tap(new Vector3(2, 0, 0));
 		Assert.Equal(1f, app.audio.volume);
 		Assert.True(on.renderer.enabled && !off.renderer.enabled);
+		app.play(); app.pause(); app.quit(); // a round left from its pause hears again
+		Assert.False(AudioListener.pause);
 	}
 
 	[Fact]

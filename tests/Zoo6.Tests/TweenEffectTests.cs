@@ -88,6 +88,11 @@ public class TweenEffectTests : CheckedGame
 		Engine.Step(0.6f);
 		Near(10f, p.f); Near(90f, p.q.eulerAngles.y); Assert.Equal(new Rect(10, 0, 20, 10), p.r); Near(1f, mat.GetColor("_Color").a);
 		Near(4f, acc.f); Assert.Equal(new Rect(4, 4, 4, 4), acc.r); Near(4f, filtered.transform.localPosition.x);
+
+		p.q = p.qs = Quaternion.Euler(0, 0, 30); // by turns on from the live rotation
+		TweenerBehaviour.singleton.addTween(Linear(p).by("q", Quaternion.Euler(0, 0, 60)).add(new QuaternionSlerpPropertyData(p, "qs", null).By(Quaternion.Euler(0, 0, 60))));
+		Engine.Step(1.1f);
+		Near(90f, p.q.eulerAngles.z); Near(90f, p.qs.eulerAngles.z);
 	}
 
 	[Fact]

@@ -95,6 +95,9 @@ public class WidgetTests : CheckedGame
 		Assert.Single(friends.log);
 		W.Tap(Vector3.zero);
 		Assert.Equal("list13", ((Item3d)friends.last).text);
+		list.find("list3"); // one match, fewer than showLine, scrolled half way: it shows at the top
+		Assert.True(rows[3].itemVisible);
+		Assert.Equal(Vector3.zero, rows[3].transform.localPosition);
 	}
 
 	[Fact]
