@@ -259,7 +259,23 @@ public class GameFlowTests : Game
 		Assert.False(Serialization.read<bool>("g_isGameing"));
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "items.xml")));
 		Assert.True(Shown(Zui + "/startPanel/_start"));
+
+		// each screen's own back button: the map's, the item shop's, the gold shop's
+		TapTo("startPanel/_start", "scene");
+		TapTo("scenePanel/_SceneBack", "start");
+		PickAgain(Level1);
+		TapTo("shop0/_GotoShop1", "shop1");
+		TapTo("shop1/back/_Shop1Back", "shop0");
+		TapTo("shop0/_Shop0Back", "scene");
+		Assert.True(App.singleton.isDoNothing);
 		Assert.Empty(Engine.errors);
+	}
+
+	/// <summary>A tap on a button under zui, and the screen it leads to.</summary>
+	static void TapTo(string button, string screen)
+	{
+		Zoo6Scene.Tap(Zui + "/" + button);
+		Assert.Equal(screen, App.str);
 	}
 
 	/// <summary>Back to the map from the menu, and a tap on a level there: its shop opens.</summary>
@@ -351,6 +367,10 @@ public class GameFlowTests : Game
 		Zoo6Scene.Tap(Zui + "/startPanel/_wuxian");
 		Assert.Equal("shop2", App.str);
 		Assert.Equal("wuxian", Zoo6UI.singleton.banben);
+		TapTo("shop2/_Shop2GotoShop1", "shop1");
+		TapTo("shop1/back/_Shop1Back", "shop2");
+		TapTo("shop2/_Shop2Back", "start");
+		Zoo6Scene.Tap(Zui + "/startPanel/_wuxian");
 		Zoo6Scene.Tap(Zui + "/shop2/StartWuXian");
 		Assert.Equal("game", App.str);
 		Assert.True(App.singleton.isPlaying);
@@ -387,11 +407,12 @@ public class GameFlowTests : Game
 		Assert.Equal("chongzhi", GameUI.singleton.str);
 		Assert.True(Shown(Zui + "/renascencePanel/Di2"));
 		Assert.Equal(5, ItemManager.singleton.gold);
-		Application.platform = RuntimePlatform.Android;
-		Zoo6Scene.Tap(Zui + "/renascencePanel/_Yes"); // to Shop1; its Back key comes back to this panel
-		Back();
+		Zoo6Scene.Tap(Zui + "/renascencePanel/_Yes"); // to Shop1, whose back button comes back to this panel
+		Assert.Equal("shop1", App.str);
+		Zoo6Scene.Tap(Zui + "/shop1/back/_Shop1Back");
 		Assert.Equal("help", App.str);
-		Zoo6Scene.Tap(Zui + "/renascencePanel/_No");
+		Application.platform = RuntimePlatform.Android;
+		Back(); // gives up the revive, as No does
 		Assert.Equal("over", App.str);
 		Assert.Equal(Zoo6.singleton.score, PlayerPrefs.GetInt("ScorePlayer1"));
 		Assert.Empty(Engine.errors);

@@ -77,7 +77,6 @@ public class ItemShopTests : Game
 	public void C2_TranspositionSwapsTwoPickedAnimals()
 	{
 		Load();
-		Item("D").info.isLock = false;
 		StartRound();
 		var a = Queues()[0][0];
 		var b = Queues()[1][0];

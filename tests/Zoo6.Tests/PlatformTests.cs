@@ -53,41 +53,25 @@ public class PlatformTests : CheckedGame
 	}
 
 	[Fact]
-	public void K_SoundButtonsOnTheMenuMuteAndUnmuteTheApp()
+	public void K_SoundButtonsOnTheMenuMuteAndUnmuteTheMusic()
 	{
-		W.Cam();
+		const string Menu = "root/Main Camera/zui/startPanel/";
 		PlayerPrefs.SetString("firstPlay", "false");
-		App app = null;
-		Engine.Load(() =>
-		{
-			var root = new GameObject("root");
-			root.AddComponent<AudioSource>();
-			app = root.AddComponent<App>();
-			root.AddComponent<MonkeySceneManager>().menuSceneObj = new GameObject("menu");
-			new GameObject("moregame"); new GameObject("men"); new GameObject("men1");
-			var zui = new GameObject("zui");
-			var game = zui.AddComponent<GameUI>();
-			foreach (var name in new[] { "startPanel", "mainPanel", "gameoverwin", "pausePanel", "background", "renascencePanel", "chengjiubang", "paihangbang", "xinshouyindao" })
-				new GameObject(name).transform.parent = zui.transform;
-			var score = new GameObject("jilv_text");
-			score.AddComponent<numTexture>();
-			score.transform.parent = zui.transform.Find("gameoverwin");
-			game.xinshouyindao = zui.transform.Find("xinshouyindao");
-			var start = zui.transform.Find("startPanel");
-			W.Box("_shengyin_on", start, Vector3.zero).AddComponent<Button3d>();
-			W.Box("_shengyin_off", start, new Vector3(2, 0, 0)).AddComponent<Button3d>();
-			new GameObject("input").AddComponent<TouchInput>();
-		});
-		var on = GameObject.Find("_shengyin_on");
-		var off = GameObject.Find("_shengyin_off");
+		Zoo6Scene.Load();
+		Engine.Step(1f / 30);
+		var music = BackgroundSound.singleton;
+		music.playBackground0();
+		var on = Zoo6Scene.Obj(Menu + "_shengyin_on");
+		var off = Zoo6Scene.Obj(Menu + "_shengyin_off");
 		Assert.True(on.renderer.enabled && !off.renderer.enabled); // the menu opens with sound on
 
-		W.Tap(Vector3.zero);
-		Assert.Equal(0f, app.audio.volume);
+		Zoo6Scene.Tap(Menu + "_shengyin_on");
+		Assert.Equal(0f, music.volume);
 		Assert.True(off.collider.enabled && !on.collider.enabled);
-		W.Tap(new Vector3(2, 0, 0));
-		Assert.Equal(1f, app.audio.volume);
+		Zoo6Scene.Tap(Menu + "_shengyin_off");
+		Assert.Equal(1f, music.volume);
 		Assert.True(on.renderer.enabled && !off.renderer.enabled);
+		var app = App.singleton;
 		app.play(); app.pause(); app.quit(); // a round left from its pause hears again
 		Assert.False(AudioListener.pause);
 	}

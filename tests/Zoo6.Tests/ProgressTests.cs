@@ -70,6 +70,12 @@ public class ProgressTests : Game
 		PlayerPrefs.SetString("wuxian", "true"); // endless mode bought
 		Load();
 		var acc = Accomplishments.singleton;
+		Tap(Zui + "/startPanel/_gotochengjiu"); // the board, scrolled by touch, and back to the menu
+		Assert.Equal("chengjiu", App.str);
+		Assert.True(acc.gongneng);
+		Tap(Zui + "/chengjiubang/_ChengJiuBack");
+		Assert.Equal("start", App.str);
+		Assert.False(acc.gongneng);
 		Tap(Endless); // an endless round
 		Tap(Shop2Panel + "/StartWuXian");
 		Zoo6.singleton.score = 150;                         // score 100
@@ -79,10 +85,10 @@ public class ProgressTests : Game
 		MonkeySceneManager.G_MonkeySceneManager.ShowRenaScencePanel(); // the spear overflows: revive
 		GameUI.singleton.ShowInfo();
 		Zoo6.singleton.gotoRenascencePanel();
-		Press("renascencePanel/_Yes");
+		Tap(Zui + "/renascencePanel/_Yes");
 		SceneManager.singleton.guankachengjiu(MonkeySceneManager.G_MonkeySceneManager.Start_chengjiubang_Scene("suoyouchengjiu/xinshouyindao"));
 		Zoo6UI.singleton.gotoShop2();                       // every item and the wildcard upgraded once
-		foreach (var row in new[] { "ItemA", "ItemB", "ItemC", "ItemE", "ItemF" }) Press("shop2/_Items/" + row + "/_Upgrade");
+		foreach (var row in new[] { "ItemA", "ItemB", "ItemC", "ItemE", "ItemF" }) Tap(Zui + "/shop2/_Items/" + row + "/_Upgrade");
 
 		var names = new[] { "defen", "lianji", "jinbi", "fuhuo", "xinshouyindao", "daoju" };
 		Assert.All(names, n => Assert.True(Serialization.read<bool>(n), n));
@@ -120,15 +126,15 @@ public class ProgressTests : Game
 		Round(500, false, 5);
 		Assert.Equal(new[] { 900, 500, 300, 0 }, Enumerable.Range(1, 4).Select(i => PlayerPrefs.GetInt("ScorePlayer" + i)));
 
-		GameUI.singleton.SendMessage("on_gotoMenu"); // the menu, as the pause panel's button leads to it
-		Press("startPanel/_Board");
+		Tap(Zui + "/gameoverwin/_BackMenu");
+		Tap(Zui + "/startPanel/_Board");
 		Run(0.1f);
 		Assert.Equal(new[] { "900", "500", "300", "0" }, Rows("m_PointStringList", 4));
-		Press("paihangbang/phb_bendikuang/_localBoardLayer");
+		Tap(Zui + "/paihangbang/phb_bendikuang/_localBoardLayer");
 		Assert.Equal(new[] { "9", "5", "3", "0" }, Rows("m_PointStringList", 4));
 
-		Press("paihangbang/_worldBoard");
-		Press("paihangbang/phb_shijiekuang/_worldBoardScore");
+		Tap(Zui + "/paihangbang/_worldBoard");
+		Tap(Zui + "/paihangbang/phb_shijiekuang/_worldBoardScore");
 		Assert.Equal(new[] { "CGMGetScore(1)", "CGMGetScore(2)" }, monkeyMoney.requests.Where(r => r.StartsWith("CGMGetScore")));
 		// the server never answers here: its reply, as the bridge would hand it to the board
 		ChartsBoard.singleton.SendMessage("WorldBillBoard_EndListPointLoaded", "0~1~1200~ann?0~2~800~?");
@@ -136,16 +142,18 @@ public class ProgressTests : Game
 		Assert.Equal(new[] { "ann", "Player" }, Rows("m_NameStringList", 2));
 		Assert.Equal(new[] { "1200", "800" }, Rows("m_PointStringList", 2));
 
-		Press("paihangbang/_changeNameBT");
+		Tap(Zui + "/paihangbang/_changeNameBT");
 		MonkeySceneManager.stringToName = ""; // the player clears the name and confirms
 		Run(0.1f);
-		Press("paihangbang/nikename_ui/_changename");
+		Tap(Zui + "/paihangbang/nikename_ui/_changename");
 		Assert.DoesNotContain(monkeyMoney.requests, r => r.StartsWith("CGMChangeNickNameUser"));
 		Assert.False(Obj(Zui + "/paihangbang/nikename_ui").activeSelf);
-		Press("paihangbang/_changeNameBT");
+		Tap(Zui + "/paihangbang/_changeNameBT");
 		MonkeySceneManager.stringToName = "Bob";
-		Press("paihangbang/nikename_ui/_changename");
+		Tap(Zui + "/paihangbang/nikename_ui/_changename");
 		Assert.Contains("CGMChangeNickNameUser(Bob)", monkeyMoney.requests);
+		Tap(Zui + "/paihangbang/_BoardBack");
+		Assert.Equal("start", App.str);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -158,7 +166,7 @@ public class ProgressTests : Game
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "leaderboards.xml")));
 
 		Restart();
-		Press("startPanel/_leaderboard");
+		Tap(Zui + "/startPanel/_leaderboard");
 		Run(0.1f);
 		var rows = Get<Leaderboards>("leaderboards").itemsBar.GetComponentsInChildren<TextMesh>().Select(t => t.text);
 		Assert.Equal(new[] { "bob", "80", "dan", "60", "ann", "50" }, rows);
@@ -170,7 +178,7 @@ public class ProgressTests : Game
 	{
 		Load();
 		foreach (var b in new[] { "_fenxiang", "_shareQQkongjian", "_shareQQWeibo", "_shareWeibo", "_start" })
-			Press("startPanel/" + b);
+			Tap(Zui + "/startPanel/" + b);
 		Assert.Equal(new[] { "UMShareAPP", "ShareQQkongjian", "ShareQQWeibo", "ShareWeibo", "MobclickAgentEvent(enter_guanka)" },
 			monkeyMoney.requests.Skip(1).Select(r => r.StartsWith("Mob") ? r : r.Substring(0, r.IndexOf('('))));
 		Assert.Empty(Engine.errors);

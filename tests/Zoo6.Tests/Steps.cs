@@ -35,8 +35,6 @@ static class Steps
 	public static int Shown(string path) { return Get<numTexture>(path).NumInt; }
 	public static Item Item(string letter) { return Get<Item>((letter == "D" ? Zui : Items) + "/_Item" + letter); }
 
-	/// <summary>A tap on a 3D button under zui, as TouchInput delivers it.</summary>
-	public static void Press(string path) { Obj(Zui + "/" + path).SendMessage("onTouchUpAsButton", new Touch()); }
 
 	/// <summary>Menu start, then a level on the map: its item shop opens.</summary>
 	public static void OpenShop0(string level = Level1)
