@@ -174,15 +174,13 @@ namespace UnityEngine
         }
 
         internal static void EnabledChanged(Behaviour b) { if (b is MonoBehaviour mb && mb.gameObject != null) Refresh(mb); }
-        internal static void Activated(GameObject go)
-        {
-            foreach (var mb in go.GetComponentsInChildren<MonoBehaviour>(true)) Refresh(mb);
-        }
+        /// <summary>Sets the object's own flag, or its whole hierarchy's, and brings the scripts of
+        /// the objects set up to date; the others keep their state.</summary>
         internal static void SetActive(GameObject go, bool state, bool recursive)
         {
-            if (recursive) foreach (var t in go.GetComponentsInChildren<Transform>(true)) t.gameObject.activeSelf = state;
-            else go.activeSelf = state;
-            Activated(go);
+            var set = recursive ? go.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList() : new List<GameObject> { go };
+            foreach (var o in set) o.activeSelf = state;
+            foreach (var o in set) foreach (var mb in o.GetComponents<MonoBehaviour>()) Refresh(mb);
         }
 
         // ---- messages ----
