@@ -148,10 +148,9 @@ public static class Zoo6Scene
 		"root/Main Camera/zui/jihuo/_jihuo@-5,2: Button3d, ProductInfo", "root/Main Camera/zui/jihuo/_close@-3,2: Button3d", "root/Main Camera/zui/jihuo/_JHback@-1,2: Button3d",
 		"root/Main Camera/zui/xinshouyindao",
 		"root/Main Camera/zui/logo@0,3.5: Logo, BoxCollider",
-		// level 0-2 opens with its goal panel, then a two-page guide, with two animals on the spear and the tutorial's overlays; the menu has a help button paging through pictures
+		// level 0-2 opens with its goal panel, then a two-page guide, with two animals on the spear and the tutorial's overlays beside the guide pages, outside the map that a round switches off; the menu has a help button paging through pictures
 		"root/Main Camera/zui/scenePanel/BigScene/0/0-2: MuBiao, xinshouyindao2, TiShi, PikeAnimal",
-		"root/Main Camera/zui/scenePanel/BigScene/0/0-2/shengli", "root/Main Camera/zui/scenePanel/BigScene/0/0-2/chonglai",
-		"root/Main Camera/zui/scenePanel/BigScene/0/0-2/fangkuang",
+		"root/Main Camera/zui/xinshouyindao/shengli", "root/Main Camera/zui/xinshouyindao/chonglai",
 		"root/Main Camera/zui/xinshouyindao/base", "root/Main Camera/zui/xinshouyindao/beijing",
 		"root/Main Camera/zui/xinshouyindao/page1", "root/Main Camera/zui/xinshouyindao/page2",
 		"root/Main Camera/zui/benjumubiao/mubiao: numTexture", "root/Main Camera/zui/xinshouyindao/fangkuang",
@@ -318,9 +317,9 @@ public static class Zoo6Scene
 		guide.ItemTrans = new[] { Obj(Zui + "/xinshouyindao/page1").transform, Obj(Zui + "/xinshouyindao/page2").transform };
 		levels[1].guanka = "guide";
 		var tishi = Get<TiShi>(BigScene + "/0/0-2");
-		tishi.shengli = Obj(BigScene + "/0/0-2/shengli").transform;
-		tishi.chonglai = Obj(BigScene + "/0/0-2/chonglai").transform;
-		tishi.fangkuang = Obj(BigScene + "/0/0-2/fangkuang").transform;
+		tishi.shengli = Obj(Zui + "/xinshouyindao/shengli").transform;
+		tishi.chonglai = Obj(Zui + "/xinshouyindao/chonglai").transform;
+		tishi.fangkuang = Obj(Zui + "/xinshouyindao/fangkuang").transform;
 		Get<PikeAnimal>(BigScene + "/0/0-2").count = 2;
 		Get<PikeAnimal>(BigScene + "/0/0-2").obj = Obj("prefabs/animal1");
 		msm.m_AnNiu_Chuan = Obj("game/PikeInput/button3").transform;

@@ -20,7 +20,7 @@ public class GameFlowTests : Game
 		Zoo6Scene.Tap(Zui + "/shop0/_Start");
 	}
 
-	static bool Shown(string path) { return Zoo6Scene.Obj(path).GetComponent<Renderer>().enabled; }
+	static bool Shown(string path) { return Zoo6Scene.Obj(path).activeSelf && Zoo6Scene.Obj(path).GetComponent<Renderer>().enabled; }
 	static Transform Spear { get { return Pike.singleton.animalRoot; } }
 
 	/// <summary>Puts new animals of these teams on the spear as PikeAnimal does, the last at the bottom.</summary>
@@ -609,9 +609,9 @@ public class GameFlowTests : Game
 		TutorialRound();
 		Skewer(3 - Next("q1")); // 1, 1, the other team: something stays on the spear
 		Zoo6Scene.Thrust("game/PikeInput/button1");
-		Assert.True(Shown(Level2 + "/chonglai"));
+		Assert.True(Shown(Zui + "/xinshouyindao/chonglai"));
 		Click();
-		Assert.False(Shown(Level2 + "/chonglai"));
+		Assert.False(Shown(Zui + "/xinshouyindao/chonglai"));
 		Assert.Equal(2, Spear.childCount);
 		Assert.Equal("game", App.str);
 		Assert.Empty(Engine.errors);
