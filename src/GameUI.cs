@@ -418,6 +418,8 @@ public class GameUI : MonoBehaviour {
         GO.visible(pausePanel, false);
         GO.visible(mainPanel, false);
         GO.visible(background, true);
+        MonkeySceneManager.G_MonkeySceneManager.ShowNormalSceneObj();
+        scenePanel.Find("BigScene").GetComponent<Move>().gongneng = true;
         GO.visible(scenePanel, true);
         if (App.singleton.isPause)
         {

@@ -321,8 +321,10 @@ public class GameFlowTests : Game
 		Overload("button5");
 		Assert.Equal("over", App.str);
 
-		Zoo6Scene.Tap(Zui + "/gameoverwin/_BackMenu"); // lost: the menu
-		PickAgain(Level2);
+		Zoo6Scene.Tap(Zui + "/gameoverwin/_gotoScenePanle"); // lost: the map
+		Zoo6Scene.Tap(Level2);
+		Assert.Same(Zoo6Scene.Get<SceneInfo>(Level2), Zoo6.singleton.currSceneInfo);
+		Assert.Equal("shop0", App.str);
 		Zoo6Scene.Tap(Zui + "/shop0/_Start");
 		for (int i = 0; i < 3; i++) Click();
 		Zoo6Scene.Tap(Zui + "/mainPanel/_Zoo4pause");
