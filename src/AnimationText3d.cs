@@ -72,14 +72,15 @@ public class AnimationText3d : MonoBehaviour {
     public void numberAnim(int from, int to) {
        
 	    if (Mathf.Abs(to - from) > 1) {
-		    // Counts in steps of more than one are tweened over one second; a change of 0 or 1 is
-		    // set directly below.
+		    // Counts in steps of more than one are tweened over one second; a change of 0 or 1 stops
+		    // a running count and is set directly below.
 		    Tween t = new Tween(new TextWrapper(textMesh, shadow, from), 1.0f, 0.0f, Equations.linear);
 		    t.to("int2Text", to);
 		    // Replaces the last tween registered under this component, so a new count stops the
 		    // previous one instead of racing it.
 		    UIManager.tweener.addTweenRemoveLast(this, t);
 	    } else {
+		    clearNumberAnim();
 		    textMesh.text = to.ToString();
 		    if (shadow != null) {
 				    shadow.text = textMesh.text;

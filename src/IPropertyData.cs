@@ -311,7 +311,7 @@ public class Vector3PropertyData : TPropertyData<Vector3, Vector3PropertyData>
 	}
 }
 
-public class Vector3SlerpPropertyData : TPropertyData<Vector3, Vector3PropertyData>
+public class Vector3SlerpPropertyData : TPropertyData<Vector3, Vector3SlerpPropertyData>
 {
 	public Vector3SlerpPropertyData(object element, string property, Equations.Function equation)
 		:base(element, property, equation)

@@ -33,7 +33,7 @@ public class QuaternionPropertyData : TPropertyData<Quaternion, QuaternionProper
 	}
 }
 
-public class QuaternionSlerpPropertyData : TPropertyData<Quaternion, QuaternionPropertyData>
+public class QuaternionSlerpPropertyData : TPropertyData<Quaternion, QuaternionSlerpPropertyData>
 {
 	public QuaternionSlerpPropertyData( object element, string property, Equations.Function equation ) : base( element, property, equation )
 	{

@@ -71,7 +71,7 @@ public class TweenLoop : Tween
 			// end values after a forward pass or to the start values after a backward pass.
 			if(--loopCount <= 0)
 			{
-				if(isReversion)
+				if(isReversion || !reversion)
 				{
 					foreach(IPropertyData prop_data in _propertyList)
 						prop_data.setDestValueToElement();

@@ -48,10 +48,14 @@ public class TweenMaterial : MonoBehaviour
 	
 	private void play()
 	{
-		// After the last info, playback starts over only when replayEnable is set.
+		// After the last info, playback starts over only when replayEnable is set; else nothing plays.
 		if(currIndex >= tweenInfos.Length && replayEnable)
 		{
 			currIndex = 0;
+		}
+		else if(currIndex >= tweenInfos.Length)
+		{
+			return;
 		}
 		
 		Info info = tweenInfos[currIndex];
@@ -131,7 +135,7 @@ public class TweenMaterial : MonoBehaviour
 	
 	private void onTouchEnter(Touch touch)
 	{
-		if((triggerEvent & TweenTransform.TriggerEvent.ON_TRIGGER_ENTER) > (TweenTransform.TriggerEvent)0)
+		if((triggerEvent & TweenTransform.TriggerEvent.ON_TOUCH_ENTER) > (TweenTransform.TriggerEvent)0)
 		{
 			play();
 		}

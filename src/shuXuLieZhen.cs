@@ -64,9 +64,9 @@ public class shuXuLieZhen : MonoBehaviour{
 			zhenshu--;
 			if(zhenshu==0)
 			{renderer.material.mainTextureOffset=new Vector3(0,0);
-			  // Wraps to the last frame so the sheet loops downward; for 21 frames the offset
-			  // steps 20/21, 19/21 down to 0.
-			  zhenshu=jilvzhenshu-1;//依次播放
+			  // Wraps to the full count so the sheet loops downward; for 21 frames the offset
+			  // steps 20/21, 19/21 down to 0 on every pass.
+			  zhenshu=jilvzhenshu;//依次播放
 			}
 			else
 			{

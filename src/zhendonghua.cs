@@ -30,8 +30,7 @@ public class zhendonghua : MonoBehaviour {
 			renderer.material.SetTextureOffset("_MainTex",new Vector2(0,(float)zhenshu/(float)jilvzhenshu));
 			if(zhenshu==0)
 			{renderer.material.mainTextureOffset=new Vector3(0,0);
-			  // Unlike the other players this resets to the full count, so the next tick shows
-			  // offset (total-1)/total again.
+			  // Resets to the full count, so the next tick shows offset (total-1)/total again.
 			  zhenshu=jilvzhenshu;//依次播放
 			 
 			}

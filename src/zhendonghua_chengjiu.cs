@@ -32,9 +32,9 @@ public class zhendonghua_chengjiu : MonoBehaviour {
 			if(zhenshu==0)
 			{
 				renderer.material.mainTextureOffset=new Vector3(0,0);
-			  	// Wraps to the last frame; for 21 frames the offsets run 20/21 down to 1/21, then
-			  	// 0.
-			  	zhenshu=jilvzhenshu-1;//依次播放
+			  	// Wraps to the full count; for 21 frames the offsets run 20/21 down to 1/21, then
+			  	// 0, on every pass.
+			  	zhenshu=jilvzhenshu;//依次播放
 				
 				if(once)
 				{

@@ -93,6 +93,11 @@ public class TweenEffectTests : CheckedGame
 		TweenerBehaviour.singleton.addTween(Linear(p).by("q", Quaternion.Euler(0, 0, 60)).add(new QuaternionSlerpPropertyData(p, "qs", null).By(Quaternion.Euler(0, 0, 60))));
 		Engine.Step(1.1f);
 		Near(90f, p.q.eulerAngles.z); Near(90f, p.qs.eulerAngles.z);
+
+		var vs = new Vector3SlerpPropertyData(p, "v3s", null); // the fluent setters hand back the slerp data itself
+		var qs = new QuaternionSlerpPropertyData(p, "qs", null);
+		Assert.Same(vs, vs.To(Vector3.up).Start(Vector3.right));
+		Assert.Same(qs, qs.From(Quaternion.identity).Dest(Quaternion.Euler(0, 90, 0)));
 	}
 
 	[Fact]
@@ -143,13 +148,18 @@ public class TweenEffectTests : CheckedGame
 	public void G4_TweenMaterialPlaysItsInfosOnTheTouchEventsItIsSetFor()
 	{
 		W.Ui();
-		TweenMaterial tm = null;
+		TweenMaterial tm = null, hover = null;
 		Engine.Load(() =>
 		{
 			tm = W.Box("glow").AddComponent<TweenMaterial>();
 			tm.triggerEvent = TweenTransform.TriggerEvent.ON_TOUCH_DOWN | TweenTransform.TriggerEvent.ON_TOUCH_UP_AS_BUTTON;
 			tm.colors = new[] { Red, Blue };
 			tm.tweenInfos = new[] { new TweenMaterial.Info { time = 0.5f }, new TweenMaterial.Info { time = 0.5f, fromIndex = 0, toIndex = 1 } };
+			tm.replayEnable = false;
+			hover = W.Box("hover", null, new Vector3(3, 0, 0)).AddComponent<TweenMaterial>();
+			hover.triggerEvent = TweenTransform.TriggerEvent.ON_TOUCH_ENTER;
+			hover.colors = new[] { Red };
+			hover.tweenInfos = new[] { new TweenMaterial.Info { time = 0.5f } };
 		});
 		Run(0.2f);
 		Assert.Equal(Color.white, tm.element.color); // START is not set
@@ -159,6 +169,11 @@ public class TweenEffectTests : CheckedGame
 		W.Release(Vector3.zero);
 		Run(0.6f);
 		Assert.Equal(Blue, tm.element.color);
+		W.Press(Vector3.zero); // both infos played and replay is off: nothing more plays
+		W.Drag(new Vector3(3, 0, 0)); // the finger enters the other box
+		Run(0.6f);
+		Assert.Equal(Blue, tm.element.color);
+		Assert.Equal(Red, hover.element.color);
 	}
 
 	[Fact]
@@ -169,8 +184,9 @@ public class TweenEffectTests : CheckedGame
 		int once = 0, repeated = 0;
 		tw.addTween(new Caller(0.65f, () => once++));
 		tw.addTween(new Caller(0f, 3, 0.5f, () => repeated++));
-		Props loop = new Props(), back = new Props(), first = new Props(), second = new Props();
+		Props loop = new Props(), forward = new Props(), back = new Props(), first = new Props(), second = new Props();
 		tw.addTween(new TweenLoop(loop, 1f, 0f, true, Equations.linear).LoopCount(2).fromTo("f", 0f, 10f));
+		tw.addTween(new TweenLoop(forward, 1f, 0f, false, Equations.linear).LoopCount(2).fromTo("f", 0f, 10f));
 		tw.addTween(new TweenReversion(back, 1f, 0f, Equations.linear).fromTo("f", 0f, 10f));
 		var both = new DoubleTweens(first, 1f, 0f, Equations.linear) { tween2 = Linear(second).fromTo("f", 0f, 20f) };
 		tw.addTween(both.fromTo("f", 0f, 10f));
@@ -190,6 +206,7 @@ public class TweenEffectTests : CheckedGame
 		Assert.Equal(3, repeated); // at 0, 0.5 and 1 s
 		Engine.Step(0.8f);
 		Assert.Equal(0f, loop.f); // two passes, ending on the start value
+		Assert.Equal(10f, forward.f); // without reversion both passes run forwards, ending on the end value
 		Assert.Equal(1, once);
 	}
 
@@ -418,6 +435,11 @@ public class TweenEffectTests : CheckedGame
 		Assert.Equal("100", text.shadow.text);
 		text.numberAnim(100, 101);
 		Assert.Equal("101", text.text);
+		text.numberAnim(0, 50);
+		Engine.Step(0.5f);
+		text.numberAnim(25, 26); // a step of one stops the running count
+		Engine.Step(0.6f);
+		Assert.Equal("26", text.text);
 
 		var popup = text.newText(5, new Vector3(1, 2, 0));
 		Assert.Same(app.temp, popup.parent);
