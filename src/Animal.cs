@@ -102,7 +102,7 @@ public class Animal : Actor
 							time = a;
 							suijikaiguan1 = true;
 							suijikaiguan2 = true;
-							zhenshu[random2] = jilvzhenshu - 1;
+							zhenshu[random2] = jilvzhenshu;
 						}
 						else
 						{	

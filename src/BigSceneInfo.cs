@@ -27,6 +27,7 @@ public class BigSceneInfo : MonoBehaviour {
 
 	void Awake()
 	{
+		_singleton = this;
 		name = SceneManager.singleton.index.ToString();
 		read();
 	}

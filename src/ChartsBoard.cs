@@ -183,8 +183,8 @@ public class ChartsBoard : MonoBehaviour {
 		
 		
 	/// <summary>
-	/// Copies the ten local score entries into the display lists; entries past ten keep whatever an
-	/// earlier world load left there.
+	/// Copies the ten local score entries into the display lists; a "0" after them ends the list
+	/// before whatever an earlier world load left there.
 	/// </summary>
 	public void LoadLocalBoardScoreInfo()
 	{
@@ -201,11 +201,12 @@ public class ChartsBoard : MonoBehaviour {
 
 			// A zero score becomes "0", which OnGUI treats as the end of the list.
 			m_PointStringList[i-1] = ( (PlayerPrefs.GetInt("Score" + Name + i)) == 0 ? "0" : (PlayerPrefs.GetInt("Score" + Name + i)).ToString());
-			m_NameStringList[i-1]  = (PlayerPrefs.GetString("S_Name" + Name + i) == null ? "Player" : PlayerPrefs.GetString("S_Name" + Name +i));
+			m_NameStringList[i-1]  = (PlayerPrefs.GetString("S_Name" + Name + i) == string.Empty ? "Player" : PlayerPrefs.GetString("S_Name" + Name +i));
 			
 			m_IndexStringList[i-1] = i.ToString();
 			
 		}
+		m_PointStringList[n_Max] = "0";
 		
 	
 	}
@@ -222,11 +223,12 @@ public class ChartsBoard : MonoBehaviour {
 		    
 		
 		    m_PointStringList[i-1] = ( (PlayerPrefs.GetInt("Layer" + Name + i)) == 0 ? "0" : (PlayerPrefs.GetInt("Layer" + Name + i)).ToString() );
-		    m_NameStringList[i-1]  = (PlayerPrefs.GetString("L_Name" + Name + i) == null ? "Player" : PlayerPrefs.GetString("L_Name" + Name + i));
+		    m_NameStringList[i-1]  = (PlayerPrefs.GetString("L_Name" + Name + i) == string.Empty ? "Player" : PlayerPrefs.GetString("L_Name" + Name + i));
 		    
 		    m_IndexStringList[i-1] = i.ToString();
 		
 		  }
+		  m_PointStringList[n_Max] = "0";
 
 		
 	}
@@ -410,7 +412,8 @@ public class ChartsBoard : MonoBehaviour {
 	#region log取得榜单信息
 	/// <summary>
 	/// Reply format is records split by '?', each record fields split by '~': field 1 is the rank,
-	/// 2 the points, 3 the nickname. Empty records, such as after a trailing '?', are skipped.
+	/// 2 the points, 3 the nickname. Empty records, such as after a trailing '?', are skipped. Each
+	/// reply replaces the whole list, so no row of an earlier one is left.
 	/// </summary>
 	void WorldBillBoard_AllPointLoaded(string res){
 		
@@ -420,6 +423,7 @@ public class ChartsBoard : MonoBehaviour {
 		
 	
 		n_Max = t_szResSplit.Length;	
+		for(int i = 0; i < m_PointStringList.Count; i++) m_PointStringList[i] = "0";
 		for(int i = 0; i < t_szResSplit.Length; i++) 
 		{
       		if(t_szResSplit[i] != string.Empty)
@@ -455,6 +459,7 @@ public class ChartsBoard : MonoBehaviour {
 	    string[] t_szResSplit	= res.Split(new char[]{'?'});
 	
 		n_Max = t_szResSplit.Length;
+		for(int i = 0; i < m_PointStringList.Count; i++) m_PointStringList[i] = "0";
     
     	for(int i = 0; i < t_szResSplit.Length; i++) 
 		{
@@ -494,6 +499,7 @@ public class ChartsBoard : MonoBehaviour {
 	    string[] t_szResSplit	= res.Split(new char[]{'?'});
 	
 		n_Max = t_szResSplit.Length;
+		for(int i = 0; i < m_PointStringList.Count; i++) m_PointStringList[i] = "0";
 	
 		for(int i = 0; i < t_szResSplit.Length; i++)
 		{

@@ -25,7 +25,7 @@ public class MonkeySceneManager : MonoBehaviour {
 	public static int start_num = 0;
 
 	//全局的实例
-	public static MonkeySceneManager G_MonkeySceneManager = new MonkeySceneManager ();
+	public static MonkeySceneManager G_MonkeySceneManager = null;
 
 	public void ShowNikeNameObj(){
 		NikeNameObj.SetActiveRecursively (true);

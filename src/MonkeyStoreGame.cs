@@ -19,7 +19,7 @@ public class MonkeyStoreGame : MonoBehaviour {
 	public int g_skill_1_num , g_skill_2_num,g_skill_3_num,g_skill_4_num;
 
 	//全局的实例
-	public static MonkeyStoreGame G_MonkeyStoreGame = new MonkeyStoreGame ();
+	public static MonkeyStoreGame G_MonkeyStoreGame = null;
 
 	void LoadGameStoreData()
 	{
@@ -30,6 +30,7 @@ public class MonkeyStoreGame : MonoBehaviour {
 		g_layer = PlayerPrefs.GetInt("g_layer");
 		g_score = PlayerPrefs.GetInt("g_score");
 		g_money = PlayerPrefs.GetInt("g_money");
+		g_name = PlayerPrefs.GetString("g_name");
 		g_skill_1_num = PlayerPrefs.GetInt("g_skill_1_num");
 		g_skill_2_num = PlayerPrefs.GetInt("g_skill_2_num");
 		g_skill_3_num = PlayerPrefs.GetInt("g_skill_3_num");

@@ -116,7 +116,7 @@ public class Move : MonoBehaviour
 				if (Event.current.type == EventType.MouseDrag && Event.current.button == 0) {
 					x1 = Camera.main.ScreenToWorldPoint (Input.mousePosition).x; 
 						// Dragging moves the map live; the move is judged only on mouse up.
-						transform.Translate (new Vector3 (x1 - x*2, 0, 0) * Time.deltaTime);
+						transform.Translate (new Vector3 (x1 - x, 0, 0) * Time.deltaTime);
 						e=true;
 				} else if (Event.current.type == EventType.MouseUp && e) {
 					if (isTouch) {

@@ -237,7 +237,7 @@ public class SceneManager : MonoBehaviour
     {
         foreach (SceneInfo i in GetComponentsInChildren<SceneInfo>())
         {
-            Serialization.DeleteFile("s" + i.lishudaguan + i.name);
+            PlayerPrefs.DeleteKey("s" + i.lishudaguan + i.name);
         }
     }
 

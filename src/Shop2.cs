@@ -183,11 +183,11 @@ public class Shop2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Buying needs gold strictly greater than the price, so an exact amount is not enough.
+    /// Buying needs gold of at least the price, as for the item upgrades.
     /// </summary>
     private void UpgradeJilv()
     {
-        if (index < jilvdizeng.Length - 1 && ItemManager.singleton.gold > upgradePrice[index])
+        if (index < jilvdizeng.Length - 1 && ItemManager.singleton.gold >= upgradePrice[index])
         {
             ItemManager.singleton.gold -= upgradePrice[index];
             index++;

@@ -293,14 +293,14 @@ public class Zoo6 : MonoBehaviour {
 				MonkeyStoreGame.G_MonkeyStoreGame.g_skill_4_num=0;
 			}
 			
-			for(int i=1;i<=8;i++)
+			for(int i=1;i<=9;i++)
 			{
 				MonkeyStoreGame.G_MonkeyStoreGame.g_zhuqian_shuiguo[i]=0;
 			}
 			
-			for(int i=1;i<=8;i++)
+			for(int i=1;i<=9;i++)
 			{
-				for(int j=1;j<=8;j++)
+				for(int j=1;j<=9;j++)
 				{
 					MonkeyStoreGame.G_MonkeyStoreGame.g_shuiguo_data[i,j]=0;
 				}

@@ -45,6 +45,7 @@ public class xinshouyindao3 : MonoBehaviour {
 		Up();
 		isPressing=false;
 		index++;
+		time=jilvtime;
 		}
 
 	}

@@ -97,6 +97,8 @@ public class GameFlowTests : Game
 		Assert.True(Shown("game/pike/pikeModel"));
 		Assert.True(MonkeyStoreGame.G_MonkeyStoreGame.g_isGameing);
 		Assert.True(Serialization.read<bool>("g_isGameing"));
+		// each item's count in its own slot: A has two, B, C and E are locked
+		Assert.Equal(new[] { 2, 0, 0, 0 }, Enumerable.Range(1, 4).Select(i => PlayerPrefs.GetInt("g_skill_" + i + "_num")));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -126,6 +128,11 @@ public class GameFlowTests : Game
 	public void B2_OnceEveryQueueHasRoomTheQueuesMoveDownAndANewRowSpawns()
 	{
 		Boot();
+		foreach (var prefab in new[] { "prefabs/animal1", "prefabs/animal2" })
+		{
+			var a = Zoo6Scene.Get<Animal>(prefab); // an idle sheet of two frames, played after each 0.1 s wait
+			a.zhenshu = new[] { 2 }; a.jilv = 100; a.time = a.zhentime = 0.1f; a.tinglingx = a.offsety = new[] { 1f };
+		}
 		StartRound();
 		Run(1);
 		Zoo6Scene.Thrust("game/PikeInput/button3");
@@ -138,6 +145,17 @@ public class GameFlowTests : Game
 		Assert.Equal(1, Zoo6Scene.Get<numTexture>(Zui + "/mainPanel/gameguanka/Num1s").NumInt);
 		foreach (Transform q in AnimalBuilder.singleton.transform.Find("root"))
 			Assert.Equal(4, q.GetComponentsInChildren<Animal>().Length);
+
+		var idle = AnimalBuilder.singleton.GetComponentsInChildren<Animal>()[0];
+		var face = idle.GetComponentInChildren<Rigidbody>().renderer.material;
+		int plays = 0;
+		for (int i = 0; i < 60; i++)
+		{
+			bool shown = face.mainTexture == idle.tiaodou[0];
+			Engine.Step(1f / 30);
+			if (!shown && face.mainTexture == idle.tiaodou[0]) plays++;
+		}
+		Assert.True(plays > 2, "the idle sheet played " + plays + " times in 2 s"); // again and again, not once
 		Assert.Empty(Engine.errors);
 	}
 
@@ -152,7 +170,7 @@ public class GameFlowTests : Game
 		var lane = AnimalBuilder.singleton.transform.Find("root/q1");
 		var next = lane.GetComponentsInChildren<Animal>().OrderBy(a => a.transform.position.y).First().transform;
 		Zoo6Scene.Thrust("game/PikeInput/button1");
-		Assert.Equal(new[] { two, next }, Spear.Cast<Transform>().OrderByDescending(t => t.localPosition.y));
+		Assert.True(new[] { two, next }.SequenceEqual(Spear.Cast<Transform>().OrderByDescending(t => t.localPosition.y)));
 		int bonus = Zoo6Scene.Get<BigSceneInfo>(Zui + "/scenePanel/BigScene/0").defenbeizhu;
 		Assert.Equal(Zoo6.singleton.formulaInfo.getScore(0, 2, 3, 0, bonus), Zoo6.singleton.score);
 		Assert.True(Zoo6.singleton.score > 0);
@@ -548,6 +566,10 @@ public class GameFlowTests : Game
 		Assert.Equal(0, SceneManager.singleton.index);
 
 		var map = Zoo6Scene.Obj(Zui + "/scenePanel/BigScene").transform;
+		float x = map.position.x;
+		Swipe(1, 1.5f); // too short for a swipe: the map follows the finger a little to the right
+		Assert.True(map.position.x > x);
+		Assert.Equal(0, SceneManager.singleton.index);
 		Swipe(5, 1);
 		Assert.Equal(1, SceneManager.singleton.index);
 		Assert.Equal(Zoo6Scene.Obj(Zui + "/scenePanel/centre").transform.position.x, map.Find("1").position.x);

@@ -20,7 +20,7 @@ public class ItemShopTests : Game
 
 		Tap(Items + "/_ItemA"); // ItemRemoveTop: the top animal dies, the others keep their slots
 		Assert.Equal(0, spear[0].hp);
-		Assert.Equal(App.singleton.temp, spear[0].transform.parent);
+		Assert.Same(App.singleton.temp, spear[0].transform.parent);
 		Assert.Equal(new[] { 4f, 2f }, spear.Skip(1).Select(a => a.transform.localPosition.y));
 
 		Tap(Items + "/_ItemC"); // ItemRemoveAll: the spear is emptied
@@ -29,7 +29,7 @@ public class ItemShopTests : Game
 
 		var lowest = Queues().Select(q => q[0]).ToList();
 		Tap(Items + "/_ItemB"); // ItemRemoveLast: each queue loses its lowest animal and gets a new one on top
-		Assert.All(lowest, a => Assert.Equal(App.singleton.temp, a.transform.parent));
+		Assert.All(lowest, a => Assert.Same(App.singleton.temp, a.transform.parent));
 		Assert.Equal(1, AnimalBuilder.singleton.level);
 		Assert.All(Queues(), q => Assert.Equal(4, q.Count));
 
@@ -88,8 +88,8 @@ public class ItemShopTests : Game
 		TapAt(pb);
 		Run(0.6f);
 
-		Assert.Equal(qb, a.transform.parent);
-		Assert.Equal(qa, b.transform.parent);
+		Assert.Same(qb, a.transform.parent);
+		Assert.Same(qa, b.transform.parent);
 		Assert.Equal(pb, a.transform.position);
 		Assert.Equal(pa, b.transform.position);
 		Assert.Equal(1, Item("D").info.count);

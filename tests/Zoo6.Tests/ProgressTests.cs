@@ -141,6 +141,9 @@ public class ProgressTests : Game
 		Run(0.1f);
 		Assert.Equal(new[] { "ann", "Player" }, Rows("m_NameStringList", 2));
 		Assert.Equal(new[] { "1200", "800" }, Rows("m_PointStringList", 2));
+		Tap(Zui + "/paihangbang/phb_shijiekuang/_worldBoardLayer");
+		ChartsBoard.singleton.SendMessage("WorldBillBoard_EndListNumberLoaded", "0~1~30~cid?"); // a shorter list replaces the longer one
+		Assert.Equal(new[] { "30", "0" }, Rows("m_PointStringList", 2));
 
 		Tap(Zui + "/paihangbang/_changeNameBT");
 		MonkeySceneManager.stringToName = ""; // the player clears the name and confirms

@@ -58,6 +58,7 @@ public class SavingTests : Game
 			item.info.count = ++n;
 		}
 		MonkeyStoreGame.G_MonkeyStoreGame.g_isGameing = true; // as startGame leaves it
+		MonkeyStoreGame.G_MonkeyStoreGame.g_name = "Ann";
 		Zoo6.singleton.saveGameState(); // after a hit
 		Assert.Equal(1, PlayerPrefs.GetInt("g_smallGuanka"));
 		Assert.Equal(new[] { 1, 2, 3, 4 }, Enumerable.Range(1, 4).Select(i => PlayerPrefs.GetInt("g_skill_" + i + "_num")));
@@ -65,6 +66,7 @@ public class SavingTests : Game
 		Restart();
 		var store = MonkeyStoreGame.G_MonkeyStoreGame;
 		Assert.True(store.g_isGameing);
+		Assert.Equal("Ann", store.g_name);
 		Assert.Equal(1, store.g_smallGuanka);
 		Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { store.g_skill_1_num, store.g_skill_2_num, store.g_skill_3_num, store.g_skill_4_num });
 		Assert.Equal(-1, store.g_zhuqian_shuiguo[1]); // an empty spear
@@ -83,6 +85,9 @@ public class SavingTests : Game
 		Tap(Zui + "/startPanel/_start"); // the map: its open big level gives its item once
 		Assert.Equal("true", PlayerPrefs.GetString("zengsong_ItemA"));
 		Assert.Equal(2, ItemManager.singleton.getItem("ItemA").info.count);
+		PlayerPrefs.SetInt("s00-1", 3); // resetting the levels clears their saved stars
+		SceneManager.singleton.DeleteFile();
+		Assert.False(PlayerPrefs.HasKey("s00-1"));
 		// the CGM server's answer to the registration, as the bridge hands it over
 		Obj("root").SendMessage("RegUserSetNickName", "Ann");
 		Assert.Equal("Ann", PlayerPrefs.GetString("PlayerName"));
