@@ -17,7 +17,7 @@ public class Shop2 : MonoBehaviour
     private float zuigao=8.3f;
     private float zuidi=5.3f;
     private float y = 0;
-    private Transform a;
+    private Transform itemsTrans;
     private ItemAchievement[] ia;
     
     protected static Shop2 _singleton = null;
@@ -45,12 +45,12 @@ public class Shop2 : MonoBehaviour
 
     void Start()
     {
-        a = transform.Find("_Items").transform;
+        itemsTrans = transform.Find("_Items").transform;
         ia = MonkeySceneManager.G_MonkeySceneManager.Start_chengjiubang_Item();
         readLevel();
         // The lower scroll limit is taken from the list's starting position, so the 5.3 set in the
         // field is overwritten here.
-        zuidi = a.position.y;
+        zuidi = itemsTrans.position.y;
         MonkeySceneManager.G_MonkeySceneManager.HideNormalShopView_2();
     }
 
@@ -68,18 +68,18 @@ public class Shop2 : MonoBehaviour
                 {
                     y = Input.GetTouch(0).deltaPosition.y;
                     // Scales touch delta to world units: a 20 pixel drag moves the list 0.6 units.
-                    a.Translate(0, y * 0.03f, 0);
+                    itemsTrans.Translate(0, y * 0.03f, 0);
                 }
             }
             else
             {
-                if (a.position.y > zuigao)
+                if (itemsTrans.position.y > zuigao)
                 {
-                    a.Translate(0, -10 * Time.deltaTime, 0);
+                    itemsTrans.Translate(0, -10 * Time.deltaTime, 0);
                 }
-                else if (a.position.y < zuidi)
+                else if (itemsTrans.position.y < zuidi)
                 {
-                    a.Translate(0, 10 * Time.deltaTime, 0);
+                    itemsTrans.Translate(0, 10 * Time.deltaTime, 0);
                 }
             }
         }
