@@ -379,96 +379,96 @@ public class Zoo6UI : MonoBehaviour {
         }
 		Zoo6 z = Zoo6.singleton;
 		SceneInfo info =  z.currSceneInfo;
-		GameObject g = GameObject.Find ("gameoverwin");
+		GameObject myGameOverWin = GameObject.Find ("gameoverwin");
 		int awardGold2 = 0;
 
-		if(g == null) {
+		if(myGameOverWin == null) {
 			throw new Exception("myGameOverWin == null");
 		}
 
 		if (score2Gold == 0) {
-			g.transform.Find("jilv_text").GetComponent<numTexture>().NumInt = 0;
+			myGameOverWin.transform.Find("jilv_text").GetComponent<numTexture>().NumInt = 0;
 		} else {
             score2Gold = (Zoo6.singleton.score + Zoo6.singleton.score / 100 * Accomplishments.singleton.chengjiujiangli) / 10;
-            g.transform.Find("jilv_text").GetComponent<numTexture>().NumInt = (Zoo6.singleton.score + Zoo6.singleton.score / 100 * Accomplishments.singleton.chengjiujiangli) / 10;
+            myGameOverWin.transform.Find("jilv_text").GetComponent<numTexture>().NumInt = (Zoo6.singleton.score + Zoo6.singleton.score / 100 * Accomplishments.singleton.chengjiujiangli) / 10;
 		}
-		g.transform.Find("jilv_text").GetComponent<numTexture>().SetNumber();
+		myGameOverWin.transform.Find("jilv_text").GetComponent<numTexture>().SetNumber();
         if (isVictory && info.passLevel != -1) {
             awardGold2 = info.awardGold * info.starCount;
-            g.transform.Find("jiangli_text").GetComponent<numTexture>().NumInt = awardGold2;
-            g.transform.Find("jiangli_text").GetComponent<numTexture>().SetNumber();
+            myGameOverWin.transform.Find("jiangli_text").GetComponent<numTexture>().NumInt = awardGold2;
+            myGameOverWin.transform.Find("jiangli_text").GetComponent<numTexture>().SetNumber();
             
 		} else if(info.passLevel == -1){
-            g.transform.Find("jiangli_text").GetComponent<numTexture>().NumInt = GameUI.singleton.chongshengxiaohao;
-			g.transform.Find ("jiangli_text").GetComponent<numTexture>().SetNumber();
+            myGameOverWin.transform.Find("jiangli_text").GetComponent<numTexture>().NumInt = GameUI.singleton.chongshengxiaohao;
+			myGameOverWin.transform.Find ("jiangli_text").GetComponent<numTexture>().SetNumber();
 		} else {
-			g.transform.Find ("jiangli_text").GetComponent<numTexture>().NumInt = 0;
-			g.transform.Find ("jiangli_text").GetComponent<numTexture>().SetNumber();
+			myGameOverWin.transform.Find ("jiangli_text").GetComponent<numTexture>().NumInt = 0;
+			myGameOverWin.transform.Find ("jiangli_text").GetComponent<numTexture>().SetNumber();
 		}
-		g.transform.Find ("jilv_chengjiulevel").GetComponent<numTexture>().NumInt = Accomplishments.singleton.chengjiushu;
-		g.transform.Find ("jilv_chengjiulevel").GetComponent<numTexture>().SetNumber();
-		g.transform.Find ("jilv_chengjiuscore").GetComponent<numTexture>().NumInt = Zoo6.singleton.score / 100 * Accomplishments.singleton.chengjiujiangli;
-		g.transform.Find ("jilv_chengjiuscore").GetComponent<numTexture>().SetNumber();
-		g.transform.Find ("jilv_score").GetComponent<numTexture>().NumInt = Zoo6.singleton.score + Zoo6.singleton.score / 100 * Accomplishments.singleton.chengjiujiangli;
-		g.transform.Find ("jilv_score").GetComponent<numTexture>().SetNumber();
+		myGameOverWin.transform.Find ("jilv_chengjiulevel").GetComponent<numTexture>().NumInt = Accomplishments.singleton.chengjiushu;
+		myGameOverWin.transform.Find ("jilv_chengjiulevel").GetComponent<numTexture>().SetNumber();
+		myGameOverWin.transform.Find ("jilv_chengjiuscore").GetComponent<numTexture>().NumInt = Zoo6.singleton.score / 100 * Accomplishments.singleton.chengjiujiangli;
+		myGameOverWin.transform.Find ("jilv_chengjiuscore").GetComponent<numTexture>().SetNumber();
+		myGameOverWin.transform.Find ("jilv_score").GetComponent<numTexture>().NumInt = Zoo6.singleton.score + Zoo6.singleton.score / 100 * Accomplishments.singleton.chengjiujiangli;
+		myGameOverWin.transform.Find ("jilv_score").GetComponent<numTexture>().SetNumber();
 		if (GameUI.singleton.chongshengxiaohao >= score2Gold + awardGold2) {
-            g.transform.Find("zongji_text").GetComponent<numTexture>().NumInt = 0;
-			g.transform.Find ("zongji_text").GetComponent<numTexture>().SetNumber();
+            myGameOverWin.transform.Find("zongji_text").GetComponent<numTexture>().NumInt = 0;
+			myGameOverWin.transform.Find ("zongji_text").GetComponent<numTexture>().SetNumber();
 		} else{
-            g.transform.Find("zongji_text").GetComponent<numTexture>().NumInt = score2Gold + awardGold2 - GameUI.singleton.chongshengxiaohao;
-			g.transform.Find ("zongji_text").GetComponent<numTexture>().SetNumber();
+            myGameOverWin.transform.Find("zongji_text").GetComponent<numTexture>().NumInt = score2Gold + awardGold2 - GameUI.singleton.chongshengxiaohao;
+			myGameOverWin.transform.Find ("zongji_text").GetComponent<numTexture>().SetNumber();
 		}
         ItemManager.singleton.addGold(Zoo6.singleton.score / 100 * Accomplishments.singleton.chengjiujiangli / 10);
-		g.transform.Find("zongji2_text").GetComponent<numTexture>().NumInt = ItemManager.singleton.gold;
-		g.transform.Find("zongji2_text").GetComponent<numTexture>().SetNumber();
+		myGameOverWin.transform.Find("zongji2_text").GetComponent<numTexture>().NumInt = ItemManager.singleton.gold;
+		myGameOverWin.transform.Find("zongji2_text").GetComponent<numTexture>().SetNumber();
 		
 		if (isVictory) {
-			GO.visible(g.transform.Find("chenggong_shibai"),true);
-			g.transform.Find ("chenggong_shibai/_nextScene").GetComponent<Button3d>().enabled = true;
-			g.transform.Find ("_restart").GetComponent<Button3d>().enabled = false;
-			GO.visible(g.transform.Find ("_restart"), false);
-			GO.visible(g.transform.Find ("shibai"), false);
-			GO.visible(g.transform.Find ("JieSuan"), false);
-			GO.visible(g.transform.Find ("ssss/guoguanjiangli"), true);
-			GO.visible(g.transform.Find ("ssss/fuhuoxiaohao"), false);
-			GO.visible(g.transform.Find ("zhuganman"), false);
-			g.transform.Find("chenggong_shibai/shengli3").GetComponent<Animation>().Play();
+			GO.visible(myGameOverWin.transform.Find("chenggong_shibai"),true);
+			myGameOverWin.transform.Find ("chenggong_shibai/_nextScene").GetComponent<Button3d>().enabled = true;
+			myGameOverWin.transform.Find ("_restart").GetComponent<Button3d>().enabled = false;
+			GO.visible(myGameOverWin.transform.Find ("_restart"), false);
+			GO.visible(myGameOverWin.transform.Find ("shibai"), false);
+			GO.visible(myGameOverWin.transform.Find ("JieSuan"), false);
+			GO.visible(myGameOverWin.transform.Find ("ssss/guoguanjiangli"), true);
+			GO.visible(myGameOverWin.transform.Find ("ssss/fuhuoxiaohao"), false);
+			GO.visible(myGameOverWin.transform.Find ("zhuganman"), false);
+			myGameOverWin.transform.Find("chenggong_shibai/shengli3").GetComponent<Animation>().Play();
 			
 			Transform[] parent = null;
 			if (z.currSceneInfo.starCount == 3) {
 				parent = new Transform[3];
-				parent[0] = g.transform.Find("xingxings/xingxingshengchengdian4");
-				parent[1] = g.transform.Find("xingxings/xingxingshengchengdian1");
-				parent[2] = g.transform.Find("xingxings/xingxingshengchengdian5");
+				parent[0] = myGameOverWin.transform.Find("xingxings/xingxingshengchengdian4");
+				parent[1] = myGameOverWin.transform.Find("xingxings/xingxingshengchengdian1");
+				parent[2] = myGameOverWin.transform.Find("xingxings/xingxingshengchengdian5");
 			} else if (z.currSceneInfo.starCount == 2) {
 				parent = new Transform[2];
-				parent[0] = g.transform.Find("xingxings/xingxingshengchengdian2");
-				parent[1] = g.transform.Find("xingxings/xingxingshengchengdian3");
+				parent[0] = myGameOverWin.transform.Find("xingxings/xingxingshengchengdian2");
+				parent[1] = myGameOverWin.transform.Find("xingxings/xingxingshengchengdian3");
 			} else if (z.currSceneInfo.starCount == 1) {
 				parent = new Transform[1];
-				parent[0] = g.transform.Find("xingxings/xingxingshengchengdian1");
+				parent[0] = myGameOverWin.transform.Find("xingxings/xingxingshengchengdian1");
 			}
 			if (z.currSceneInfo.starCount != 0) {
-				g.transform.Find ("xingxings").GetComponent<showxingxing>().Showxinxing(isVictory, parent);
+				myGameOverWin.transform.Find ("xingxings").GetComponent<showxingxing>().Showxinxing(isVictory, parent);
 			}
 		} else if(!isVictory && banben == "guanka"){
-			GO.visible(g.transform.Find ("_restart"), true);
-			g.transform.Find ("chenggong_shibai/_nextScene").GetComponent<Button3d>().enabled = false;
-			g.transform.Find ("_restart").GetComponent<Button3d>().enabled = true;
-			GO.visible(g.transform.Find("chenggong_shibai"), false);
-			GO.visible(g.transform.Find ("JieSuan"), false);
-			GO.visible(g.transform.Find ("ssss/guoguanjiangli"), true);
-			GO.visible(g.transform.Find ("ssss/fuhuoxiaohao"), false);
-			GO.visible(g.transform.Find ("zhuganman"), true);
+			GO.visible(myGameOverWin.transform.Find ("_restart"), true);
+			myGameOverWin.transform.Find ("chenggong_shibai/_nextScene").GetComponent<Button3d>().enabled = false;
+			myGameOverWin.transform.Find ("_restart").GetComponent<Button3d>().enabled = true;
+			GO.visible(myGameOverWin.transform.Find("chenggong_shibai"), false);
+			GO.visible(myGameOverWin.transform.Find ("JieSuan"), false);
+			GO.visible(myGameOverWin.transform.Find ("ssss/guoguanjiangli"), true);
+			GO.visible(myGameOverWin.transform.Find ("ssss/fuhuoxiaohao"), false);
+			GO.visible(myGameOverWin.transform.Find ("zhuganman"), true);
 		} else {
-			GO.visible(g.transform.Find ("JieSuan"), true);
-			g.transform.Find ("chenggong_shibai/_nextScene").GetComponent<Button3d>().enabled = false;
-			g.transform.Find ("_restart").GetComponent<Button3d>().enabled = true;
-			GO.visible(g.transform.Find("chenggong_shibai"), false);
-			GO.visible(g.transform.Find ("shibai"), false);
-			GO.visible(g.transform.Find ("ssss/guoguanjiangli"), false);
-			GO.visible(g.transform.Find ("ssss/fuhuoxiaohao"), true);
-			GO.visible(g.transform.Find ("zhuganman"), true);
+			GO.visible(myGameOverWin.transform.Find ("JieSuan"), true);
+			myGameOverWin.transform.Find ("chenggong_shibai/_nextScene").GetComponent<Button3d>().enabled = false;
+			myGameOverWin.transform.Find ("_restart").GetComponent<Button3d>().enabled = true;
+			GO.visible(myGameOverWin.transform.Find("chenggong_shibai"), false);
+			GO.visible(myGameOverWin.transform.Find ("shibai"), false);
+			GO.visible(myGameOverWin.transform.Find ("ssss/guoguanjiangli"), false);
+			GO.visible(myGameOverWin.transform.Find ("ssss/fuhuoxiaohao"), true);
+			GO.visible(myGameOverWin.transform.Find ("zhuganman"), true);
 		}
 	}
 }
