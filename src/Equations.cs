@@ -161,7 +161,7 @@ public class Equations
     /// </summary>
     public static float sin(float t, float d, float b, float c) 
     {
-		return (float)(Mathf.Sin((float)(t / d * Mathf.PI * 2)) * c + b);
+		return Mathf.Sin(t / d * Mathf.PI * 2) * c + b;
 	}
 	
     /// <summary>
@@ -169,7 +169,7 @@ public class Equations
     /// </summary>
     public static float cos(float t, float d, float b, float c) 
     {
-		return (float)(Mathf.Cos((float)(t / d * Mathf.PI * 2)) * c + b);
+		return Mathf.Cos(t / d * Mathf.PI * 2) * c + b;
 	}
 
     /// <summary>
@@ -177,7 +177,7 @@ public class Equations
     /// </summary>
     public static float sinOnePi(float t, float d, float b, float c) 
 	{
-		return (float)(Mathf.Sin((float)((t / d) * Mathf.PI)) * c + b);
+		return Mathf.Sin((t / d) * Mathf.PI) * c + b;
 	}
 	
     /// <summary>
@@ -185,7 +185,7 @@ public class Equations
     /// </summary>
     public static float cosOnePi(float t, float d, float b, float c) 
     {
-		return (float)(Mathf.Cos((float)((t / d) * Mathf.PI)) * c + b);
+		return Mathf.Cos((t / d) * Mathf.PI) * c + b;
 	}
 	
     public static float inQuad(float t, float d, float b, float c) 
@@ -291,17 +291,17 @@ public class Equations
 	
     public static float inSine(float t, float d, float b, float c) 
     {
-		return (float)(-c * Mathf.Cos(t/d * (Mathf.PI/2)) + c + b);
+		return -c * Mathf.Cos(t/d * (Mathf.PI/2)) + c + b;
 	}
 	
     public static float outSine(float t, float d, float b, float c) 
     {
-		return (float)(c * Mathf.Sin(t/d * (Mathf.PI/2)) + b);
+		return c * Mathf.Sin(t/d * (Mathf.PI/2)) + b;
 	}
 	
     public static float inOutSine(float t, float d, float b, float c) 
     {
-		return (float)(-c/2 * (Mathf.Cos(Mathf.PI*t/d) - 1) + b);
+		return -c/2 * (Mathf.Cos(Mathf.PI*t/d) - 1) + b;
 	}
 	
     public static float outInSine(float t, float d, float b, float c) 
@@ -319,7 +319,7 @@ public class Equations
     {
 		if (t==0) 
 			return b;
-		return (float)(c * Mathf.Pow(2, 10 * (t/d - 1)) + b - c * 0.001f);
+		return c * Mathf.Pow(2, 10 * (t/d - 1)) + b - c * 0.001f;
 	}
 	
     /// <summary>
@@ -329,8 +329,8 @@ public class Equations
     public static float outExpo(float t, float d, float b, float c) 
     {
 		if (t==d) 
-            return (float)(b+c);
-		return (float)(c * 1.001f * (-Mathf.Pow(2, -10 * t/d) + 1) + b);
+            return b+c;
+		return c * 1.001f * (-Mathf.Pow(2, -10 * t/d) + 1) + b;
 	}
 	
     /// <summary>
@@ -343,8 +343,8 @@ public class Equations
 		if (t==d) 
 			return b+c;
 		if ((t/=d/2) < 1) 
-			return (float)(c/2 * Mathf.Pow(2, 10 * (t - 1)) + b - c * 0.0005f);
-		return (float)(c/2 * 1.0005f * (-Mathf.Pow( 2, -10 * (t - 1))+ 2) + b);
+			return c/2 * Mathf.Pow(2, 10 * (t - 1)) + b - c * 0.0005f;
+		return c/2 * 1.0005f * (-Mathf.Pow( 2, -10 * (t - 1))+ 2) + b;
 	}
 	
     public static float outInExpo(float t, float d, float b, float c) 
@@ -356,7 +356,7 @@ public class Equations
 	
     public static float inCirc(float t, float d, float b, float c) 
     {
-		return (float)(-c * (Mathf.Sqrt(1 - (t/=d)*t) - 1) + b);
+		return -c * (Mathf.Sqrt(1 - (t/=d)*t) - 1) + b;
 	}
 	
     /// <summary>
@@ -364,14 +364,14 @@ public class Equations
     /// </summary>
     public static float outCirc(float t, float d, float b, float c) 
     {
-		return (float)(c * Mathf.Sqrt(1 - (t=t/d-1)*t) + b);
+		return c * Mathf.Sqrt(1 - (t=t/d-1)*t) + b;
 	}
 	
     public static float inOutCirc(float t, float d, float b, float c) 
     {
 		if ((t/=d/2) < 1) 
-			return (float)(-c/2 * (Mathf.Sqrt(1 - t*t) - 1) + b);
-		return (float)(c/2 * (Mathf.Sqrt(1 - (t-=2)*t) + 1) + b);
+			return -c/2 * (Mathf.Sqrt(1 - t*t) - 1) + b;
+		return c/2 * (Mathf.Sqrt(1 - (t-=2)*t) + 1) + b;
 	}
 	
     public static float outInCirc(float t, float d, float b, float c) 
@@ -441,10 +441,10 @@ public class Equations
 			s=p/4;
 		}
 		else
-			s = (float)(p/(2f*Mathf.PI) * Mathf.Asin(c/a));
+			s = p/(2f*Mathf.PI) * Mathf.Asin(c/a);
 
 		// t-=1 makes t range from -1 to 0, so the envelope grows from 2^-10 to 1.
-		return (float)(-(a*Mathf.Pow(2,10*(t-=1)) * Mathf.Sin((t*d-s)*(2*Mathf.PI)/p )) + b);
+		return -(a*Mathf.Pow(2,10*(t-=1)) * Mathf.Sin((t*d-s)*(2*Mathf.PI)/p )) + b;
 	}
 
     public static float outElastic(float t, float d, float b, float c) 
@@ -462,9 +462,9 @@ public class Equations
 			s=p/4;
 		}
 		else
-			s = (float)(p/(2*Mathf.PI) * Mathf.Asin (c/a));
+			s = p/(2*Mathf.PI) * Mathf.Asin (c/a);
 		
-		return (float)(a*Mathf.Pow(2,-10*t) * Mathf.Sin( (t*d-s)*(2*Mathf.PI)/p ) + c + b);
+		return a*Mathf.Pow(2,-10*t) * Mathf.Sin( (t*d-s)*(2*Mathf.PI)/p ) + c + b;
 	}
 
     public static float inOutElastic(float t, float d, float b, float c) 
@@ -483,11 +483,11 @@ public class Equations
 			s=p/4;
 		}
 		else
-			s = (float)(p/(2*Mathf.PI) * Mathf.Asin (c/a));
+			s = p/(2*Mathf.PI) * Mathf.Asin (c/a);
 
 		if (t < 1)
-			return (float)(-.5f*(a*Mathf.Pow(2,10*(t-=1)) * Mathf.Sin( (t*d-s)*(2*Mathf.PI)/p )) + b);
-		return (float)(a*Mathf.Pow(2,-10*(t-=1)) * Mathf.Sin( (t*d-s)*(2*Mathf.PI)/p )*.5f + c + b);
+			return -.5f*(a*Mathf.Pow(2,10*(t-=1)) * Mathf.Sin( (t*d-s)*(2*Mathf.PI)/p )) + b;
+		return a*Mathf.Pow(2,-10*(t-=1)) * Mathf.Sin( (t*d-s)*(2*Mathf.PI)/p )*.5f + c + b;
 	}
 
     public static float outInElastic(float t, float d, float b, float c) 
@@ -507,7 +507,7 @@ public class Equations
 
     public static float outBack(float t, float d, float b, float c) 
     {
-		return (float)(c*((t=t/d-1)*t*((1.70158f+1)*t + 1.70158f) + 1) + b);
+		return c*((t=t/d-1)*t*((1.70158f+1)*t + 1.70158f) + 1) + b;
 	}
 
     /// <summary>

@@ -92,7 +92,7 @@ public class ItemsBar3d : MonoBehaviour {
 			item.localPosition = offset * index;
 		}else{
 			// Both sides alternate: indexes 0,1,2,3 go to 0, -1, +1, -2 times offset.
-			int i = (int)index;
+			int i = index;
 			int j = i % 2;
 			if(j==0)
 				item.localPosition = offset * i / 2;
