@@ -80,10 +80,10 @@ public class Item : MonoBehaviour
 	public void addCount()
 	{
 	// _ItemC recharges at half speed: every threshold is doubled.
-	int a=1;
+	int factor=1;
 	if(name=="_ItemC")
 	{
-	a=2;
+	factor=2;
 	}
 	if(info.count==0)
 	{
@@ -91,22 +91,22 @@ public class Item : MonoBehaviour
 		// Thresholds fall as index rises; at index 2 the stages light at 5, 7, 9, 11 steps (10,
 		// 14, 18, 22 for _ItemC). Each stage destroys the previous one, so the order q5, q4, q3,
 		// q2 must hold.
-		if(levelcount==(7-index)*a){
+		if(levelcount==(7-index)*factor){
 			powerItem.transform.Find("q5").renderer.enabled=true;
 				powerItem.transform.Find("q5").GetComponent<zhendonghua>().enabled=true;
-		}else if(levelcount==(9-index)*a)
+		}else if(levelcount==(9-index)*factor)
 		{
 			Destroy(	powerItem.transform.Find("q5").gameObject);
 		
 			powerItem.transform.Find("q4").renderer.enabled=true;
 				powerItem.transform.Find("q4").GetComponent<zhendonghua>().enabled=true;
-		}else if(levelcount==(11-index)*a)
+		}else if(levelcount==(11-index)*factor)
 		{
 			
 			Destroy(	powerItem.transform.Find("q4").gameObject);
 			powerItem.transform.Find("q3").renderer.enabled=true;
 				powerItem.transform.Find("q3").GetComponent<zhendonghua>().enabled=true;
-		}else if(levelcount==(13-index)*a)
+		}else if(levelcount==(13-index)*factor)
 		{
 			
 			Destroy(	powerItem.transform.Find("q3").gameObject);
@@ -156,8 +156,8 @@ public class Item : MonoBehaviour
 	}
 	public void readzengsong()
 	{
-		string i = PlayerPrefs.GetString ("zengsong"+name);
-	if(i == "true")
+		string saved = PlayerPrefs.GetString ("zengsong"+name);
+	if(saved == "true")
 	{
 	zengsong =true;
 	}

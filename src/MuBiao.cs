@@ -12,7 +12,7 @@ public class MuBiao : MonoBehaviour {
 	void Start () {
 	
 	}
-	bool a;
+	bool isShowing;
 	public void Init(){
 		info = GetComponent<SceneInfo>();
 		// binfo is only set here, and later checks rely on the same condition to avoid reading it
@@ -73,7 +73,7 @@ public class MuBiao : MonoBehaviour {
 		
 		if(b){
 		
-		a=true;
+		isShowing=true;
 		}else{
 			Destroy(clone);
 			GetComponent<MuBiao>().enabled=false;
@@ -81,7 +81,7 @@ public class MuBiao : MonoBehaviour {
 		
 	}
 	void OnGUI(){
-	if(Event.current.type == EventType.MouseDown && a){
+	if(Event.current.type == EventType.MouseDown && isShowing){
 	UIManager.singleton.playClickSound();
 	  // Each click shows the next page; after the last it hides all, destroys the preview and
 	  // resumes.
