@@ -121,9 +121,9 @@ public class Pike : MonoBehaviour
             this.transform.position = pos;
         }
     }
-    int a;
+    int cleared;
     public GameObject obj;
-    GameObject obj2;
+    GameObject objInstance;
 
     public AudioClip[] s1;
     public AudioClip s2;
@@ -137,32 +137,32 @@ public class Pike : MonoBehaviour
     public GameObject xiaochutexiao;
     public Transform shengchengdian;
     /// <summary>
-    /// obj2 is created only once per thrust and destroyed in onAttackEnd; the null check stops
+    /// objInstance is created only once per thrust and destroyed in onAttackEnd; the null check stops
     /// repeated presses from stacking copies.
     /// </summary>
     public void onAttackBegin()
     {
         Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        if (obj2 == null)
+        if (objInstance == null)
         {
-            obj2 = Instantiate(obj, new Vector3(point.x, point.y, 0), Quaternion.identity) as GameObject;
+            objInstance = Instantiate(obj, new Vector3(point.x, point.y, 0), Quaternion.identity) as GameObject;
         }
 
-        // onUpdate runs on every tween step and raycasts along the spear; a is reset so combo only
+        // onUpdate runs on every tween step and raycasts along the spear; cleared is reset so combo only
         // grows if this thrust clears something.
         new Tween(pikeModel, attackBeginInfo).by("localPosition", attackDistance).addToTweenerRemoveLast(App.tweener).onUpdate =  onUpdate;
-        a = 0;
+        cleared = 0;
     }
 
     public void onAttackBegin2(Vector3 pos)
     {
-        if (obj2 == null)
+        if (objInstance == null)
         {
-            obj2 = Instantiate(obj, new Vector3(pos.x,pos.y, 0), Quaternion.identity) as GameObject;
+            objInstance = Instantiate(obj, new Vector3(pos.x,pos.y, 0), Quaternion.identity) as GameObject;
         }
 
         new Tween(pikeModel, attackBeginInfo).by("localPosition", attackDistance).addToTweenerRemoveLast(App.tweener).onUpdate  = onUpdate;
-        a = 0;
+        cleared = 0;
     }
 
     private LianJiAchievement[] lja;
@@ -243,16 +243,16 @@ public class Pike : MonoBehaviour
     /// </summary>
     public void onAttackEnd()
     {
-        Destroy(obj2);
+        Destroy(objInstance);
         new Tween(pikeModel, attackEndInfo).to("localPosition", pikeModelOriginalPos).addToTweenerRemoveLast(App.tweener).onComplete = AnimalBuilder.singleton.autoSpawnAnimal;
         if (isHit == true)
         {
             UIManager.singleton.playSound2d(s2);
-            // gameoverTest sets a to 1 when a run is removed, so it must run before the combo
-            // check reads a.
+            // gameoverTest sets cleared to 1 when a run is removed, so it must run before the combo
+            // check reads cleared.
             gameoverTest();
             updateState();
-            if (a > 0)
+            if (cleared > 0)
             {
                 combo++;
             }
@@ -377,10 +377,10 @@ public class Pike : MonoBehaviour
         }
     }
 
-    void removeAnimal(Animal a)
+    void removeAnimal(Animal animal)
     {
-        a.transform.parent = App.singleton.temp;
-        a.dead();
+        animal.transform.parent = App.singleton.temp;
+        animal.dead();
     }
 
 
@@ -396,22 +396,22 @@ public class Pike : MonoBehaviour
         // up to three times.
         while (whileCount++ <= 2 && animals.Count >= minRemoveCount)
         {
-            int xCount = animals[0].teamId;
+            int runTeamId = animals[0].teamId;
             int beginIndex = 0; // 开始的值
             int index = 1;
 
             for (int i = 1; i < animals.Count; i++)
             {
-                if (xCount == animals[i].teamId || animals[i].teamId == 9 || xCount == 9)
+                if (runTeamId == animals[i].teamId || animals[i].teamId == 9 || runTeamId == 9)
                 {
                     index++;
-                    if (xCount == 9)
+                    if (runTeamId == 9)
                     {
-                        xCount = animals[i].teamId;
+                        runTeamId = animals[i].teamId;
                     }
-                    else if (xCount != 9 && animals[i].teamId == 9 && (i + 1) < animals.Count && animals[i + 1].teamId != 9 && xCount != animals[i + 1].teamId && (index - beginIndex) < 3)
+                    else if (runTeamId != 9 && animals[i].teamId == 9 && (i + 1) < animals.Count && animals[i + 1].teamId != 9 && runTeamId != animals[i + 1].teamId && (index - beginIndex) < 3)
                     {
-                        xCount = animals[i].teamId;
+                        runTeamId = animals[i].teamId;
                         beginIndex = i;
                         index = i + 1;
                     }
@@ -434,7 +434,7 @@ public class Pike : MonoBehaviour
                         removeCount += index - beginIndex;
                         break;
                     }
-                    xCount = animals[i].teamId;
+                    runTeamId = animals[i].teamId;
                     beginIndex = i;
                     index = i + 1;
                 }
@@ -443,7 +443,7 @@ public class Pike : MonoBehaviour
 
 		if (removeCount > 0)
         {
-            a = 1;
+            cleared = 1;
             Zoo6.singleton.calculateScore(removeCount);
         }
     }
@@ -456,8 +456,8 @@ public class Pike : MonoBehaviour
     {
         if (endIndex - beginIndex >= minRemoveCount)
         {
-            GameObject a = Instantiate(xiaochutexiao, shengchengdian.position, xiaochutexiao.transform.rotation) as GameObject;
-            Destroy(a,2f);
+            GameObject effect = Instantiate(xiaochutexiao, shengchengdian.position, xiaochutexiao.transform.rotation) as GameObject;
+            Destroy(effect,2f);
             for (int i = beginIndex; i < endIndex; i++)
             {
                 removeAnimal(animals[i]);
