@@ -277,8 +277,7 @@ public class MonkeySceneManager : MonoBehaviour {
 		{
 			if((i!=null)&&i.name == obj )
 			{
-				BigSceneInfo sceneinfos = i.GetComponent<BigSceneInfo>();
-				return sceneinfos;
+				return i.GetComponent<BigSceneInfo>();
 			}
 		}
 		return null;
@@ -289,8 +288,7 @@ public class MonkeySceneManager : MonoBehaviour {
 			if (i != null && i.name == obj.ToString ()) {
 				// The level child is named "<group>-<id>". For example, group "A" with id 3 looks
 				// up "A-3".
-				SceneInfo sceneinfo = i.transform.FindChild (obj + "-" + guankaid).GetComponent<SceneInfo> ();		
-				return sceneinfo;
+				return i.transform.FindChild (obj + "-" + guankaid).GetComponent<SceneInfo> ();		
 			}
 		}
 		return null;

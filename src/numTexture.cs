@@ -54,9 +54,7 @@ public class numTexture : MonoBehaviour {
 
 		
 		foreach(GameObject NumObj in NumObjArray) {
-    		int TempNum = NumXSize;
-
-			NumObj.renderer.material.SetTextureScale("_MainTex", new Vector2(1f/TempNum, 1));
+			NumObj.renderer.material.SetTextureScale("_MainTex", new Vector2(1f/NumXSize, 1));
 		}
 
 		SetNumber();
