@@ -60,7 +60,7 @@ public class TPropertyData<T, TDerive> : IPropertyData where TDerive : class
 	{
 		// GetProperty returns null for an unknown name, which only surfaces as a
 		// NullReferenceException at the first get or set. Static properties are not found.
-		_property		= _element.GetType().GetProperty(property, (BindingFlags)(BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Instance));
+		_property		= _element.GetType().GetProperty(property, BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Instance);
 	}
 	
 	public TDerive Start()

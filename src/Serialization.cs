@@ -37,8 +37,7 @@ public class Serialization
 		try
 		{
 			XmlSerializer ser = new XmlSerializer(typeof(T));
-			T rez = (T)ser.Deserialize(input);
-			return rez;
+			return (T)ser.Deserialize(input);
 		}
 		catch (System.Runtime.Serialization.SerializationException e)
 		{
