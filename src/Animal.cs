@@ -33,8 +33,8 @@ public class Animal : Actor
 	public float[] offsety;
 	public int jilv = 20;
 	GameObject childobj;
-	float a;
-	float b;
+	float initialTime;
+	float initialZhentime;
 	int random;
 	int random2;
 	bool suijikaiguan1 = true;
@@ -60,8 +60,8 @@ public class Animal : Actor
 		{
 			rbActor.mainRigidBody.gameObject.layer = 8;
 		}
-		a = time;
-		b = zhentime;
+		initialTime = time;
+		initialZhentime = zhentime;
 		childobj = GetComponentInChildren<Rigidbody>().gameObject;
 		if (zhenshu.Length == 1)
 			jilvzhenshu = zhenshu[0];
@@ -99,7 +99,7 @@ public class Animal : Actor
 							childobj.renderer.material.mainTexture = zhengchang;
 							childobj.renderer.material.mainTextureScale = new Vector2(1, 1);
 							childobj.renderer.material.mainTextureOffset = new Vector2(0, 0);
-							time = a;
+							time = initialTime;
 							suijikaiguan1 = true;
 							suijikaiguan2 = true;
 							zhenshu[random2] = jilvzhenshu;
@@ -109,13 +109,13 @@ public class Animal : Actor
 							childobj.renderer.material.mainTexture = tiaodou[random2];
 							childobj.renderer.material.mainTextureScale = new Vector2(tinglingx[random2], offsety[random2]);
 							childobj.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, (float)zhenshu[random2] / (float)jilvzhenshu));
-							zhentime = b;
+							zhentime = initialZhentime;
 						}
 					}
 				}
 				else
 				{
-					time = a;
+					time = initialTime;
 					suijikaiguan1 = true;
 				}
 			}

@@ -82,7 +82,7 @@ public class GameUI : MonoBehaviour {
     private Vector3 men;
     private Vector3 men1;
 
-    private float c = 0;
+    private float kaiguanWait = 0;
     /// <summary>
     /// Revive price worked out in ShowInfo; on_Yes spends it and adds it to chongshengxiaohao.
     /// </summary>
@@ -99,7 +99,7 @@ public class GameUI : MonoBehaviour {
     /// <summary>
     /// True means the kaiguan sequence has not yet played its close step.
     /// </summary>
-    private bool b = true;
+    private bool kaiguanNeedsClose = true;
     private bool shengyinkaiguan = true;
 
     public Transform chengjiubang;
@@ -512,24 +512,24 @@ public class GameUI : MonoBehaviour {
         }
         else if (kaiguan)
         {
-            if (b)
+            if (kaiguanNeedsClose)
             {
                 Animation animation = GameObject.Find("guanmen").animation;
                 animation["guanmendonghua"].speed = 4;
                 animation.Play("guanmendonghua");
-                b = false;
+                kaiguanNeedsClose = false;
             }
             else
             {
                 // Waits 0.5 s of frame time after the close starts, then asks for an open on the
                 // next frame.
-                c += Time.deltaTime;
-                if (c >= 0.5)
+                kaiguanWait += Time.deltaTime;
+                if (kaiguanWait >= 0.5)
                 {
                     kai = true;
                     kaiguan = false;
-                    b = true;
-                    c = 0;
+                    kaiguanNeedsClose = true;
+                    kaiguanWait = 0;
                 }
             }
         }
