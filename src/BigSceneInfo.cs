@@ -42,15 +42,15 @@ public class BigSceneInfo : MonoBehaviour {
 		{
 			if (item.name == daojuname)
 			{
-				Item item2 = item.GetComponent<Item>();
-				if (iskey == true && item2 != null)
+				Item itemScript = item.GetComponent<Item>();
+				if (iskey == true && itemScript != null)
 				{
-					item2.info.isLock = false;
-					if (!item2.zengsong)
+					itemScript.info.isLock = false;
+					if (!itemScript.zengsong)
 					{
-						item2.info.count = 2;
-						item2.save();
-						item2.savezengsong();
+						itemScript.info.count = 2;
+						itemScript.save();
+						itemScript.savezengsong();
 					}
 				}
 			}

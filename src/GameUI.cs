@@ -898,17 +898,17 @@ public class GameUI : MonoBehaviour {
                         Accomplishments.singleton.JieSuo(fuhuo[i].name,fuhuo[i].Iskey);
                         Accomplishments.singleton.chengjiushu++;
                         Accomplishments.singleton.chengjiujiangli += fuhuo[i].jiangli;
-                        GameObject name = Instantiate(Accomplishments.singleton.chengjiu, GameObject.Find("jiesuochengjiu").transform.position, Quaternion.identity) as GameObject;
-                        name.transform.Find("chengjiu").GetComponent<MeshFilter>().mesh = fuhuo[i].GetComponent<MeshFilter>().mesh;
-                        name.transform.Find("chengjiu").renderer.material = fuhuo[i].renderer.material;
-                        name.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
-                        name.AddComponent<AudioSource>();
-                        name.audio.clip = Accomplishments.singleton.chengjiuyinxiao;
-                        name.audio.rolloffMode = AudioRolloffMode.Custom;
-                        name.audio.Play();
-                        GO.visible(name, true);
+                        GameObject popup = Instantiate(Accomplishments.singleton.chengjiu, GameObject.Find("jiesuochengjiu").transform.position, Quaternion.identity) as GameObject;
+                        popup.transform.Find("chengjiu").GetComponent<MeshFilter>().mesh = fuhuo[i].GetComponent<MeshFilter>().mesh;
+                        popup.transform.Find("chengjiu").renderer.material = fuhuo[i].renderer.material;
+                        popup.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
+                        popup.AddComponent<AudioSource>();
+                        popup.audio.clip = Accomplishments.singleton.chengjiuyinxiao;
+                        popup.audio.rolloffMode = AudioRolloffMode.Custom;
+                        popup.audio.Play();
+                        GO.visible(popup, true);
                         // The popup destroys itself after DestoryTime.
-                        Destroy(name, Accomplishments.singleton.DestoryTime);
+                        Destroy(popup, Accomplishments.singleton.DestoryTime);
                         break;
                     }
                 }

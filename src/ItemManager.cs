@@ -238,17 +238,17 @@ public class ItemManager : MonoBehaviour
 		Accomplishments.singleton.JieSuo(ga[i].name,ga[i].Iskey);
 			Accomplishments.singleton.chengjiushu+=1;
 					Accomplishments.singleton.chengjiujiangli+=ga[i].jiangli;
-				GameObject  a = Instantiate(Accomplishments.singleton.chengjiu,GameObject.Find("jiesuochengjiu").transform.position,Quaternion.identity)as GameObject;
-					a.transform.Find("chengjiu").GetComponent<MeshFilter>().mesh= ga[i].GetComponent<MeshFilter>().mesh;
-					a.transform.Find("chengjiu").renderer.material=ga[i].renderer.material;
-					a.AddComponent<AudioSource>();
-					a.audio.clip = Accomplishments.singleton.chengjiuyinxiao;
-					a.audio.rolloffMode=AudioRolloffMode.Custom;
-					a.audio.Play();
+				GameObject  popup = Instantiate(Accomplishments.singleton.chengjiu,GameObject.Find("jiesuochengjiu").transform.position,Quaternion.identity)as GameObject;
+					popup.transform.Find("chengjiu").GetComponent<MeshFilter>().mesh= ga[i].GetComponent<MeshFilter>().mesh;
+					popup.transform.Find("chengjiu").renderer.material=ga[i].renderer.material;
+					popup.AddComponent<AudioSource>();
+					popup.audio.clip = Accomplishments.singleton.chengjiuyinxiao;
+					popup.audio.rolloffMode=AudioRolloffMode.Custom;
+					popup.audio.Play();
 				
-					a.transform.localScale = new Vector3(0.4f,0.4f,0.4f);
-					GO.visible(a,true);
-					Destroy(a,Accomplishments.singleton.DestoryTime);
+					popup.transform.localScale = new Vector3(0.4f,0.4f,0.4f);
+					GO.visible(popup,true);
+					Destroy(popup,Accomplishments.singleton.DestoryTime);
 		}
 	
 	

@@ -69,11 +69,11 @@ public class Shop0 : MonoBehaviour {
     }
     void buy(Button3d b)
     {
-        Item info = ItemManager.singleton.getItem(b.transform.parent.name);
-        if (ItemManager.singleton.buy(info))
+        Item item = ItemManager.singleton.getItem(b.transform.parent.name);
+        if (ItemManager.singleton.buy(item))
         {
             
-            setItemCount(b.transform.parent.name, info.info.count);
+            setItemCount(b.transform.parent.name, item.info.count);
         }
         else
         {
