@@ -82,7 +82,7 @@ public class GameUI : MonoBehaviour {
     private Vector3 men;
     private Vector3 men1;
 
-    private float c = 0;
+    private float kaiguanWait = 0;
     /// <summary>
     /// Revive price worked out in ShowInfo; on_Yes spends it and adds it to chongshengxiaohao.
     /// </summary>
@@ -99,7 +99,7 @@ public class GameUI : MonoBehaviour {
     /// <summary>
     /// True means the kaiguan sequence has not yet played its close step.
     /// </summary>
-    private bool b = true;
+    private bool kaiguanNeedsClose = true;
     private bool shengyinkaiguan = true;
 
     public Transform chengjiubang;
@@ -512,24 +512,24 @@ public class GameUI : MonoBehaviour {
         }
         else if (kaiguan)
         {
-            if (b)
+            if (kaiguanNeedsClose)
             {
                 Animation animation = GameObject.Find("guanmen").animation;
                 animation["guanmendonghua"].speed = 4;
                 animation.Play("guanmendonghua");
-                b = false;
+                kaiguanNeedsClose = false;
             }
             else
             {
                 // Waits 0.5 s of frame time after the close starts, then asks for an open on the
                 // next frame.
-                c += Time.deltaTime;
-                if (c >= 0.5)
+                kaiguanWait += Time.deltaTime;
+                if (kaiguanWait >= 0.5)
                 {
                     kai = true;
                     kaiguan = false;
-                    b = true;
-                    c = 0;
+                    kaiguanNeedsClose = true;
+                    kaiguanWait = 0;
                 }
             }
         }
@@ -898,17 +898,17 @@ public class GameUI : MonoBehaviour {
                         Accomplishments.singleton.JieSuo(fuhuo[i].name,fuhuo[i].Iskey);
                         Accomplishments.singleton.chengjiushu++;
                         Accomplishments.singleton.chengjiujiangli += fuhuo[i].jiangli;
-                        GameObject name = Instantiate(Accomplishments.singleton.chengjiu, GameObject.Find("jiesuochengjiu").transform.position, Quaternion.identity) as GameObject;
-                        name.transform.Find("chengjiu").GetComponent<MeshFilter>().mesh = fuhuo[i].GetComponent<MeshFilter>().mesh;
-                        name.transform.Find("chengjiu").renderer.material = fuhuo[i].renderer.material;
-                        name.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
-                        name.AddComponent<AudioSource>();
-                        name.audio.clip = Accomplishments.singleton.chengjiuyinxiao;
-                        name.audio.rolloffMode = AudioRolloffMode.Custom;
-                        name.audio.Play();
-                        GO.visible(name, true);
+                        GameObject popup = Instantiate(Accomplishments.singleton.chengjiu, GameObject.Find("jiesuochengjiu").transform.position, Quaternion.identity) as GameObject;
+                        popup.transform.Find("chengjiu").GetComponent<MeshFilter>().mesh = fuhuo[i].GetComponent<MeshFilter>().mesh;
+                        popup.transform.Find("chengjiu").renderer.material = fuhuo[i].renderer.material;
+                        popup.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
+                        popup.AddComponent<AudioSource>();
+                        popup.audio.clip = Accomplishments.singleton.chengjiuyinxiao;
+                        popup.audio.rolloffMode = AudioRolloffMode.Custom;
+                        popup.audio.Play();
+                        GO.visible(popup, true);
                         // The popup destroys itself after DestoryTime.
-                        Destroy(name, Accomplishments.singleton.DestoryTime);
+                        Destroy(popup, Accomplishments.singleton.DestoryTime);
                         break;
                     }
                 }
