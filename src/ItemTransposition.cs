@@ -47,7 +47,7 @@ public class ItemTransposition : Item
 		isUsing = !isUsing;
 		GO.visible (transform.Find("panel"), isUsing);
 		animalA = null;
-		animalA = null;
+		animalB = null;
 	}
 
 	

@@ -37,7 +37,6 @@ public class Shop0 : MonoBehaviour {
     }
     void on_Start()
     {
-        int sceneindex = SceneManager.singleton.index;
         if (Zoo6.singleton.currSceneInfo.lishudaguan >= 1 && !SceneManager.singleton.wuxian)
         {
             MonkeySceneManager.G_MonkeySceneManager.ShowActiveGameObj(transform);
@@ -52,8 +51,6 @@ public class Shop0 : MonoBehaviour {
         MonkeySceneManager.G_MonkeySceneManager.ShowNormalShopView_0();
         MonkeySceneManager.G_MonkeySceneManager.ShowGameScene_A(false, false);
         Zoo6.singleton.startGame();
-        int i1 = SceneManager.singleton.index;
-         int i2 =  i1;
     }
     public void yindao()
     {
