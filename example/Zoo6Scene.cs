@@ -342,7 +342,6 @@ public static class Zoo6Scene
 		msm.ActiveGameObj.SetActiveRecursively(false);
 		var items = Get<ItemManager>(Zui + "/mainPanel/items");
 		items.itemsObjects = new[] { Obj(Items + "/_ItemA"), Obj(Items + "/_ItemB"), Obj(Items + "/_ItemC"), Obj(Items + "/_ItemE") };
-		items.daojutexiao = Obj("prefabs/effect");
 		foreach (var item in Obj(Zui).GetComponentsInChildren<Item>()) { item.level = new[] { 15, 14, 13, 12, 11, 10 }; item.upgradePrice = new[] { 100, 200, 300, 400, 500 }; item.price = 100; item.GetComponent<Button3d>().onClickFunction = "onClick"; }
 		items.xulicao = new[] { Obj("prefabs/xulicao"), Obj("prefabs/xulicao"), Obj("prefabs/xulicao"), Obj("prefabs/xulicao") };
 		foreach (var q in new[] { "q5", "q4", "q3", "q2" }) Obj("prefabs/xulicao/" + q).renderer.enabled = false;
